@@ -1,0 +1,9 @@
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.ToolBox.IPresenter
+{
+    interface IAboutPresenter : IPresenterBase
+    {
+        void Start();
+    }
+}

@@ -1,0 +1,9 @@
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.ToolBox.IPresenter
+{
+    interface IExitAppPresenter : IPresenterBase
+    {
+        int Start();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Renrafen.ToolBox.IPresenter
+{
+    interface IShopAmazonPresenter : IShopPresenter
+    {
+        void OnManualGetApi();
+        void OnRegister();
+        void OnFindPwd();
+    }
+}

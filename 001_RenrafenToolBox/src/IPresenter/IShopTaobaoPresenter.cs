@@ -1,0 +1,7 @@
+namespace Renrafen.ToolBox.IPresenter
+{
+    interface IShopTaobaoPresenter : IShopPresenter
+    {
+        void Stop();
+    }
+}

@@ -1,0 +1,11 @@
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.ToolBox.IPresenter
+{
+    interface IUpdateDbPresenter : IPresenterBase
+    {
+        void UpdateDb();
+
+        void RepaireDbSchema();
+    }
+}

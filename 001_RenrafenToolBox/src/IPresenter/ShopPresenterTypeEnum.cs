@@ -1,0 +1,75 @@
+namespace Renrafen.ToolBox.IPresenter
+{
+    public enum ShopPresenterTypeEnum
+    {
+        /// <summary>
+        /// 无状态
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// 淘宝店店铺
+        /// </summary>
+        ShopPresenter_Taobao = 1,
+        /// <summary>
+        /// 拍拍
+        /// </summary>
+        ShopPresenter_Paipai = 2,
+        /// <summary>
+        /// 亚马逊
+        /// </summary>
+        ShopPresenter_Amazon = 5,
+        /// <summary>
+        /// 阿里巴巴
+        /// </summary>
+        ShopPresenter_Alibaba = 7,
+        /// <summary>
+        /// 微信
+        /// </summary>
+        ShopPresenter_QQ = 8,
+        /// <summary>
+        /// 京东
+        /// </summary>
+        ShopPresenter_JD=9,
+        /// <summary>
+        /// 供销商
+        /// </summary>
+        ShopPresenter_Supplier=11,
+        /// <summary>
+        /// 苏宁
+        /// </summary>
+        ShopPresenter_Suning=12,
+        /// <summary>
+        /// 当当
+        /// </summary>
+        ShopPresenter_DD = 13,
+        /// <summary>
+        /// 麦乐竖
+        /// </summary>
+        ShopPresenter_MLS = 15,
+        /// <summary>
+        /// 1号店
+        /// </summary>
+        ShopPresenter_YHD = 10,
+
+        #region 新加入那个9个店铺 以后ID倒着来
+
+        /// <summary>
+        /// 易网折
+        /// </summary>
+        ShopPresenter_YouZ = 22,
+        /// <summary>
+        /// Zhe800
+        /// </summary>
+        ShopPresenter_Zhe800 = 21,
+        /// <summary>
+        /// 蘑菇街
+        /// </summary>
+        ShopPresenter_MGJ = 20,
+        /// <summary>
+        /// V当网
+        /// </summary>
+        ShopPresenter_VDain = 18,
+        #endregion
+
+    }
+}

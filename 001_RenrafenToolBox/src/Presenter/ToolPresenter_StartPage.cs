@@ -1,0 +1,34 @@
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.IPresenter;
+using Renrafen.ToolBox.IView;
+using Renrafen.ToolBox.Tool;
+using System.Collections.Generic;
+
+namespace Renrafen.ToolBox.Presenter
+{
+    class ToolPresenter_StartPage : IToolPresenter_StartPage, IPresenterBase
+    {
+        #region (01) IToolPresenter_StartPage 成员
+
+        public void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList)
+        {
+            needUpdateBaseDataTypeList = null;
+        }
+
+        public void OnOpenTool(ToolViewBase toolView)
+        {
+            IStartPagePresenter startPagePresenter = ObjectGetter.GetPresenter<IStartPagePresenter>();
+
+            startPagePresenter.InitialStartPageView();
+
+            toolView.DisplayView(startPagePresenter.StartPageView);
+        }
+
+        public void OnCloseTool(out bool cancelClose)
+        {
+            cancelClose = false;
+        }
+
+        #endregion
+    }
+}

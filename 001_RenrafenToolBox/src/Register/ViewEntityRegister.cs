@@ -1,0 +1,16 @@
+using Autofac;
+using Autofac.Builder;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.ViewEntity;
+
+namespace Renrafen.ToolBox.Register {
+    public class ViewEntityRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.Register<LoginViewEntity>();
+            builder.Register<ShopSortViewEntity>();
+            builder.Register<ShopViewEntity>();
+        }
+    }
+}

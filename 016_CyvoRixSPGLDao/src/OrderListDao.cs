@@ -1,0 +1,78 @@
+namespace CyvoRix.SPGL.Dao
+{
+    using CyvoRix.SPGL.DbEntity;
+    using CyvoRix.SPGL.IDao;
+    using Renrafen.ToolBox.Common;
+    using Renrafen.ToolBox.Tool;
+    using System;
+    using System.Collections.Generic;
+using Renrafen.ToolBox.DbEntity;
+
+    public class OrderListDao : CommonBaseDao, IOrderListDao, IDaoBase
+    {
+        #region IOrderListDao Members
+   
+
+        public void SaveItem(IList<Sp_pddItem> pddItemList, int shopId)
+        {
+            
+            if (pddItemList != null && pddItemList.Count > 0)
+            {
+                this.Session.DeleteByWhere<Sp_pddItem>("shopid={0}", new object[] { shopId });
+                this.Session.InsertList(pddItemList);
+            }
+        }
+
+        public IList<Sp_pddItem> GetItemsByShopId(int shopid)
+        {
+            return this.Session.GetEntityListByWhere<Sp_pddItem>("shopid={0}", new object[] { shopid });
+        }
+        public IList<Sp_pddItem> GetItemsByInfo(int shopid, int status,string goodsName, int editStatus)
+        {
+            return GetItemsByInfo(shopid, status, goodsName,false, editStatus);
+        }
+        public IList<Sp_pddItem> GetItemsByInfo(int shopid, int status, string goodsName, bool checkSameName, int editStatus)
+        {
+            string where = "shopId = " + shopid;
+            if (status != -1)
+            {
+                where += " and is_onsale = " + status;
+            }
+            if (!string.IsNullOrEmpty(goodsName))
+            {
+                string safeName = goodsName.Replace("\\", "\\\\").Replace("'", "''");
+                where += " and Goods_name like '%" + safeName + "%'";
+            }
+            if (editStatus != -1)
+            {
+                where += " and editStatus = " + editStatus;
+            }
+            where += " order by editStatus desc ";
+            return this.Session.GetEntityListByWhere<Sp_pddItem>(where, new object[0]);
+        }
+        public Sp_pddItem UpdateItem(Sp_pddItem item)
+        {
+            return this.Session.InsertOrUpdateByKey<Sp_pddItem>(item);
+        }
+        public void DeleteItem()
+        {
+            IList<Sys_shop> shops = ToolServer.ShopData.GetShopsBySys(new[] { 26 });
+            if (shops.Count > 0)
+            {
+                string shopStr = "(";
+                foreach (var shop in shops)
+                {
+                    shopStr += shop.Id + ",";
+                }
+                shopStr = shopStr.Trim(',') + ")";
+                this.Session.DeleteByWhere<Sp_pddItem>("shopid not in " + shopStr, new object[1]);
+            }
+            else
+            {
+                //删除所有信息
+                this.Session.DeleteByWhere<Sp_pddItem>("1=1", new object[1]);    
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace CyvoRix.SPGL.DbEntity.Enum
+{
+    public class ShippingTypeGetter
+    {
+        public static String GetShipingTypeByCode(ShippingTypeEnum shipingType)
+        {
+            switch (shipingType)
+            {
+                case ShippingTypeEnum.DoNotTransport:
+                    return "无需物流";
+                case ShippingTypeEnum.SellerBear:
+                    return "卖家包邮";
+                case ShippingTypeEnum.Surface:
+                    return "平邮";
+                case ShippingTypeEnum.Express:
+                    return "快递";
+                case ShippingTypeEnum.EMS:
+                    return "EMS";
+                default:
+                    return "";
+            }
+        }
+    }
+}

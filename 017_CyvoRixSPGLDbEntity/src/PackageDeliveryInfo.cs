@@ -1,0 +1,23 @@
+namespace CyvoRix.SPGL.DbEntity
+{
+    public class PackageDeliveryInfo
+    {
+        public string message;
+
+        public string nu;
+
+        public int ischeck;
+
+        public string com;
+
+        public string updatetime;
+
+        public int status;
+
+        public string condition;
+
+        public int state;
+
+        public System.Collections.ArrayList data;
+    }
+}

@@ -1,0 +1,14 @@
+using Autofac;
+using Autofac.Builder;
+using Renrafen.Common;
+
+namespace Renrafen.ToolBox.Common
+{
+    /// <summary>
+    /// Implemented by each tool module to add its own components to the shared container builder.
+    /// </summary>
+    public interface IRegisterBase
+    {
+        void AddRegister(ContainerBuilder builder);
+    }
+}

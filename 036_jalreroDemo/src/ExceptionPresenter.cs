@@ -7,6 +7,7 @@
  */
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
+using Renrafen.ToolBox.Engine;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

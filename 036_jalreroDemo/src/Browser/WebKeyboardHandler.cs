@@ -29,7 +29,7 @@ namespace jalrero.Demo.Browser
             if (keyEvent.EventType == CefKeyEventType.RawKeyDown)
             {
                 //handle key down
-                _core.OnPreviewKeyDown(keyEvent.Modifiers == CefEventFlags.AltDown, keyEvent.Modifiers == CefEventFlags.ControlDown, keyEvent.Modifiers == CefEventFlags.ShiftDown, keyEvent.FocusOnEditableField, keyEvent.WindowsKeyCode, keyEvent.Character);
+                _core.OnPreviewKeyDown(keyEvent.Modifiers.HasFlag(CefEventFlags.AltDown), keyEvent.Modifiers.HasFlag(CefEventFlags.ControlDown), keyEvent.Modifiers.HasFlag(CefEventFlags.ShiftDown), keyEvent.FocusOnEditableField, keyEvent.WindowsKeyCode, keyEvent.Character);
             }
             // Nothing here marks the key as consumed; the base implementation's result is returned
             // unchanged for both key-down and other events.

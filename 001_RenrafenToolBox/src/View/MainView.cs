@@ -8,7 +8,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraTab.ViewInfo;
-using Renrafen.ApiClient.HttpResult;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DataGather.ShopInfoGather;
 using Renrafen.ToolBox.Engine;

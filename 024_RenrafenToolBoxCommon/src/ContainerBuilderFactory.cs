@@ -1,5 +1,5 @@
 /*
- * Builds Autofac container builders whose default scope is singleton. Each builder finds every
+ * Builds Autofac container builders whose registrations are singletons. Each builder finds every
  * class in the chosen assemblies that implements IRegisterBase, creates it with its parameterless
  * constructor and lets it add its own registrations. The assemblies come from one given assembly,
  * from names matched against what AssemblyLoader.LoadAssemblies returns for the program folder, or
@@ -9,7 +9,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Autofac.Builder;
+using Autofac;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.Common
@@ -76,9 +76,6 @@ namespace Renrafen.ToolBox.Common
             }
 
             ContainerBuilder builder = new ContainerBuilder();
-            // With singleton as the default scope, each registered component is created once per
-            // container unless its own registration says otherwise.
-            builder.SetDefaultScope(Autofac.InstanceScope.Singleton);
 
             AssemblyLoader loader = AssemblyLoader.Singleton;
             IList<Assembly> assemblys = loader.LoadAssemblies(null, false);
@@ -126,7 +123,6 @@ namespace Renrafen.ToolBox.Common
             }
 
             ContainerBuilder builder = new ContainerBuilder();
-            builder.SetDefaultScope(Autofac.InstanceScope.Singleton);
 
             RegisertBuilderFromAssebly(builder, assembly);
 
@@ -141,7 +137,6 @@ namespace Renrafen.ToolBox.Common
             IList<Assembly> assemblys = loader.LoadAssemblies(null, false);
 
             ContainerBuilder builder = new ContainerBuilder();
-            builder.SetDefaultScope(Autofac.InstanceScope.Singleton);
 
             for (int i = 0; i < assemblys.Count; i++)
             {

@@ -1,5 +1,4 @@
 using Autofac;
-using Renrafen.Common;
 namespace Renrafen.ToolBox.Common
 {
     /// <summary>

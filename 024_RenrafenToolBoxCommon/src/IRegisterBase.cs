@@ -1,6 +1,5 @@
 using Autofac;
 using Autofac.Builder;
-using Renrafen.Common;
 
 namespace Renrafen.ToolBox.Common
 {

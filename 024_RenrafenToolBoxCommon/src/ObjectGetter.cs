@@ -10,6 +10,7 @@
 using System;
 using Autofac;
 using Autofac.Builder;
+using Autofac.Core;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.Common
@@ -79,7 +80,7 @@ namespace Renrafen.ToolBox.Common
 
             // The named registration may be of any type; a null result, or one that is not a T,
             // becomes an exception naming T and the service name.
-            object obj = container.Resolve(serviceName, parms);
+            object obj = container.ResolveNamed<object>(serviceName, parms);
 
             if (obj != null && obj is T)
             {
@@ -96,7 +97,7 @@ namespace Renrafen.ToolBox.Common
                 return container.Resolve<T>();
             }
 
-            object obj = container.Resolve(serviceName);
+            object obj = container.ResolveNamed<object>(serviceName);
 
             if (obj != null && obj is T)
             {
@@ -124,7 +125,7 @@ namespace Renrafen.ToolBox.Common
                 return container.Resolve<T>(parms);
             }
 
-            object obj = container.Resolve(serviceName, parms);
+            object obj = container.ResolveNamed<object>(serviceName, parms);
 
             if (obj != null && obj is T)
             {
@@ -140,7 +141,7 @@ namespace Renrafen.ToolBox.Common
                 return container.Resolve<T>();
             }
 
-            object obj = container.Resolve(serviceName);
+            object obj = container.ResolveNamed<object>(serviceName);
 
             if (obj != null && obj is T)
             {
@@ -168,7 +169,7 @@ namespace Renrafen.ToolBox.Common
                 return container.Resolve<T>(parms);
             }
 
-            object obj = container.Resolve(serviceName, parms);
+            object obj = container.ResolveNamed<object>(serviceName, parms);
 
             if (obj != null && obj is T)
             {
@@ -184,7 +185,7 @@ namespace Renrafen.ToolBox.Common
                 return container.Resolve<T>();
             }
 
-            object obj = container.Resolve(serviceName);
+            object obj = container.ResolveNamed<object>(serviceName);
 
             if (obj != null && obj is T)
             {
@@ -212,7 +213,7 @@ namespace Renrafen.ToolBox.Common
                 return container.Resolve<T>(parms);
             }
 
-            object obj = container.Resolve(serviceName, parms);
+            object obj = container.ResolveNamed<object>(serviceName, parms);
 
             if (obj != null && obj is T)
             {
@@ -229,7 +230,7 @@ namespace Renrafen.ToolBox.Common
                 return container.Resolve<T>();
             }
 
-            object obj = container.Resolve(serviceName);
+            object obj = container.ResolveNamed<object>(serviceName);
 
             if (obj != null && obj is T)
             {

@@ -525,7 +525,7 @@ namespace Renrafen.ToolBox.Controls
             case Orientation.Arc:
                 //radians
                 float radians = 2 * w / radius / text.Length;
-                if (this.textDirection == Direction.Forward)
+                if (this.textDirection == Direction.Clockwise)
                 {
                     //for writing each char
                     for (int ccounter = 0; ccounter < text.Length; ccounter++)
@@ -571,7 +571,7 @@ namespace Renrafen.ToolBox.Controls
             // 8 characters are placed 45° apart, starting at the left middle offset by
             // RotationAngle.
             case Orientation.Circle:
-                if (this.textDirection == Direction.Forward)
+                if (this.textDirection == Direction.Clockwise)
                 {
                     for (int ccounter = 0; ccounter < text.Length; ccounter++)
                     {

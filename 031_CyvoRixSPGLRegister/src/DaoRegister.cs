@@ -10,8 +10,8 @@ namespace CyvoRix.SPGL.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<ToolDao>().As<IToolDao>();
-            builder.Register<OrderListDao>().As<IOrderListDao>();
+            builder.RegisterType<ToolDao>().As<IToolDao>().SingleInstance();
+            builder.RegisterType<OrderListDao>().As<IOrderListDao>().SingleInstance();
         }
     }
 }

@@ -10,9 +10,9 @@ namespace CyvoRix.SPGL.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<ToolPresenter>().As<IToolPresenter>();
-            builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
-            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.RegisterType<ToolPresenter>().As<IToolPresenter>().SingleInstance();
+            builder.RegisterType<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>().SingleInstance();
+            builder.RegisterType<OrderListPresenter>().As<IOrderListPresenter>().SingleInstance();
         }
     }
 }

@@ -10,8 +10,8 @@ namespace CyvoRix.SPGL.Register
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<ToolService>().As<IToolService>();
-            builder.Register<OrderListService>().As<IOrderListService>();
+            builder.RegisterType<ToolService>().As<IToolService>().SingleInstance();
+            builder.RegisterType<OrderListService>().As<IOrderListService>().SingleInstance();
         }
     }
 }

@@ -1,4 +1,4 @@
-using Autofac.Builder;
+using Autofac;
 using CyvoRix.RankingSearch.Dao;
 using CyvoRix.RankingSearch.IDao;
 using Renrafen.ToolBox.Common;
@@ -11,11 +11,11 @@ namespace CyvoRix.RankingSearch.Register
         public void AddRegister(ContainerBuilder builder)
         {
             //工具栏
-            builder.Register<ToolDao>().As<IToolDao>();
+            builder.RegisterType<ToolDao>().As<IToolDao>().SingleInstance();
             //订单
-            builder.Register<OrderListDao>().As<IOrderListDao>();
+            builder.RegisterType<OrderListDao>().As<IOrderListDao>().SingleInstance();
             //关键词搜索
-            builder.Register<MoreKeyWordDao>().As<IMoreKeyWordDao>();
+            builder.RegisterType<MoreKeyWordDao>().As<IMoreKeyWordDao>().SingleInstance();
         }
 
     }

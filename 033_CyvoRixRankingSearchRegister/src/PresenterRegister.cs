@@ -1,4 +1,4 @@
-using Autofac.Builder;
+using Autofac;
 using CyvoRix.RankingSearch.IPresenter;
 using CyvoRix.RankingSearch.Presenter;
 using Renrafen.ToolBox.Common;
@@ -11,13 +11,13 @@ namespace CyvoRix.RankingSearch.Register
         public void AddRegister(ContainerBuilder builder)
         {
             //工具栏
-            builder.Register<ToolPresenter>().As<IToolPresenter>();
+            builder.RegisterType<ToolPresenter>().As<IToolPresenter>().SingleInstance();
             //活动打单
-            builder.Register<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>();
+            builder.RegisterType<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>().SingleInstance();
             // 关键词搜索
-            builder.Register<MoreKeyWordPresenter>().As<IMoreKeyWordPresenter>();
+            builder.RegisterType<MoreKeyWordPresenter>().As<IMoreKeyWordPresenter>().SingleInstance();
             //订单设置
-            builder.Register<OrderListPresenter>().As<IOrderListPresenter>();
+            builder.RegisterType<OrderListPresenter>().As<IOrderListPresenter>().SingleInstance();
         }
 
     }

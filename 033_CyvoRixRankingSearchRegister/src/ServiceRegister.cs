@@ -1,4 +1,4 @@
-using Autofac.Builder;
+using Autofac;
 using CyvoRix.RankingSearch.IService;
 using CyvoRix.RankingSearch.Service;
 using Renrafen.ToolBox.Common;
@@ -10,11 +10,11 @@ namespace CyvoRix.RankingSearch.Register
         public void AddRegister(ContainerBuilder builder)
         {
             //工具栏
-            builder.Register<ToolService>().As<IToolService>();
+            builder.RegisterType<ToolService>().As<IToolService>().SingleInstance();
             //订单
-            builder.Register<OrderListService>().As<IOrderListService>();
+            builder.RegisterType<OrderListService>().As<IOrderListService>().SingleInstance();
             //关键词搜索
-            builder.Register<MoreKeyWordService>().As<IMoreKeyWordService>();
+            builder.RegisterType<MoreKeyWordService>().As<IMoreKeyWordService>().SingleInstance();
         }
 
     }

@@ -14,35 +14,35 @@ namespace Renrafen.ToolBox.Register {
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<ProductDataDao>().As<IProductDataDao>();
-            builder.Register<ShopDataDao>().As<IShopDataDao>();
-            builder.Register<ConfigDataDao>().As<IConfigDataDao>();
-            builder.Register<SysDataDao>().As<ISysDataDao>();
-            builder.Register<BaseDataDao>().As<IBaseDataDao>();
-            builder.Register<DownloadOrUpdatePropertyDao>().As<IDownloadOrUpdatePropertyDao>();
-            builder.Register<ChargeDao>().As<IChargeDao>();
-            builder.Register<LoginDao>().As<ILoginDao>();
-            builder.Register<PwdDao>().As<IPwdDao>();
-            builder.Register<SysBaseDataDao>().As<ISysBaseDataDao>();
-            builder.Register<MainDao>().As<IMainDao>();
-            builder.Register<AssemblyLoaderDao>().As<IAssemblyLoaderDao>();
+            builder.RegisterType<ProductDataDao>().As<IProductDataDao>().SingleInstance();
+            builder.RegisterType<ShopDataDao>().As<IShopDataDao>().SingleInstance();
+            builder.RegisterType<ConfigDataDao>().As<IConfigDataDao>().SingleInstance();
+            builder.RegisterType<SysDataDao>().As<ISysDataDao>().SingleInstance();
+            builder.RegisterType<BaseDataDao>().As<IBaseDataDao>().SingleInstance();
+            builder.RegisterType<DownloadOrUpdatePropertyDao>().As<IDownloadOrUpdatePropertyDao>().SingleInstance();
+            builder.RegisterType<ChargeDao>().As<IChargeDao>().SingleInstance();
+            builder.RegisterType<LoginDao>().As<ILoginDao>().SingleInstance();
+            builder.RegisterType<PwdDao>().As<IPwdDao>().SingleInstance();
+            builder.RegisterType<SysBaseDataDao>().As<ISysBaseDataDao>().SingleInstance();
+            builder.RegisterType<MainDao>().As<IMainDao>().SingleInstance();
+            builder.RegisterType<AssemblyLoaderDao>().As<IAssemblyLoaderDao>().SingleInstance();
 
-            builder.Register<DownOrUpgradeToolDao>().As<IDownOrUpgradeToolDao>();
+            builder.RegisterType<DownOrUpgradeToolDao>().As<IDownOrUpgradeToolDao>().SingleInstance();
 
-            builder.Register<ExceptionDao>().As<IExceptionDao>();
-            builder.Register<AssemblyLoaderDao>().As<IAssemblyLoaderDao>();
+            builder.RegisterType<ExceptionDao>().As<IExceptionDao>().SingleInstance();
+            builder.RegisterType<AssemblyLoaderDao>().As<IAssemblyLoaderDao>().SingleInstance();
 
-            builder.Register<ToolBaseDataDao>().As<IToolBaseDataDao>();
-            builder.Register<FindToolDao>().As<IFindToolDao>();
-            builder.Register<StartPageDao>().As<IStartPageDao>();
-            builder.Register<SelectPrdSortDao>().As<ISelectPrdSortDao>();
-            builder.Register<SelectShopSortsDao>().As<ISelectShopSortsDao>();
-            builder.Register<ShopSetDao>().As<IShopSetDao>();
-            builder.Register<ViewToolDao>().As<IViewToolDao>();
+            builder.RegisterType<ToolBaseDataDao>().As<IToolBaseDataDao>().SingleInstance();
+            builder.RegisterType<FindToolDao>().As<IFindToolDao>().SingleInstance();
+            builder.RegisterType<StartPageDao>().As<IStartPageDao>().SingleInstance();
+            builder.RegisterType<SelectPrdSortDao>().As<ISelectPrdSortDao>().SingleInstance();
+            builder.RegisterType<SelectShopSortsDao>().As<ISelectShopSortsDao>().SingleInstance();
+            builder.RegisterType<ShopSetDao>().As<IShopSetDao>().SingleInstance();
+            builder.RegisterType<ViewToolDao>().As<IViewToolDao>().SingleInstance();
 
-            builder.Register<UpdateDbDao>().As<IUpdateDbDao>();
-            builder.Register<MsgDao>().As<IMsgDao>();
-            builder.Register<SetDao>().As<ISetDao>();
+            builder.RegisterType<UpdateDbDao>().As<IUpdateDbDao>().SingleInstance();
+            builder.RegisterType<MsgDao>().As<IMsgDao>().SingleInstance();
+            builder.RegisterType<SetDao>().As<ISetDao>().SingleInstance();
         }
     }
 }

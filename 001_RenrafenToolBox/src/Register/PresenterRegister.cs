@@ -14,44 +14,44 @@ namespace Renrafen.ToolBox.Register {
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<BaseData>().As<IBaseData>();
-            builder.Register<ProductData>().As<IProductData>();
-            builder.Register<ShopData>().As<IShopData>();
-            builder.Register<ConfigData>().As<IConfigData>();
-            builder.Register<SysData>().As<ISysData>();
-            builder.Register<RenrafenData>().As<IRenrafenData>();
-            builder.Register<UpgradeToolDb>().As<IUpgradeToolDb>();
-            builder.Register<ToolPresenter_DownOrUpgradeTool>().As<IPre.IToolPresenter_DownOrUpgradeTool>().SingletonScoped();
-            builder.Register<ToolPresenter_StartPage>().As<IPre.IToolPresenter_StartPage>();
-            builder.Register<ToolPresenter_ShopSet>().As<IPre.IToolPresenter_ShopSet>();
-            builder.Register<ToolPresenter_ViewTool>().As<IPre.IToolPresenter_ViewTool>();
-            builder.Register<LoginPresenter>().As<IPre.ILoginPresenter>();
-            builder.Register<PwdPresenter>().As<BusinessIPre.IPwdPresenter>();
-            builder.Register<ProgramPresenter>().As<IPre.IProgramPresenter>();
-            builder.Register<MainPresenter>().As<IPre.IMainPresenter>().SingletonScoped();
-            builder.Register<DownOrUpgradeToolPresenter>().As<IPre.IDownOrUpgradeToolPresenter>().SingletonScoped();
-            builder.Register<SysBaseDataPresenter>().As<IPre.ISysBaseDataPresenter>().SingletonScoped();
+            builder.RegisterType<BaseData>().As<IBaseData>().SingleInstance();
+            builder.RegisterType<ProductData>().As<IProductData>().SingleInstance();
+            builder.RegisterType<ShopData>().As<IShopData>().SingleInstance();
+            builder.RegisterType<ConfigData>().As<IConfigData>().SingleInstance();
+            builder.RegisterType<SysData>().As<ISysData>().SingleInstance();
+            builder.RegisterType<RenrafenData>().As<IRenrafenData>().SingleInstance();
+            builder.RegisterType<UpgradeToolDb>().As<IUpgradeToolDb>().SingleInstance();
+            builder.RegisterType<ToolPresenter_DownOrUpgradeTool>().As<IPre.IToolPresenter_DownOrUpgradeTool>().SingleInstance();
+            builder.RegisterType<ToolPresenter_StartPage>().As<IPre.IToolPresenter_StartPage>().SingleInstance();
+            builder.RegisterType<ToolPresenter_ShopSet>().As<IPre.IToolPresenter_ShopSet>().SingleInstance();
+            builder.RegisterType<ToolPresenter_ViewTool>().As<IPre.IToolPresenter_ViewTool>().SingleInstance();
+            builder.RegisterType<LoginPresenter>().As<IPre.ILoginPresenter>().SingleInstance();
+            builder.RegisterType<PwdPresenter>().As<BusinessIPre.IPwdPresenter>().SingleInstance();
+            builder.RegisterType<ProgramPresenter>().As<IPre.IProgramPresenter>().SingleInstance();
+            builder.RegisterType<MainPresenter>().As<IPre.IMainPresenter>().SingleInstance();
+            builder.RegisterType<DownOrUpgradeToolPresenter>().As<IPre.IDownOrUpgradeToolPresenter>().SingleInstance();
+            builder.RegisterType<SysBaseDataPresenter>().As<IPre.ISysBaseDataPresenter>().SingleInstance();
 
-            builder.Register<ToolBaseDataPresenter>().As<IPre.IToolBaseDataPresenter>().SingletonScoped();
-            builder.Register<UpgradeToolBoxPresenter>().As<IPre.IUpgradeToolBoxPresenter>().SingletonScoped();
-            builder.Register<ExceptionPresenter>().As<IPre.IExceptionPresenter>().SingletonScoped();
-            builder.Register<ChargePresenter>().As<IPre.IChargePresenter>().SingletonScoped();
-            builder.Register<AssemblyLoaderPresenter>().As<IPre.IAssemblyLoaderPresenter>().SingletonScoped();
-            builder.Register<StartPagePresenter>().As<IPre.IStartPagePresenter>();
-            builder.Register<ShopSetPresenter>().As<IPre.IShopSetPresenter>();
-            builder.Register<ShopTaobaoPresenter>().As<IPre.IShopPresenter>().As<IPre.IShopTaobaoPresenter>().Named(IPre.ShopPresenterTypeEnum.ShopPresenter_Taobao.ToString());
-            builder.Register<ShopAlibabaPresenter>().As<IPre.IShopPresenter>().As<BusinessIPre.Shop.IShopAlibabaPresenter>().Named(IPre.ShopPresenterTypeEnum.ShopPresenter_Alibaba.ToString());
+            builder.RegisterType<ToolBaseDataPresenter>().As<IPre.IToolBaseDataPresenter>().SingleInstance();
+            builder.RegisterType<UpgradeToolBoxPresenter>().As<IPre.IUpgradeToolBoxPresenter>().SingleInstance();
+            builder.RegisterType<ExceptionPresenter>().As<IPre.IExceptionPresenter>().SingleInstance();
+            builder.RegisterType<ChargePresenter>().As<IPre.IChargePresenter>().SingleInstance();
+            builder.RegisterType<AssemblyLoaderPresenter>().As<IPre.IAssemblyLoaderPresenter>().SingleInstance();
+            builder.RegisterType<StartPagePresenter>().As<IPre.IStartPagePresenter>().SingleInstance();
+            builder.RegisterType<ShopSetPresenter>().As<IPre.IShopSetPresenter>().SingleInstance();
+            builder.RegisterType<ShopTaobaoPresenter>().As<IPre.IShopPresenter>().As<IPre.IShopTaobaoPresenter>().Named<object>(IPre.ShopPresenterTypeEnum.ShopPresenter_Taobao.ToString()).SingleInstance();
+            builder.RegisterType<ShopAlibabaPresenter>().As<IPre.IShopPresenter>().As<BusinessIPre.Shop.IShopAlibabaPresenter>().Named<object>(IPre.ShopPresenterTypeEnum.ShopPresenter_Alibaba.ToString()).SingleInstance();
 
-            builder.Register<SelectPrdSortPresenter>().As<IPre.ISelectPrdSortPresenter>();
-            builder.Register<SelectShopSortsPresenter>().As<IPre.ISelectShopSortsPresenter>();
-            builder.Register<ViewToolPresenter>().As<IPre.IViewToolPresenter>();
-            builder.Register<ExitAppPresenter>().As<IPre.IExitAppPresenter>();
-            builder.Register<SetPresenter>().As<IPre.ISetPresenter>();
-            builder.Register<AboutPresenter>().As<IPre.IAboutPresenter>();
-            builder.Register<UpdateDbPresenter>().As<IPre.IUpdateDbPresenter>();
-            builder.Register<SkinPresenter>().As<IPre.ISkinPresenter>().SingletonScoped();
-            builder.Register<MsgRemindPresenter>().As<IPre.IMsgRemindPresenter>().SingletonScoped();
-            builder.Register<MsgPresenter>().As<IPre.IMsgPresenter>().SingletonScoped();
+            builder.RegisterType<SelectPrdSortPresenter>().As<IPre.ISelectPrdSortPresenter>().SingleInstance();
+            builder.RegisterType<SelectShopSortsPresenter>().As<IPre.ISelectShopSortsPresenter>().SingleInstance();
+            builder.RegisterType<ViewToolPresenter>().As<IPre.IViewToolPresenter>().SingleInstance();
+            builder.RegisterType<ExitAppPresenter>().As<IPre.IExitAppPresenter>().SingleInstance();
+            builder.RegisterType<SetPresenter>().As<IPre.ISetPresenter>().SingleInstance();
+            builder.RegisterType<AboutPresenter>().As<IPre.IAboutPresenter>().SingleInstance();
+            builder.RegisterType<UpdateDbPresenter>().As<IPre.IUpdateDbPresenter>().SingleInstance();
+            builder.RegisterType<SkinPresenter>().As<IPre.ISkinPresenter>().SingleInstance();
+            builder.RegisterType<MsgRemindPresenter>().As<IPre.IMsgRemindPresenter>().SingleInstance();
+            builder.RegisterType<MsgPresenter>().As<IPre.IMsgPresenter>().SingleInstance();
         }
     }
 }

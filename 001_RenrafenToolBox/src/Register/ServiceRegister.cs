@@ -13,41 +13,41 @@ namespace Renrafen.ToolBox.Register {
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<BaseDataService>().As<IBaseDataService>();
-            builder.Register<ConfigDataService>().As<IConfigDataService>();
-            builder.Register<ProductDataService>().As<IProductDataService>().SingletonScoped();
-            builder.Register<DownloadOrUpdatePropertyService>().As<IDownloadOrUpdatePropertyService>().SingletonScoped();
-            builder.Register<ShopDataService>().As<IShopDataService>();
-            builder.Register<SysDataService>().As<ISysDataService>();
+            builder.RegisterType<BaseDataService>().As<IBaseDataService>().SingleInstance();
+            builder.RegisterType<ConfigDataService>().As<IConfigDataService>().SingleInstance();
+            builder.RegisterType<ProductDataService>().As<IProductDataService>().SingleInstance();
+            builder.RegisterType<DownloadOrUpdatePropertyService>().As<IDownloadOrUpdatePropertyService>().SingleInstance();
+            builder.RegisterType<ShopDataService>().As<IShopDataService>().SingleInstance();
+            builder.RegisterType<SysDataService>().As<ISysDataService>().SingleInstance();
 
-            builder.Register<LoginService>().As<ILoginService>();
-            builder.Register<PwdService>().As<IPwdService>();
-            builder.Register<UpgradeToolBoxService>().As<IUpgradeToolBoxService>();
-            builder.Register<SysBaseDataService>().As<ISysBaseDataService>();
-            builder.Register<MainService>().As<IMainService>();
-            builder.Register<DownOrUpgradeToolService>().As<IDownOrUpgradeToolService>().SingletonScoped();
+            builder.RegisterType<LoginService>().As<ILoginService>().SingleInstance();
+            builder.RegisterType<PwdService>().As<IPwdService>().SingleInstance();
+            builder.RegisterType<UpgradeToolBoxService>().As<IUpgradeToolBoxService>().SingleInstance();
+            builder.RegisterType<SysBaseDataService>().As<ISysBaseDataService>().SingleInstance();
+            builder.RegisterType<MainService>().As<IMainService>().SingleInstance();
+            builder.RegisterType<DownOrUpgradeToolService>().As<IDownOrUpgradeToolService>().SingleInstance();
 
-            builder.Register<ToolBaseDataService>().As<IToolBaseDataService>();
-            builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
-            builder.Register<ExceptionService>().As<IExceptionService>().SingletonScoped();
+            builder.RegisterType<ToolBaseDataService>().As<IToolBaseDataService>().SingleInstance();
+            builder.RegisterType<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingleInstance();
+            builder.RegisterType<ExceptionService>().As<IExceptionService>().SingleInstance();
 
-            builder.Register<ProgramService>().As<IProgramService>();
-            builder.Register<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingletonScoped();
-            builder.Register<ToolBaseDataService>().As<IToolBaseDataService>();
-            builder.Register<FindToolService>().As<IFindToolService>();
-            builder.Register<StartPageService>().As<IStartPageService>();
-            builder.Register<SelectPrdSortService>().As<ISelectPrdSortService>().SingletonScoped();
-            builder.Register<SelectShopSortsService>().As<ISelectShopSortsService>().SingletonScoped();
-            builder.Register<ShopSetService>().As<IShopSetService>();
-            builder.Register<ShopTaobaoService>().As<IShopService>().As<IShopTaobaoService>().Named(ShopServiceTypeEnum.ShopService_Taobao.ToString());
-            builder.Register<ViewToolService>().As<IViewToolService>();
-            builder.Register<SetService>().As<ISetService>();
-            builder.Register<OnlineConfirmService>().As<IOnlineConfirmService>().SingletonScoped();
-            builder.Register<AutoCloseSafeAlertService>().As<IAutoCloseSafeAlertService>().SingletonScoped();
-            builder.Register<UpdateDbService>().As<IUpdateDbService>();
-            builder.Register<ChargeService>().As<IChargeService>();
-            builder.Register<MsgGetService>().As<IMsgGetService>().SingletonScoped();
-            builder.Register<MsgService>().As<IMsgService>();
+            builder.RegisterType<ProgramService>().As<IProgramService>().SingleInstance();
+            builder.RegisterType<AssemblyLoaderService>().As<IAssemblyLoaderService>().SingleInstance();
+            builder.RegisterType<ToolBaseDataService>().As<IToolBaseDataService>().SingleInstance();
+            builder.RegisterType<FindToolService>().As<IFindToolService>().SingleInstance();
+            builder.RegisterType<StartPageService>().As<IStartPageService>().SingleInstance();
+            builder.RegisterType<SelectPrdSortService>().As<ISelectPrdSortService>().SingleInstance();
+            builder.RegisterType<SelectShopSortsService>().As<ISelectShopSortsService>().SingleInstance();
+            builder.RegisterType<ShopSetService>().As<IShopSetService>().SingleInstance();
+            builder.RegisterType<ShopTaobaoService>().As<IShopService>().As<IShopTaobaoService>().Named<object>(ShopServiceTypeEnum.ShopService_Taobao.ToString()).SingleInstance();
+            builder.RegisterType<ViewToolService>().As<IViewToolService>().SingleInstance();
+            builder.RegisterType<SetService>().As<ISetService>().SingleInstance();
+            builder.RegisterType<OnlineConfirmService>().As<IOnlineConfirmService>().SingleInstance();
+            builder.RegisterType<AutoCloseSafeAlertService>().As<IAutoCloseSafeAlertService>().SingleInstance();
+            builder.RegisterType<UpdateDbService>().As<IUpdateDbService>().SingleInstance();
+            builder.RegisterType<ChargeService>().As<IChargeService>().SingleInstance();
+            builder.RegisterType<MsgGetService>().As<IMsgGetService>().SingleInstance();
+            builder.RegisterType<MsgService>().As<IMsgService>().SingleInstance();
         }
     }
 }

@@ -8,9 +8,9 @@ namespace Renrafen.ToolBox.Register {
     {
         public void AddRegister(ContainerBuilder builder)
         {
-            builder.Register<LoginViewEntity>();
-            builder.Register<ShopSortViewEntity>();
-            builder.Register<ShopViewEntity>();
+            builder.RegisterType<LoginViewEntity>().SingleInstance();
+            builder.RegisterType<ShopSortViewEntity>().SingleInstance();
+            builder.RegisterType<ShopViewEntity>().SingleInstance();
         }
     }
 }

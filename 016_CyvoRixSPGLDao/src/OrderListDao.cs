@@ -47,6 +47,10 @@ using Renrafen.ToolBox.DbEntity;
             {
                 where += " and editStatus = " + editStatus;
             }
+            if (checkSameName)
+            {
+                where += " and goods_name in (select goods_name from sp_pddItem where shopId = " + shopid + " group by goods_name having count(goods_name) > 1)";
+            }
             where += " order by editStatus desc ";
             return this.Session.GetEntityListByWhere<Sp_pddItem>(where, new object[0]);
         }

@@ -12,6 +12,7 @@ using TELBEVEL;
 using System.Threading;
 using CyvoRix.SPGL.View;
 using CyvoRix.SPGL.Common;
+using jalrero.PDDZhuliItem.View;
 
 namespace CyvoRix.SPGL.Presenter
 {

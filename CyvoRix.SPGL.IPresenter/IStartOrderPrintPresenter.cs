@@ -1,0 +1,9 @@
+using Renrafen.ToolBox.Common;
+
+namespace CyvoRix.SPGL.IPresenter
+{
+    public interface IStartOrderPrintPresenter : IPresenterBase
+    {
+        void Start();
+    }
+}

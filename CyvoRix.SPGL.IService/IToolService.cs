@@ -1,0 +1,7 @@
+namespace CyvoRix.SPGL.IService
+{
+    public interface IToolService
+    {
+        void StartUpdateBaseData();
+    }
+}

@@ -4,7 +4,6 @@ using CyvoRix.DDSSJ.DbEntity;
 using Renrafen.DataUtil;
 using Renrafen.CommonUtil;
 using CyvoRix.DDSSJ.IDao;
-using CyvoRix.Tool;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;

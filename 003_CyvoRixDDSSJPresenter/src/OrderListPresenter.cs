@@ -8,6 +8,7 @@ using CyvoRix.DDSSJ.View;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
 using jalrero.PDDZhuliItem.Common;
+using jalrero.PDDZhuliItem.View;
 using System.Threading;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Tool;

@@ -670,6 +670,40 @@ namespace jalrero.PDDZhuliItem.Common
             }
             return result;
         }
+        public static GetGoodsCategoryResponse GetGoodsCategory(GetGoodsCategoryRequest request)
+        {
+            return GetGoodsCategory(request, 0);
+        }
+        public static GetGoodsCategoryResponse GetGoodsCategory(GetGoodsCategoryRequest request, int index)
+        {
+            if (index > 3)
+            {
+                return request.GetGoodsCategory();
+            }
+            var result = request.GetGoodsCategory();
+            if (result == null || result.ShopItemData == null)
+            {
+                return GetGoodsCategory(request, index + 1);
+            }
+            return result;
+        }
+        public static UngroupOrdersGetResponse UngroupOrdersGet(UngroupOrdersGetRequest request)
+        {
+            return UngroupOrdersGet(request, 0);
+        }
+        public static UngroupOrdersGetResponse UngroupOrdersGet(UngroupOrdersGetRequest request, int index)
+        {
+            if (index > 3)
+            {
+                return request.UngroupOrdersGet();
+            }
+            var result = request.UngroupOrdersGet();
+            if (result == null || result.responseResult == null)
+            {
+                return UngroupOrdersGet(request, index + 1);
+            }
+            return result;
+        }
 
 
 

@@ -1,0 +1,24 @@
+using System;
+using Renrafen.CommonUtil;
+
+namespace CyvoRix.DDSSJ.IDao
+{
+    public interface IToolDao
+    {
+        void InsertOrUpdateEntity<T>(T entity) where T : BaseEntity;
+
+        void DeleteDataWhichHasDel<T>(string delFieldName) where T : BaseEntity;
+
+        void DeleteDataWhichHasDel(string tableName, string delFieldName);
+
+        DateTime GetLastUpdateTime(string tableName);
+
+        void UpdateLastUpdateTime(string tableName, DateTime lastUpdateTime);
+
+        string GetLoginDomainName();
+
+        void UpdateShipTemplateName();
+
+        string GetUpdateSql();
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyvoRix.DDSSJ.IService
+{
+    public interface IToolService
+    {
+        void StartUpdateBaseData();
+    }
+}

@@ -82,7 +82,7 @@ namespace CyvoRix.DDSSJ.View
                 XtraMessageBox.Show("请先选择店铺！");
                 return;
             }
-            object result = ExcuteUseProgessBar.Excute("正在下载店铺商品", new ExcuteDelegate(OrderListPresenter.ReflushItemsByShopId), ShopId);
+            object result = ExcuteUseProgessBar.Excute("下载店铺商品", new ExcuteDelegate(OrderListPresenter.ReflushItemsByShopId), ShopId);
             ShowItems(result as IList<Sp_pddItem>);
         }
 

@@ -6,7 +6,6 @@ using CyvoRix.GroupRemind.DbEntity;
 using CyvoRix.GroupRemind.IService;
 using CyvoRix.GroupRemind.View;
 using Renrafen.ToolBox.Common;
-using CyvoRix.Common;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.DbEntity;
 
@@ -163,6 +162,11 @@ namespace CyvoRix.GroupRemind.Presenter
         public void DelGroupTask(IList<Group_task> groupTaskList)
         {
             _orderListService.DelGroupTask(groupTaskList);
+        }
+
+        public void DelGroupTask()
+        {
+            _orderListService.DelGroupTask();
         }
 
         public void InsertGroupTask(IList<Group_task> groupTaskList)

@@ -12,8 +12,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using CyvoRix.Common;
-using CyvoRix.DbEntity;
 using DevExpress.XtraEditors;
 using CyvoRix.GroupRemind.IPresenter;
 

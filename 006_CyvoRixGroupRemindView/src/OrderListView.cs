@@ -534,7 +534,7 @@ namespace CyvoRix.GroupRemind.View
         private void btnChoiceShop_Click(object sender, EventArgs e)
         {
             ChoiceShopView view = new ChoiceShopView();
-            Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(26);
+            Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopsBySys(new int[] { 26 });
             view.RefreshShopDGV(RemindShopIdList);
             if (view.ShowDialog() == DialogResult.OK)
             {

@@ -49,6 +49,11 @@ namespace CyvoRix.GroupRemind.Service
             _dao.DelGroupTask(groupTaskList);
         }
 
+        public void DelGroupTask()
+        {
+            _dao.DelGroupTask();
+        }
+
         /// <summary>
         /// 批量插入群任务
         /// </summary>

@@ -67,5 +67,13 @@ namespace CyvoRix.GroupRemind.Dao
             }
            
         }
+
+        /// <summary>
+        /// 删除全部任务
+        /// </summary>
+        public void DelGroupTask()
+        {
+            Session.DeleteByWhere<Group_task>("1=1");
+        }
     }
 }

@@ -2858,7 +2858,7 @@ namespace Renrafen.ToolBox.Engine
                 && ContentType != ContentTypeEnum.SpecificPrd)
             {
                 ShopLoginStateEnum state = SysLogin.GetShopLoginStateByShopId(ShopId);
-                if (state == ShopLoginStateEnum.NoLogin || state == ShopLoginStateEnum.InLoging)
+                if (state == ShopLoginStateEnum.NotLogin || state == ShopLoginStateEnum.InLoging)
                 {
                     startExcAfterLoginArgs = new StartExcAfterLoginArgs(startStep, true, firstUrl, aimStepList);
                     this.startExcAfterLogin = true;

@@ -1,15 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Engine.Exceptions;
-using Renrafen.CommonUtil.Logger;
-using Renrafen.DataCollectUtil.Entities;
-using Renrafen.DataCollectUtil;
-using Renrafen.ToolBox.Engine.Exceptions.BaseOperate;
-using Renrafen.ToolBox.Engine.Exceptions.BaseProvider;
-using Renrafen.CommonUtil.RenrafenHtmlAgilityPack;
-using Renrafen.Web.Util;
-using Renrafen.ToolBox.Engine.WebBrowserEx;
 
 namespace Renrafen.ToolBox.Engine
 {
@@ -487,7 +478,7 @@ namespace Renrafen.ToolBox.Engine
             this.InitialFact(count);            
             // For a non-ordinary position with items present, the cursor starts at the last item,
             // totalCount - 1. With zero items it starts at 0.
-            if (this.totalCount > 0 && this.DesElementPos != DesElementPosEnum.Ordiry)
+            if (this.totalCount > 0 && this.DesElementPos != DesElementPosEnum.All)
             {
                 this.opeIndex = this.totalCount - 1;
             }

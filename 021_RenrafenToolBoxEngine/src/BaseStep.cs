@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Renrafen.CommonUtil;
 using DevExpress.XtraEditors;
-using Renrafen.CommonUtil.WinFormUtil;
 using Renrafen.ToolBox.Engine.DataUtil;
 using System.Web;
 

@@ -118,6 +118,11 @@ namespace Renrafen.ToolBox.Engine
         /// <summary>
         /// 商品状态
         /// </summary>
-        ProductState = 22
+        ProductState = 22,
+
+        // 工具部件(030)使用的名称
+        UploadLogin = LoginSys,
+        LoginApi = 23,
+        Api = 24
     }
 }

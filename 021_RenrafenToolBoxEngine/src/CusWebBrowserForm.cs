@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using Renrafen.CommonUtil;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Renrafen.CommonUtil.ControlUtil;
 using csExWB;
 using IfacesEnumsStructsClasses;
 

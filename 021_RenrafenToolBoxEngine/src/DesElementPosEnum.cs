@@ -18,6 +18,11 @@ namespace Renrafen.ToolBox.Engine
         /// <summary>
         /// 个性化设置中的降序加载
         /// </summary>
-        CustomDesc = 2
+        CustomDesc = 2,
+
+        /// <summary>
+        /// 操作元素自身
+        /// </summary>
+        Self = 3
     }
 }

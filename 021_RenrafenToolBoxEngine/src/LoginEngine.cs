@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Renrafen.ToolBox.Engine.DataUtil;
-using Renrafen.ToolBox.Engine.BaseElement;
 
 namespace Renrafen.ToolBox.Engine
 {

@@ -13,6 +13,8 @@ namespace Renrafen.ToolBox.Engine
         /// <summary>
         /// 上传
         /// </summary>
-        Upload = 1
+        Upload = 1,
+
+        Gather = Download
     }
 }

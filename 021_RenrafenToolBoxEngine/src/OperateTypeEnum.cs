@@ -93,6 +93,20 @@ namespace Renrafen.ToolBox.Engine
         /// <summary>
         /// 什么都不做
         /// </summary>
-        DoNothing = -1
+        DoNothing = -1,
+
+        // 工具部件(030)使用的名称
+        Input = UploadData,
+        SaveGather = Save,
+        Gather = GatherData,
+        PrdSort = SelectSort,
+        GatherValidCode = GatherVeryCode,
+        InputValidCode = InputVeryCode,
+        Unknown = 18,
+        Upload = 19,
+        SpecialOperate = 20,
+        SellClassify = 21,
+        GatherSort = 22,
+        Example = 23
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Renrafen.CommonUtil;
 using System.Data;
-using Renrafen.ToolBox.Engine.BaseElement;
 using Renrafen.ToolBox.Engine.DataUtil;
 
 

@@ -15,6 +15,15 @@ namespace Renrafen.ToolBox.Tool
         /// 亚马逊分类
         /// </summary>
         AmazonBrowseNode = 2,
-        ShipInfo =3
+        ShipInfo =3,
+        ProductSort = PrdSort,
+
+        // 各工具需要更新的基础数据
+        BsnShop = 4,
+        GlobalConfig = 5,
+        UserInfo = 6,
+        Kuaidi = 7,
+        基本小票模板 = 8,
+        基本表情日历 = 9
     }
 }

@@ -7,7 +7,6 @@ using CyvoRix.GroupRemind.DbEntity;
 using System.Collections;
 using CyvoRix.GroupRemind.Common;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
 
 namespace CyvoRix.GroupRemind.Dao
 {

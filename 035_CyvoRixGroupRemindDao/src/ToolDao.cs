@@ -5,7 +5,7 @@ using Renrafen.CommonUtil;
 using CyvoRix.GroupRemind.DbEntity;
 using CyvoRix.GroupRemind.Common;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 
 namespace CyvoRix.GroupRemind.Dao
 {

@@ -21,6 +21,8 @@ namespace IfacesEnumsStructsClasses
         public string url { get { return location; } }
         public string title { get { return ""; } }
         public IHTMLWindow2 parentWindow { get { return new EmptyHTMLWindow(); } }
+        // No script engine: the page has no script object whose functions could be called.
+        public object Script { get { return null; } }
 
         // An empty page is all body, wherever the point lies.
         public IHTMLElement elementFromPoint(int x, int y)

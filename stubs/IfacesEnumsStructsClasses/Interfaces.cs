@@ -13,6 +13,7 @@ namespace IfacesEnumsStructsClasses
         string url { get; }
         string title { get; }
         IHTMLWindow2 parentWindow { get; }
+        object Script { get; }
         IHTMLElement elementFromPoint(int x, int y);
     }
 

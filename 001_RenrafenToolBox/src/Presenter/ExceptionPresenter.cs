@@ -8,7 +8,6 @@ using Renrafen.ToolBox.IView;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
 
 using DevExpress.XtraEditors;
 

@@ -3,7 +3,6 @@ using Renrafen.ToolBox.Common;
 using System.Windows.Forms;
 using Renrafen.ToolBox.ViewEntity;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.IView;

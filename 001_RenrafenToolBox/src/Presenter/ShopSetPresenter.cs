@@ -7,7 +7,6 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.IView;
-using Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.ViewEntity;
 
 namespace Renrafen.ToolBox.Presenter

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraBars;
-using Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.IView;

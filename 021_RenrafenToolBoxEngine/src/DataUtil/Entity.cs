@@ -547,7 +547,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
         /// <param name="whereSql">where子句</param>
         /// <param name="parms">where子句中的变量参数，变量格式为{0},{1}.......</param>
         /// <returns></returns>
-        public Entity GetFirstByWhere(string whereSql, object[] parms)
+        public Entity GetFirstByWhere(string whereSql, params object[] parms)
         {
             return GetFirstByWhere(whereSql, parms, 1, 1);
         }

@@ -5,7 +5,7 @@ using DevExpress.XtraEditors;
 
 using CyvoRix.Common;
 using Renrafen.ToolBox.Business.IView;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using CyvoRix.Tool;
 
 namespace Renrafen.ToolBox.Business.View

@@ -5,7 +5,6 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Business.com.quarovo.service;
 using System.Xml;
 using System.Windows.Forms;
-using Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Business.Service;
 
 namespace Renrafen.ToolBox.Service.ToolServer

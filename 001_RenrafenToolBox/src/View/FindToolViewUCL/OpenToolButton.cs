@@ -13,7 +13,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Business.IView;
 using Renrafen.CommonUtil;
 using System.IO;

@@ -6,7 +6,6 @@ using DevExpress.Utils;
 using Renrafen.ToolBox.Common;
 using CyvoRix.Tool;
 using CyvoRix.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.CommonUtil;
 
 

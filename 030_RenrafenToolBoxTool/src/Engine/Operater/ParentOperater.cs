@@ -650,6 +650,21 @@ namespace Renrafen.ToolBox.Tool.Engine.Operater
         }
 
         /// <summary>
+        /// 上传结束与上传初始化由上传类(BaseUploader)实现，采集时无需处理
+        /// </summary>
+        public override void SetUploadEnd(BaseDataOperate dataOpe, UploadStep curStep)
+        {
+        }
+
+        public override void SetUploadEnd(BaseDataOperate dataOpe, DataOpeType dataOpeType, string failRs, string key)
+        {
+        }
+
+        public override void InitialUpload(EntityCustom uploadEntity, string uploadDataKey, int optId)
+        {
+        }
+
+        /// <summary>
         /// 钩子函数, 在执行操作前调用
         /// </summary>
         protected override void VtBeforeExcOperate()

@@ -3,7 +3,6 @@ using Renrafen.ToolBox.Business.IService.Shop;
 using Renrafen.ToolBox.ViewEntity;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Tool.ToolServer;
  
 using System.Windows.Forms;
 using Renrafen.ToolBox.SsDataUtil;

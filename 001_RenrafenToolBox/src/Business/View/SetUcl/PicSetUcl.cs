@@ -8,7 +8,7 @@ using DevExpress.Utils;
 using Renrafen.ToolBox.Business.IView.SetUcl;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Business;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using Renrafen.ToolBox.Tool.WebServices;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Model;

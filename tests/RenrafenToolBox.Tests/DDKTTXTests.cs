@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using System.Xml;
+using System.Data.SqlServerCe;
+using CyvoRix.GroupRemind.DbEntity;
+using CyvoRix.GroupRemind.IPresenter;
+using CyvoRix.GroupRemind.View;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.Tool;
+using Xunit;
+
+namespace RenrafenToolBox.Tests
+{
+    // DDKTTX (group-buy reminder) opened as the host opens it, on a fresh copy of the platform data file.
+    public class DDKTTXTests : IDisposable
+    {
+        static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
+        static ToolView _tool;
+        static Dictionary<string, string> _config = new Dictionary<string, string>();
+        static IList<Sys_shop> _shops = new List<Sys_shop>
+        {
+            new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = "100001", Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" },
+            new Sys_shop { Id = 2, Name = "果园食品", UserId = "100002", Remark = "PDDAccessToken=2C8D4E6F1A3B5970B2" }
+        };
+        readonly Form _form = new Form();
+        readonly OrderListView _view = new OrderListView();
+
+        public DDKTTXTests()
+        {
+            string repo = Dir;
+            while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
+            File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);
+            if (_tool == null)
+            {
+                ToolServer.ShopData = Fake<IShopData>((m, a) => m == "GetShopById" ? _shops.FirstOrDefault(s => s.Id == (int)a[0]) : (object)_shops);
+                ToolServer.ConfigData = Fake<IConfigData>((m, a) => m == "SetUserConfig" ? _config[(string)a[2]] = (string)a[3]
+                    : _config.ContainsKey((string)a[2]) ? _config[(string)a[2]] : a[3]);
+                ToolServer.UpgradeToolDb = Fake<IUpgradeToolDb>((m, a) => ApplySql((string)a[1], (string)a[2]));
+                File.Delete(Path.Combine(Dir, "DB/nsdata.sdf"));
+                Directory.CreateDirectory(Path.Combine(Dir, "Tool/DDKTTX"));
+                File.Copy(Path.Combine(repo, "out/tools/DDKTTX/提示音1.wav"), Path.Combine(Dir, "Tool/DDKTTX/提示音1.wav"), true);
+                _tool = new ToolView { Code = "DDKTTX" };
+                new Form { Controls = { _tool } }.Show();
+                IList<ToolBaseDataTypeEnum> list;
+                _tool.InitialTool(out list);
+                _tool.OpenTool();
+            }
+            _view.OrderListPresenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
+            _form.Controls.Add(_view);
+            _form.Show();
+        }
+
+        public void Dispose()
+        {
+            _form.Dispose();
+        }
+
+        [Fact]
+        public void OpeningTheToolCreatesItsDbAndShowsTheMonitor()
+        {
+            Assert.IsType<OrderListAndDetailView>(_tool.GetCurrentDisplayView());
+            Assert.Empty(ObjectGetter.GetPresenter<IOrderListPresenter>().GetGroupTask());
+        }
+
+        [Fact]
+        public void AddingAGoodsIdShowsItsGroupsWithBuyerCityAndTimeLeft()
+        {
+            GroupItemView item = AddItem("3100101");
+
+            Assert.Equal("开团人数：2", Field<Label>(item, "lblGroupNum").Text);
+            GroupPersonView person = item.GroupPersonViewList[0];
+            Assert.Equal("杭州", Field<Label>(person, "lblCity").Text);
+            Assert.Equal("小鱼儿", Field<Label>(person, "lblNickName").Text);
+            Assert.StartsWith("00:3", Field<Label>(person, "lblEndTime").Text);
+        }
+
+        [Fact]
+        public void AGoodsIdThePlatformDoesNotKnowGetsTheViewsOwnMessage()
+        {
+            GroupItemView item = AddItem("999999");
+
+            Assert.Equal("该商品暂无团购信息。", Field<FlowLayoutPanel>(item, "flpGroupInfo").Controls[0].Text);
+        }
+
+        [Fact]
+        public void DownloadingAShopsGoodsKeepsItsGoodsOnSale()
+        {
+            IOrderListPresenter presenter = _view.OrderListPresenter;
+            presenter.ReflushItemsByShopId(1);
+            IList<Sp_pddItem> items = (IList<Sp_pddItem>)presenter.ReflushItemsByShopId(1);
+
+            Assert.Equal(10, items.Count);
+            Assert.Equal(10, presenter.GetItemsByShopId(1).Count);
+            Assert.Contains(items, i => i.commitId == "3100101" && i.Goods_name.StartsWith("纯棉"));
+        }
+
+        [Fact]
+        public void PickingGoodsOfAShopChecksTheTickedOnes()
+        {
+            AddItemView pick = new AddItemView { _orderListPresenter = _view.OrderListPresenter };
+            pick.Show();
+            Call(pick, "btnDownload_Click", null, EventArgs.Empty);
+            DataGridView dgv = Field<DataGridView>(pick, "dgvItem");
+            dgv.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == "3100102").Cells[0].Value = true;
+            Call(pick, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "3100102" }, pick._GoodIDList);
+
+            Call(_view, "AddItemView", new object[] { new object[] { pick._GoodIDList } });
+            Call(_view, "ReflushItem");
+
+            Assert.Equal("3100102", Rows().Single().Tag);
+            Assert.Empty(_view.OrderListPresenter.GetGroupTask());
+        }
+
+        [Fact]
+        public void ShowingTheWatchedGoodsCancelsTheTickedOne()
+        {
+            AddItem("3100101");
+            AddItem("3200201");
+            OnDialog<ShowCheckItemListView>(v =>
+            {
+                DataGridView dgv = Field<DataGridView>(v, "dgvItem");
+                Assert.StartsWith("烟台红富士", (string)dgv.Rows[1].Cells[2].Value);
+                dgv.Rows[0].Cells[0].Value = true;
+                Call(v, "btnOK_Click", null, EventArgs.Empty);
+            });
+            Call(_view, "btnShowItem_Click", null, EventArgs.Empty);
+
+            Assert.Equal(new[] { "3200201" }, Field<IList<string>>(_view, "RemindItemIdList"));
+        }
+
+        [Fact]
+        public void ChoosingAShopAndScanningListsItsGoodsWithGroupsAboutToExpire()
+        {
+            OnDialog<ChoiceShopView>(v =>
+            {
+                Field<DataGridView>(v, "dgvShop").Rows[0].Cells[0].Value = true;
+                Call(v, "btnOK_Click", null, EventArgs.Empty);
+            });
+            Call(_view, "btnChoiceShop_Click", null, EventArgs.Empty);
+
+            Assert.Equal(new[] { "3100101", "3100104", "3100107" }, Rows().Select(r => (string)r.Tag).OrderBy(t => t));
+            Assert.Equal("店铺:蓝山服饰", Field<Label>(Rows()[0], "lblShop").Text);
+        }
+
+        [Fact]
+        public void TheTimedRefreshRunsOnItsIntervalAndStops()
+        {
+            Field<IList<string>>(_view, "RemindShopIdList").Add("2");
+            Field<TextBox>(_view, "txbTime").Text = "2";
+            Call(_view, "btnStartWork_Click", null, EventArgs.Empty);
+            Pump(4500);
+            Assert.Equal(new[] { "3200201", "3200202", "3200204", "3200207" }, Rows().Select(r => (string)r.Tag).OrderBy(t => t));
+
+            Call(_view, "btnStopWork_Click", null, EventArgs.Empty);
+            Call(_view, "ClearFlp");
+            Pump(3000);
+            Assert.Empty(Rows());
+        }
+
+        [Fact]
+        public void RemovingAGoodsRowTakesItOffTheMonitor()
+        {
+            GroupItemView item = AddItem("3100101");
+            Call(item, "linkDel_LinkClicked", Field<LinkLabel>(item, "linkDel"), null);
+
+            Assert.Empty(Rows());
+            Assert.Empty(Field<IList<string>>(_view, "RemindItemIdList"));
+        }
+
+        [Fact]
+        public void AGroupsLinkShowsItsQrCodeAndTheGoodsIdIsCopied()
+        {
+            GroupItemView item = AddItem("3100101");
+            OnDialog<QrCodeView>(v =>
+            {
+                Assert.NotNull(Field<PictureBox>(v, "picQrCode").Image);
+                Assert.EndsWith("group_order_id=G310010101", Field<TextBox>(v, "txbUrl").Text);
+                v.Close();
+            });
+            Call(item.GroupPersonViewList[0], "linkLabel1_LinkClicked", null, null);
+
+            OnDialog<Form>(f => f.Close());
+            Call(item, "linkCopy_LinkClicked", null, null);
+            Assert.Equal("3100101", Clipboard.GetText());
+        }
+
+        [Fact]
+        public void SettingsAreKeptAfterReopening()
+        {
+            SysSetView set = new SysSetView();
+            set.InitView();
+            Assert.Equal("24", Field<TextBox>(set, "txbTime").Text);
+            Field<TextBox>(set, "txbTime").Text = "2.5";
+            Field<CheckBox>(set, "ckbSound").Checked = false;
+            Field<ComboBox>(set, "cmbSoundsList").SelectedIndex = 2;
+            Call(set, "btnOK_Click", null, EventArgs.Empty);
+
+            SysSetView again = new SysSetView();
+            again.InitView();
+            Assert.Equal("2.5", Field<TextBox>(again, "txbTime").Text);
+            Assert.False(Field<CheckBox>(again, "ckbSound").Checked);
+            Assert.Equal("提示音3", Field<ComboBox>(again, "cmbSoundsList").Text);
+        }
+
+        GroupItemView AddItem(string itemId)
+        {
+            Field<TextBox>(_view, "txbItemId").Text = itemId;
+            Call(_view, "btnAddItem_Click", null, EventArgs.Empty);
+            return Rows().Last();
+        }
+
+        IList<GroupItemView> Rows()
+        {
+            return Field<FlowLayoutPanel>(_view, "flpInfo").Controls.OfType<GroupItemView>().ToList();
+        }
+
+        static void Pump(int ms)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+        }
+
+        // Acts on the next dialog of type T once it shows (the caller then opens it modally).
+        static void OnDialog<T>(Action<T> act) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Modal);
+                if (form != null)
+                {
+                    timer.Dispose();
+                    act(form);
+                }
+            };
+            timer.Start();
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        // What the host's UpgradeToolDb does with a tool's UpdateDbSql on a new tool DB: runs each of its statements.
+        static object ApplySql(string conn, string xml)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            using (SqlCeConnection c = new SqlCeConnection(conn))
+            {
+                c.Open();
+                foreach (XmlNode sql in doc.SelectNodes("//sql"))
+                    new SqlCeCommand(sql.InnerText, c).ExecuteNonQuery();
+            }
+            return null;
+        }
+
+        static T Fake<T>(Func<string, object[], object> answer)
+        {
+            return (T)new FakeProxy(typeof(T), answer).GetTransparentProxy();
+        }
+
+        class FakeProxy : RealProxy
+        {
+            readonly Func<string, object[], object> _answer;
+            public FakeProxy(Type type, Func<string, object[], object> answer) : base(type) { _answer = answer; }
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                return new ReturnMessage(_answer(call.MethodName, call.Args), null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}

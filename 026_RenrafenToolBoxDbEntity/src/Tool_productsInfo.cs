@@ -254,6 +254,17 @@ namespace Renrafen.ToolBox.DbEntity
             // them.
             return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
         }
+
+        /// <summary>
+        /// 以逗号拼接特定字段的值（不包围，去掉两边空格）
+        /// </summary>
+        /// <param name="list">实体类列表</param>
+        /// <param name="fieldName">特定字段名，相当于表的列名</param>
+        /// <returns>返回拼接的字符串</returns>
+        public static string ConnectValuesWithChar(IList<Tool_productsInfo> list, string fieldName)
+        {
+            return ConnectValuesWithChar(list, fieldName, ',', WrapCharType.None, true);
+        }
         #endregion
 
         #region 把数据库表转换为Tool_productsInfo实体类

@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Renrafen.CommonUtil;
+
+namespace Renrafen.ToolBox.DbEntity
+{
+    /// <summary>
+    /// Sys_msg
+    /// </summary>
+    public class Sys_msg : BaseEntity
+    {
+        EntityCustom entityCus;
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public Sys_msg()
+        {
+            entityCus = new EntityCustom("sys_msg");
+        }
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        #region 属性
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(entityCus["id"]); }
+            set { entityCus["id"] = value; }
+        }
+
+        public string Title
+        {
+            get { return DataConvert.ToString(entityCus["title"]); }
+            set { entityCus["title"] = value; }
+        }
+
+        public string Content
+        {
+            get { return DataConvert.ToString(entityCus["content"]); }
+            set { entityCus["content"] = value; }
+        }
+
+        public string Sender
+        {
+            get { return DataConvert.ToString(entityCus["sender"]); }
+            set { entityCus["sender"] = value; }
+        }
+
+        public string Sendername
+        {
+            get { return DataConvert.ToString(entityCus["sendername"]); }
+            set { entityCus["sendername"] = value; }
+        }
+
+        public string Receiver
+        {
+            get { return DataConvert.ToString(entityCus["receiver"]); }
+            set { entityCus["receiver"] = value; }
+        }
+
+        public int Reid
+        {
+            get { return DataConvert.ToInt(entityCus["reid"]); }
+            set { entityCus["reid"] = value; }
+        }
+
+        public int Isread
+        {
+            get { return DataConvert.ToInt(entityCus["isread"]); }
+            set { entityCus["isread"] = value; }
+        }
+
+        public int Isdo
+        {
+            get { return DataConvert.ToInt(entityCus["isdo"]); }
+            set { entityCus["isdo"] = value; }
+        }
+
+        public int Isreaddel
+        {
+            get { return DataConvert.ToInt(entityCus["isreaddel"]); }
+            set { entityCus["isreaddel"] = value; }
+        }
+
+        public int Issenddel
+        {
+            get { return DataConvert.ToInt(entityCus["issenddel"]); }
+            set { entityCus["issenddel"] = value; }
+        }
+
+        public DateTime Crtdate
+        {
+            get { return DataConvert.ToDateTime(entityCus["crtdate"]); }
+            set { entityCus["crtdate"] = value; }
+        }
+        #endregion
+
+        #region Clone
+        public Sys_msg Clone()
+        {
+            Sys_msg newEntity = new Sys_msg();
+            newEntity.entityCus = this.entityCus.Clone();
+
+            return newEntity;
+        }
+        #endregion
+
+        #region 工具方法
+
+        /// <summary>
+        /// 将实体链表的指定字段使用连接符号连接起来
+        /// </summary>
+        /// <param name="list">实体链表</param>
+        /// <param name="fieldName">字段名称</param>
+        /// <param name="connectChar">连接字符</param>
+        /// <param name="wrapCharType">字段连接包装字符类型(无包装／双引号／单引号)</param>
+        /// <param name="trim">去掉字段前后的空格</param>
+        /// <returns></returns>
+        public static string ConnectValuesWithChar(IList<Sys_msg> list, string fieldName, char connectChar, WrapCharType wrapCharType, bool trim)
+        {
+            if (list == null || list.Count <= 0)
+            {
+                return null;
+            }
+
+            IList<EntityCustom> entityValuesList = new List<EntityCustom>();
+            for (int i = 0; i < list.Count; i++)
+            {
+                entityValuesList.Add(list[i].EntityCustom);
+            }
+            return ValuesConnectUtil.ConnectValuesWithChar(entityValuesList, fieldName, connectChar, wrapCharType, trim);
+        }
+
+        /// <summary>
+        /// 将实体链表的指定字段使用逗号连接起来
+        /// </summary>
+        /// <param name="list">实体链表</param>
+        /// <param name="fieldName">字段名称</param>
+        /// <param name="wrapCharType">字段连接包装字符类型(无包装／双引号／单引号)</param>
+        /// <param name="trim">去掉字段前后的空格</param>
+        /// <returns></returns>
+        public static string ConnectValuesWithChar(IList<Sys_msg> list, string fieldName, WrapCharType wrapCharType, bool trim)
+        {
+            return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
+        }
+
+        /// <summary>
+        /// 将数据表转换成实体链表
+        /// </summary>
+        /// <param name="dt"></param>
+        /// <returns></returns>
+        public static IList<Sys_msg> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sys_msg> entityList = new List<Sys_msg>();
+            Sys_msg entity = null;
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                entity = new Sys_msg();
+                foreach (DataColumn dc in dt.Columns)
+                {
+                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
+                }
+                entityList.Add(entity);
+            }
+
+            return entityList;
+        }
+
+        #endregion
+    }
+}

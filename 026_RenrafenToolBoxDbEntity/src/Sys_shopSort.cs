@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Renrafen.CommonUtil;
+
+namespace Renrafen.ToolBox.DbEntity
+{
+    /// <summary>
+    /// Sys_shopSort
+    /// </summary>
+    public class Sys_shopSort : BaseEntity
+    {
+        EntityCustom entityCus;
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public Sys_shopSort()
+        {
+            entityCus = new EntityCustom("sys_shopSort");
+        }
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        #region 属性
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(entityCus["id"]); }
+            set { entityCus["id"] = value; }
+        }
+
+        public int Shopid
+        {
+            get { return DataConvert.ToInt(entityCus["shopid"]); }
+            set { entityCus["shopid"] = value; }
+        }
+
+        public string Apikey
+        {
+            get { return DataConvert.ToString(entityCus["apikey"]); }
+            set { entityCus["apikey"] = value; }
+        }
+
+        public string Sortname
+        {
+            get { return DataConvert.ToString(entityCus["sortname"]); }
+            set { entityCus["sortname"] = value; }
+        }
+
+        public int Parentid
+        {
+            get { return DataConvert.ToInt(entityCus["parentid"]); }
+            set { entityCus["parentid"] = value; }
+        }
+
+        public string Parent
+        {
+            get { return DataConvert.ToString(entityCus["parent"]); }
+            set { entityCus["parent"] = value; }
+        }
+
+        public string Path
+        {
+            get { return DataConvert.ToString(entityCus["path"]); }
+            set { entityCus["path"] = value; }
+        }
+
+        public int Sortlevels
+        {
+            get { return DataConvert.ToInt(entityCus["sortlevels"]); }
+            set { entityCus["sortlevels"] = value; }
+        }
+
+        public int Isdelete
+        {
+            get { return DataConvert.ToInt(entityCus["isdelete"]); }
+            set { entityCus["isdelete"] = value; }
+        }
+
+        public DateTime Crtdate
+        {
+            get { return DataConvert.ToDateTime(entityCus["crtdate"]); }
+            set { entityCus["crtdate"] = value; }
+        }
+
+        public DateTime Modifydate
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifydate"]); }
+            set { entityCus["modifydate"] = value; }
+        }
+        #endregion
+
+        #region Clone
+        public Sys_shopSort Clone()
+        {
+            Sys_shopSort newEntity = new Sys_shopSort();
+            newEntity.entityCus = this.entityCus.Clone();
+
+            return newEntity;
+        }
+        #endregion
+
+        #region 工具方法
+
+        /// <summary>
+        /// 将实体链表的指定字段使用连接符号连接起来
+        /// </summary>
+        /// <param name="list">实体链表</param>
+        /// <param name="fieldName">字段名称</param>
+        /// <param name="connectChar">连接字符</param>
+        /// <param name="wrapCharType">字段连接包装字符类型(无包装／双引号／单引号)</param>
+        /// <param name="trim">去掉字段前后的空格</param>
+        /// <returns></returns>
+        public static string ConnectValuesWithChar(IList<Sys_shopSort> list, string fieldName, char connectChar, WrapCharType wrapCharType, bool trim)
+        {
+            if (list == null || list.Count <= 0)
+            {
+                return null;
+            }
+
+            IList<EntityCustom> entityValuesList = new List<EntityCustom>();
+            for (int i = 0; i < list.Count; i++)
+            {
+                entityValuesList.Add(list[i].EntityCustom);
+            }
+            return ValuesConnectUtil.ConnectValuesWithChar(entityValuesList, fieldName, connectChar, wrapCharType, trim);
+        }
+
+        /// <summary>
+        /// 将实体链表的指定字段使用逗号连接起来
+        /// </summary>
+        /// <param name="list">实体链表</param>
+        /// <param name="fieldName">字段名称</param>
+        /// <param name="wrapCharType">字段连接包装字符类型(无包装／双引号／单引号)</param>
+        /// <param name="trim">去掉字段前后的空格</param>
+        /// <returns></returns>
+        public static string ConnectValuesWithChar(IList<Sys_shopSort> list, string fieldName, WrapCharType wrapCharType, bool trim)
+        {
+            return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
+        }
+
+        /// <summary>
+        /// 将数据表转换成实体链表
+        /// </summary>
+        /// <param name="dt"></param>
+        /// <returns></returns>
+        public static IList<Sys_shopSort> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<Sys_shopSort> entityList = new List<Sys_shopSort>();
+            Sys_shopSort entity = null;
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                entity = new Sys_shopSort();
+                foreach (DataColumn dc in dt.Columns)
+                {
+                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
+                }
+                entityList.Add(entity);
+            }
+
+            return entityList;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Renrafen.CommonUtil;
+
+namespace Renrafen.ToolBox.DbEntity
+{
+    /// <summary>
+    /// User_sort
+    /// </summary>
+    public class User_sort : BaseEntity
+    {
+        EntityCustom entityCus;
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public User_sort()
+        {
+            entityCus = new EntityCustom("user_sort");
+        }
+
+        public override EntityCustom EntityCustom
+        {
+            get { return this.entityCus; }
+        }
+
+        #region 属性
+
+        public int Id
+        {
+            get { return DataConvert.ToInt(entityCus["id"]); }
+            set { entityCus["id"] = value; }
+        }
+
+        public int ShopId
+        {
+            get { return DataConvert.ToInt(entityCus["shopId"]); }
+            set { entityCus["shopId"] = value; }
+        }
+
+        public int SysId
+        {
+            get { return DataConvert.ToInt(entityCus["sysId"]); }
+            set { entityCus["sysId"] = value; }
+        }
+
+        public int SortId
+        {
+            get { return DataConvert.ToInt(entityCus["sortId"]); }
+            set { entityCus["sortId"] = value; }
+        }
+
+        public string SortKey
+        {
+            get { return DataConvert.ToString(entityCus["sortKey"]); }
+            set { entityCus["sortKey"] = value; }
+        }
+
+        public string SortName
+        {
+            get { return DataConvert.ToString(entityCus["sortName"]); }
+            set { entityCus["sortName"] = value; }
+        }
+
+        public string SortPath
+        {
+            get { return DataConvert.ToString(entityCus["sortPath"]); }
+            set { entityCus["sortPath"] = value; }
+        }
+
+        public int ParentId
+        {
+            get { return DataConvert.ToInt(entityCus["parentId"]); }
+            set { entityCus["parentId"] = value; }
+        }
+        #endregion
+
+        #region Clone
+        public User_sort Clone()
+        {
+            User_sort newEntity = new User_sort();
+            newEntity.entityCus = this.entityCus.Clone();
+
+            return newEntity;
+        }
+        #endregion
+
+        #region 工具方法
+
+        /// <summary>
+        /// 将实体链表的指定字段使用连接符号连接起来
+        /// </summary>
+        /// <param name="list">实体链表</param>
+        /// <param name="fieldName">字段名称</param>
+        /// <param name="connectChar">连接字符</param>
+        /// <param name="wrapCharType">字段连接包装字符类型(无包装／双引号／单引号)</param>
+        /// <param name="trim">去掉字段前后的空格</param>
+        /// <returns></returns>
+        public static string ConnectValuesWithChar(IList<User_sort> list, string fieldName, char connectChar, WrapCharType wrapCharType, bool trim)
+        {
+            if (list == null || list.Count <= 0)
+            {
+                return null;
+            }
+
+            IList<EntityCustom> entityValuesList = new List<EntityCustom>();
+            for (int i = 0; i < list.Count; i++)
+            {
+                entityValuesList.Add(list[i].EntityCustom);
+            }
+            return ValuesConnectUtil.ConnectValuesWithChar(entityValuesList, fieldName, connectChar, wrapCharType, trim);
+        }
+
+        /// <summary>
+        /// 将实体链表的指定字段使用逗号连接起来
+        /// </summary>
+        /// <param name="list">实体链表</param>
+        /// <param name="fieldName">字段名称</param>
+        /// <param name="wrapCharType">字段连接包装字符类型(无包装／双引号／单引号)</param>
+        /// <param name="trim">去掉字段前后的空格</param>
+        /// <returns></returns>
+        public static string ConnectValuesWithChar(IList<User_sort> list, string fieldName, WrapCharType wrapCharType, bool trim)
+        {
+            return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
+        }
+
+        /// <summary>
+        /// 将数据表转换成实体链表
+        /// </summary>
+        /// <param name="dt"></param>
+        /// <returns></returns>
+        public static IList<User_sort> TransDataTableToEntityList(DataTable dt)
+        {
+            IList<User_sort> entityList = new List<User_sort>();
+            User_sort entity = null;
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                entity = new User_sort();
+                foreach (DataColumn dc in dt.Columns)
+                {
+                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
+                }
+                entityList.Add(entity);
+            }
+
+            return entityList;
+        }
+
+        #endregion
+    }
+}

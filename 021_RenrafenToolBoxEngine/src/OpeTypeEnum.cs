@@ -15,6 +15,7 @@ namespace Renrafen.ToolBox.Engine
         /// </summary>
         Upload = 1,
 
+        // 工具部件(030)使用的名称
         Gather = Download
     }
 }

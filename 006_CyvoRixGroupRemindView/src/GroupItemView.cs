@@ -79,7 +79,12 @@ namespace CyvoRix.GroupRemind.View
             // reflushView return false.
             if (itemGetResponse != null && itemGetResponse.goodInfo != null)
             {
-                picItem.ImageLocation = itemGetResponse.goodInfo.image_url;
+                // Mono's PictureBox refuses a second address while the first is still loading, so the
+                // same picture is not asked for again when the row is filled a second time.
+                if (picItem.ImageLocation != itemGetResponse.goodInfo.image_url)
+                {
+                    picItem.ImageLocation = itemGetResponse.goodInfo.image_url;
+                }
                 string itemTitle = itemGetResponse.goodInfo.goods_name;
                 // Titles over 20 characters are cut to their first 15 plus an ellipsis. A
                 // 25-character title shows as 18 characters, while a 20-character one is kept

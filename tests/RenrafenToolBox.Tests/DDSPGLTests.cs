@@ -28,7 +28,7 @@ namespace RenrafenToolBox.Tests
         static Dictionary<string, string> _config = new Dictionary<string, string>();
         static IList<Sys_shop> _shops = new List<Sys_shop>
         {
-            new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = "100001", Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" }
+            new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = 100001, Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" }
         };
 
         public DDSPGLTests()
@@ -39,9 +39,14 @@ namespace RenrafenToolBox.Tests
             if (_tool == null)
             {
                 ToolServer.ShopData = Fake<IShopData>((m, a) => m == "GetShopById" ? _shops.FirstOrDefault(s => s.Id == (int)a[0]) : (object)_shops);
-                ToolServer.ConfigData = Fake<IConfigData>((m, a) => m == "SetUserConfig" ? _config[a[1] + "/" + a[2]] = (string)a[3]
-                    : _config.ContainsKey(a[1] + "/" + a[2]) ? _config[a[1] + "/" + a[2]] : a[3]);
+                ToolServer.ConfigData = Fake<IConfigData>((m, a) =>
+                {
+                    string key = a[1] + "/" + a[2];
+                    if (m == "SetUserConfig") { _config[key] = (string)a[3]; return null; }
+                    return _config.ContainsKey(key) ? _config[key] : a[3];
+                });
                 ToolServer.UpgradeToolDb = Fake<IUpgradeToolDb>((m, a) => ApplySql((string)a[1], (string)a[2]));
+                Directory.CreateDirectory(Path.Combine(Dir, "DB"));
                 File.Delete(Path.Combine(Dir, "DB/nsdata.sdf"));
                 _tool = new ToolView { Code = "DDSPGL" };
                 new Form { Controls = { _tool } }.Show();
@@ -51,6 +56,9 @@ namespace RenrafenToolBox.Tests
                 _tool.OpenTool();
                 _view = ((OrderListAndDetailView)_tool.GetCurrentDisplayView()).GetOrderListView();
             }
+            Field<ComboBox>("cmbStatus").SelectedIndex = Field<ComboBox>("cmbEditStatus").SelectedIndex = 0;
+            Field<TextBox>("txtGoodsName").Text = "";
+            Field<CheckBox>("ckbSameName").Checked = false;
             Call("btnDownload_Click");
         }
 
@@ -147,10 +155,10 @@ namespace RenrafenToolBox.Tests
         public void ABatchWithNothingTickedOnlySaysSo()
         {
             string text = null;
-            OnDialog<Form>(f => { text = string.Join("", f.Controls.Cast<Control>().Select(c => c.Text)); f.Close(); });
+            OnDialog<Form>(f => { text = Field<string>(f, "msgbox_text"); f.Close(); });
             Call("btnOffSale_Click");
             Assert.Contains("请先勾选要下架的商品", text);
-            Assert.All(Platform().Where(g => g.mall_id == "100001" && g.id != "3100103" && g.id != "3100109"), g => Assert.True(g.is_onsale));
+            Assert.All(Platform().Where(g => g.id != "3100103" && g.id != "3100109"), g => Assert.True(g.is_onsale));
         }
 
         [Fact]
@@ -244,8 +252,10 @@ namespace RenrafenToolBox.Tests
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(xml);
+            Renrafen.DataUtil.Session session = new Renrafen.DataUtil.Session(Renrafen.CommonUtil.DbTypeEnum.SqlServerCe, conn);
             foreach (XmlNode sql in doc.SelectNodes("//sql"))
-                new Renrafen.DataUtil.Session(Renrafen.CommonUtil.DbTypeEnum.SqlServerCe, conn).ExecuteNonQuery(sql.InnerText);
+                session.ExecuteNonQuery(sql.InnerText);
+            session.ReloadDbSchema();
             return null;
         }
 

@@ -33,6 +33,8 @@ namespace RenrafenToolBox.Tests
 
         public DDSPGLTests()
         {
+            // as under the program's message loop: a worker's end is handled on this thread
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             string repo = Dir;
             while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);

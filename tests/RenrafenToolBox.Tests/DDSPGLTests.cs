@@ -33,7 +33,6 @@ namespace RenrafenToolBox.Tests
 
         public DDSPGLTests()
         {
-            // as under the program's message loop: a worker's end is handled on this thread
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             string repo = Dir;
             while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
@@ -246,6 +245,8 @@ namespace RenrafenToolBox.Tests
 
         static void Call(object o, string name)
         {
+            // as on the program's UI thread: the progress dialog's worker reports back through the message loop
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
         }
 

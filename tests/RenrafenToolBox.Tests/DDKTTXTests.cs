@@ -25,8 +25,8 @@ namespace RenrafenToolBox.Tests
         static Dictionary<string, string> _config = new Dictionary<string, string>();
         static IList<Sys_shop> _shops = new List<Sys_shop>
         {
-            new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = "100001", Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" },
-            new Sys_shop { Id = 2, Name = "果园食品", UserId = "100002", Remark = "PDDAccessToken=2C8D4E6F1A3B5970B2" }
+            new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = 100001, Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" },
+            new Sys_shop { Id = 2, Name = "果园食品", UserId = 100002, Remark = "PDDAccessToken=2C8D4E6F1A3B5970B2" }
         };
         readonly Form _form = new Form();
         readonly OrderListView _view = new OrderListView();

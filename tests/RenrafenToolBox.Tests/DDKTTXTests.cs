@@ -141,6 +141,8 @@ namespace RenrafenToolBox.Tests
         [Fact]
         public void ChoosingAShopAndScanningListsItsGoodsWithGroupsAboutToExpire()
         {
+            // a task left by a pass that never finished: the scan drops all old tasks first
+            _view.OrderListPresenter.InsertGroupTask(new Group_task { Itemid = "3100102", ShopId = "1", Task = "Add" });
             OnDialog<ChoiceShopView>(v =>
             {
                 Field<DataGridView>(v, "dgvShop").Rows[0].Cells[0].Value = true;

@@ -255,6 +255,8 @@ namespace RenrafenToolBox.Tests
 
         static object Call(object o, string name, params object[] args)
         {
+            // as on the program's UI thread: the progress dialog's worker reports back through the message loop
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 

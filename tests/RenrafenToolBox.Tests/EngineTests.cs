@@ -17,7 +17,7 @@ namespace RenrafenToolBox.Tests
 {
     /// <summary>
     /// The engine (021) on the program's database file (appSettings SqlServerCe_Conn) with the host's schema,
-    /// and a UI thread that owns its timers and WebBrowserDisposer.CommonLabel, as the host's main thread would.
+    /// with its timers and WebBrowserDisposer.CommonLabel on the test's thread, pumped as the host's main thread would.
     /// </summary>
     public class EngineTests
     {
@@ -34,20 +34,8 @@ namespace RenrafenToolBox.Tests
                 session.ExecuteNonQuery(sql.InnerText.Trim());
             }
 
-            Control ui = null;
-            ManualResetEvent ready = new ManualResetEvent(false);
-            Thread thread = new Thread(() =>
-            {
-                ui = new Control();
-                IntPtr handle = ui.Handle;
-                WebBrowserDisposer.StartWebBrowserDisposer();
-                ready.Set();
-                Application.Run();
-            });
-            thread.IsBackground = true;
-            thread.Start();
-            ready.WaitOne();
-            return ui;
+            WebBrowserDisposer.StartWebBrowserDisposer();
+            return new Control();
         }
 
         private class RecordingOperater : BaseProcessSycnCmdOperater
@@ -73,14 +61,13 @@ namespace RenrafenToolBox.Tests
             Assert.True(ProcessSycnCmdSender.SendCmdToProcess(me.Id, cmd));
 
             RecordingOperater operater = new RecordingOperater();
-            ProcessSycnCmdAccepter accepter = null;
-            Ui.Invoke(new Action(() =>
+            ProcessSycnCmdAccepter accepter = ProcessSycnCmdAccepter.GetAccepter(me.ProcessName);
+            accepter.Start(operater);
+            for (DateTime end = DateTime.Now.AddSeconds(2); DateTime.Now < end; Thread.Sleep(20))
             {
-                accepter = ProcessSycnCmdAccepter.GetAccepter(me.ProcessName);
-                accepter.Start(operater);
-            }));
-            Thread.Sleep(2000);
-            Ui.Invoke(new Action(accepter.Stop));
+                Application.DoEvents();
+            }
+            accepter.Stop();
 
             ProcessSycnCmd got = Assert.Single(operater.Cmds);
             Assert.Equal(ProcessSycnCmdEnum.SEND_MESSAGE, got.CmdEnum);

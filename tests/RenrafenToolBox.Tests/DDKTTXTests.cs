@@ -25,8 +25,8 @@ namespace RenrafenToolBox.Tests
         static Dictionary<string, string> _config = new Dictionary<string, string>();
         static IList<Sys_shop> _shops = new List<Sys_shop>
         {
-            new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = "100001", Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" },
-            new Sys_shop { Id = 2, Name = "果园食品", UserId = "100002", Remark = "PDDAccessToken=2C8D4E6F1A3B5970B2" }
+            new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = 100001, Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" },
+            new Sys_shop { Id = 2, Name = "果园食品", UserId = 100002, Remark = "PDDAccessToken=2C8D4E6F1A3B5970B2" }
         };
         readonly Form _form = new Form();
         readonly OrderListView _view = new OrderListView();
@@ -141,6 +141,8 @@ namespace RenrafenToolBox.Tests
         [Fact]
         public void ChoosingAShopAndScanningListsItsGoodsWithGroupsAboutToExpire()
         {
+            // a task left by a pass that never finished: the scan drops all old tasks first
+            _view.OrderListPresenter.InsertGroupTask(new Group_task { Itemid = "3100102", ShopId = "1", Task = "Add" });
             OnDialog<ChoiceShopView>(v =>
             {
                 Field<DataGridView>(v, "dgvShop").Rows[0].Cells[0].Value = true;
@@ -253,6 +255,8 @@ namespace RenrafenToolBox.Tests
 
         static object Call(object o, string name, params object[] args)
         {
+            // as on the program's UI thread: the progress dialog's worker reports back through the message loop
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 

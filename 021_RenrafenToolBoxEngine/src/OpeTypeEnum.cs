@@ -13,6 +13,9 @@ namespace Renrafen.ToolBox.Engine
         /// <summary>
         /// 上传
         /// </summary>
-        Upload = 1
+        Upload = 1,
+
+        // 工具部件(030)使用的名称
+        Gather = Download
     }
 }

@@ -1,4 +1,3 @@
-using CyvoRix.Common;
 using jalrero.PDDKeFuManagement.DbEntity;
 using jalrero.PDDKeFuManagement.IPresenter;
 using jalrero.PDDKeFuManagement.IService;

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using jalrero.PDDKeFuManagement.DbEntity;
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.PDDKeFuManagement.IPresenter
+{
+    public interface IOrderListPresenter : IPresenterBase
+    {
+        void Start();
+
+        void Dispose();
+
+        IList<dd_UserInfo> GetAllUser();
+
+        UserInfo GetUserInfo(string jsonData, Type type);
+
+        int GetUserMaxId();
+
+        dd_UserInfo GetUserInfpByUserId(string userId);
+
+        bool InsertOrdUpdateUserInfo(dd_UserInfo userInfo, bool update);
+
+        void DeleteUserById(string id);
+
+        MessageEntity GetMessage();
+
+        void UpdateMessage(MessageEntity messageEntity);
+
+        IList<UserCountEntity> GetUserCount();
+    }
+}

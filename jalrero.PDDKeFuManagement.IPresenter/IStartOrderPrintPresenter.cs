@@ -1,0 +1,9 @@
+using Renrafen.ToolBox.Common;
+
+namespace jalrero.PDDKeFuManagement.IPresenter
+{
+    public interface IStartOrderPrintPresenter : IPresenterBase
+    {
+        void Start();
+    }
+}

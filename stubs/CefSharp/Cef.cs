@@ -1,4 +1,5 @@
-// Stand-in for CefSharp.Cef and CefSharp.CefSettings: there is no Chromium here, so starting and shutting it down do nothing.
+// Stand-in for CefSharp.Cef and CefSharp.CefSettings: there is no Chromium here; starting keeps the settings
+// (the browsers' cookie folder), shutting down does nothing.
 namespace CefSharp
 {
     public class CefSettings
@@ -10,8 +11,11 @@ namespace CefSharp
 
     public static class Cef
     {
+        internal static CefSettings Settings { get; private set; }
+
         public static bool Initialize(CefSettings settings)
         {
+            Settings = settings;
             return true;
         }
 

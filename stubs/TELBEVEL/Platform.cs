@@ -7,6 +7,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace TELBEVEL
 {
@@ -29,6 +30,10 @@ namespace TELBEVEL
         public List<string> fabric_contents { get; set; }
         public List<Spec> specs { get; set; }
         public Dictionary<string, string> captchas { get; set; }
+
+        // the parts of the file that other stand-ins use (kefu, chats), kept when the file is written back
+        [JsonExtensionData]
+        private IDictionary<string, JToken> _others;
 
         [JsonIgnore]
         private string _path;

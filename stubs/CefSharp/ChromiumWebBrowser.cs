@@ -33,6 +33,7 @@ namespace CefSharp.WinForms
         private const string Host = "mms.pinduoduo.com";
         private const string IndexUrl = "http://mms.pinduoduo.com/Pdd.html#/index";
         private static readonly object _lock = new object();
+        // the session cookie when the cookies are not kept in the cache folder
         private static string _cookie;
 
         private readonly Timer _timer = new Timer { Interval = 500 };
@@ -127,12 +128,9 @@ namespace CefSharp.WinForms
         {
             get
             {
-                if (_cookie == null && CookieFile != null && File.Exists(CookieFile))
-                {
-                    _cookie = File.ReadAllText(CookieFile).Trim();
-                }
+                string cookie = CookieFile == null ? _cookie : File.Exists(CookieFile) ? File.ReadAllText(CookieFile).Trim() : null;
                 JObject data = JObject.Parse(File.ReadAllText(DataFile));
-                return data["shops"].OfType<JObject>().FirstOrDefault(s => _cookie != null && (string)s["cookie"] == _cookie);
+                return data["shops"].OfType<JObject>().FirstOrDefault(s => cookie != null && (string)s["cookie"] == cookie);
             }
         }
 

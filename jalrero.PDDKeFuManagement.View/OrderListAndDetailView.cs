@@ -1,14 +1,15 @@
 using jalrero.PDDKeFuManagement.Common;
 using jalrero.PDDKeFuManagement.IPresenter;
+using jalrero.PDDKeFuManagement.IView;
 using Renrafen.ToolBox.Tool;
 using System.Windows.Forms;
 
 namespace jalrero.PDDKeFuManagement.View
 {
     /// <summary>
-    /// 客服账号页，放在工具界面中显示
+    /// 客服账号页，放在工具界面中显示；关闭工具时停止账号页的工作
     /// </summary>
-    public class OrderListAndDetailView : UserControl
+    public class OrderListAndDetailView : UserControl, IStop
     {
         private OrderListView orderListView;
 
@@ -22,6 +23,11 @@ namespace jalrero.PDDKeFuManagement.View
         public OrderListView GetOrderListView()
         {
             return orderListView;
+        }
+
+        public void Stop()
+        {
+            orderListView.Stop();
         }
 
         public void ShowView()

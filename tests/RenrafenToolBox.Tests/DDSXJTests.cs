@@ -72,7 +72,6 @@ namespace RenrafenToolBox.Tests
                 session.ReloadDbSchema();
                 return null;
             });
-            Directory.CreateDirectory(Path.Combine(Bin, "DB"));
             File.Delete(Path.Combine(Bin, "DB/nsdata.sdf"));
             IList<ToolBaseDataTypeEnum> baseDataTypes;
             _tool.InitialTool(out baseDataTypes);

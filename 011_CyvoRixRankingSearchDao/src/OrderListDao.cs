@@ -196,7 +196,7 @@ namespace CyvoRix.RankingSearch.Dao
         /// </summary>
         public void DeleteItem()
         {
-            IList<Sys_shop> shoplist = ToolServer.ShopData.GetShopsBySys(26);
+            IList<Sys_shop> shoplist = ToolServer.ShopData.GetShopsBySys(new int[] { 26 });
             if (shoplist.Count > 0)
             {
                 string wehreShopId = "(";

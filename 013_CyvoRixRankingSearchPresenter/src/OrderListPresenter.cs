@@ -263,17 +263,17 @@ namespace CyvoRix.RankingSearch.Presenter
                                 temp.ranking = word;
                                 temp.outprice = resulttemp.ShopItemData[i].outprice == "" ? "0" : resulttemp.ShopItemData[i].outprice;
                                 temp.sales = DataConvert.ToInt(resulttemp.ShopItemData[i].sales);
-                                temp.rankingSort = (num - 1) * resulttemp.ShopItemData.Count + i + 1;
+                                temp.rankingSort = (num - 1) * gcr.Size + i + 1;
                                 temp.shopId = shopId;
                                 int temNum = 0;
                                 if (!string.IsNullOrEmpty(resulttemp.ShopItemData[i].normal_price) && int.TryParse(resulttemp.ShopItemData[i].normal_price, out temNum))
                                 {
-                                    temp.price = (temNum / 100) + "." + temNum % 100;
+                                    temp.price = (temNum / 100) + "." + (temNum % 100).ToString("00");
                                 }
                                 temNum = 0;
                                 if (!string.IsNullOrEmpty(resulttemp.ShopItemData[i].price) && int.TryParse(resulttemp.ShopItemData[i].price, out temNum))
                                 {
-                                    temp.groupprice = temNum / 100 + "." + temNum % 100;
+                                    temp.groupprice = temNum / 100 + "." + (temNum % 100).ToString("00");
                                 }
                                 returnObj = temp;
                                 isFind = 1;

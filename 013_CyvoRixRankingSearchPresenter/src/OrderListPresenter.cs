@@ -368,7 +368,7 @@ namespace CyvoRix.RankingSearch.Presenter
             Sp_pddItem categoryTemp = GetGoodsItemByCId(commitId);
             if (categoryTemp != null)
             {
-                var arr = new List<string>(categoryTemp.Ranking.Split(','));
+                var arr = new List<string>(categoryTemp.Ranking.Replace('，', ',').Split(','));
                 arr.Remove(Ranking);
                 categoryTemp.Ranking = Convert.ToString(string.Join(",", arr.ToArray()));
                 _orderListService.UploadGoodsCategoryItem(categoryTemp, commitId);

@@ -7,7 +7,6 @@ using CyvoRix.GroupRemind.DbEntity;
 using System.Collections;
 using CyvoRix.GroupRemind.Common;
 using Renrafen.ToolBox.Tool;
-using Renrafen.ToolBox.Tool.ToolServer;
 
 namespace CyvoRix.GroupRemind.Dao
 {
@@ -66,6 +65,14 @@ namespace CyvoRix.GroupRemind.Dao
                 Session.DeleteByWhere<Group_task>("id in (" + ids + ")");
             }
            
+        }
+
+        /// <summary>
+        /// 删除全部任务
+        /// </summary>
+        public void DelGroupTask()
+        {
+            Session.DeleteByWhere<Group_task>("1=1");
         }
     }
 }

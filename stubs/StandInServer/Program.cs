@@ -1,6 +1,7 @@
 // Stand-in for the maker's web service: an HttpListener on 127.0.0.1 that answers Renrafen.ApiClient's calls
 // (/api/<name>, see Api.cs), serves the tools' files (/tools/<CODE>/<file>, byte ranges too) and the plain
-// pages of the Url/* settings (/<page>, from data/pages.json).
+// pages of the Url/* settings (/<page>, from data/pages.json); the platform's pages come through its proxy port
+// (Platform.cs).
 using System;
 using System.Configuration;
 using System.IO;
@@ -19,7 +20,7 @@ namespace StandInServer
         private static readonly object _lock = new object();
 
         /// <summary>
-        /// StandInServer.exe [port [toolsFolder]]; without arguments the appSettings Port and ToolsFolder
+        /// StandInServer.exe [port [toolsFolder [proxyPort]]]; without arguments the appSettings Port, ToolsFolder and ProxyPort
         /// </summary>
         private static void Main(string[] args)
         {
@@ -27,11 +28,14 @@ namespace StandInServer
             string port = args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["Port"];
             Api.DataDir = Path.Combine(baseDir, ConfigurationManager.AppSettings["DataFolder"]);
             Api.ToolsDir = Path.GetFullPath(Path.Combine(baseDir, args.Length > 1 ? args[1] : ConfigurationManager.AppSettings["ToolsFolder"]));
+            Platform.DataFile = Path.Combine(baseDir, ConfigurationManager.AppSettings["PlatformDataFile"]);
+            int proxyPort = int.Parse(args.Length > 2 ? args[2] : ConfigurationManager.AppSettings["ProxyPort"]);
+            Platform.Listen(proxyPort);
 
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            Console.WriteLine("StandInServer on http://127.0.0.1:" + port + "/, tools from " + Api.ToolsDir);
+            Console.WriteLine("StandInServer on http://127.0.0.1:" + port + "/, tools from " + Api.ToolsDir + ", platform pages on proxy port " + proxyPort);
             while (true)
             {
                 ThreadPool.QueueUserWorkItem(Handle, listener.GetContext());

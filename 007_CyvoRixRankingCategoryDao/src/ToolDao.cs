@@ -4,7 +4,7 @@ using CyvoRix.RankingCategory.Dao;
 using CyvoRix.RankingCategory.IDao;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Tool.ToolServer;
+using static Renrafen.ToolBox.Tool.ToolServer;
 using CyvoRix.RankingCategory.Common;
 using CyvoRix.RankingCategory.DbEntity;
 

@@ -2,7 +2,6 @@ using CyvoRix.RankingCategory.DbEntity;
 using CyvoRix.RankingCategory.IDao;
 using CyvoRix.RankingCategory.IService;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.CommonDao;
 using System.Collections.Generic;
 
 namespace CyvoRix.RankingCategory.Service

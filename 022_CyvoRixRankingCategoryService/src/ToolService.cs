@@ -7,7 +7,6 @@ using CyvoRix.RankingCategory.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.CommonUtil;
 using CyvoRix.RankingCategory.IDao;
-using Renrafen.ToolBox.CommonDao;
 
 namespace CyvoRix.RankingCategory.Service
 {

@@ -1,0 +1,9 @@
+using Renrafen.ToolBox.Common;
+
+namespace CyvoRix.RankingCategory.IPresenter
+{
+    public interface IStartOrderPrintPresenter : IPresenterBase
+    {
+        void Start();
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.Tool;
+
+namespace CyvoRix.RankingCategory.IPresenter
+{
+    public interface IToolPresenter : IPresenterBase
+    {
+        void OnCloseTool(bool beforeAppExit, out bool cancelClose, ToolViewBase toolView);
+
+        void OnInitialTool(out IList<ToolBaseDataTypeEnum> needUpdateBaseDataTypeList, ToolViewBase toolView);
+
+        void OnOpenTool();
+    }
+}

@@ -1,0 +1,9 @@
+using Renrafen.ToolBox.Common;
+
+namespace CyvoRix.RankingCategory.IService
+{
+    public interface IToolService : IServiceBase
+    {
+        void StartUpdateBaseData();
+    }
+}

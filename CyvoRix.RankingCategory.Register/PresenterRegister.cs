@@ -1,0 +1,17 @@
+using CyvoRix.RankingCategory.IPresenter;
+using CyvoRix.RankingCategory.Presenter;
+using Autofac;
+using Renrafen.ToolBox.Common;
+
+namespace CyvoRix.RankingCategory.Register
+{
+    public class PresenterRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.RegisterType<ToolPresenter>().As<IToolPresenter>().SingleInstance();
+            builder.RegisterType<StartOrderPrintPresenter>().As<IStartOrderPrintPresenter>().SingleInstance();
+            builder.RegisterType<OrderListPresenter>().As<IOrderListPresenter>().SingleInstance();
+        }
+    }
+}

@@ -227,20 +227,20 @@ namespace CyvoRix.RankingCategory.Presenter
                                     queryrecord.categoryId1 = ps.categoryId1;
                                     queryrecord.categoryId2 = ps.categoryId2;
                                     queryrecord.categoryId3 = ps.categoryId3;
-                                    queryrecord.categorySort3 = (i - 1) * response.ShopItemData.Count + k + 1;
+                                    queryrecord.categorySort3 = (i - 1) * request.Size + k + 1;
                                     queryrecord.modifyTime = DateTime.Now;
                                     int tempInt = 0;
                                     if (!string.IsNullOrEmpty(response.ShopItemData[k].group[0].price) && int.TryParse(response.ShopItemData[k].group[0].price, out tempInt))
                                     {
-                                        queryrecord.price = Convert.ToDecimal(tempInt / 100 + "." + tempInt % 100);
+                                        queryrecord.price = Convert.ToDecimal(tempInt / 100 + "." + (tempInt % 100).ToString("00"));
                                     }
                                     if (!string.IsNullOrEmpty(response.ShopItemData[k].normal_price) && int.TryParse(response.ShopItemData[k].normal_price, out tempInt))
                                     {
-                                        queryrecord.normal_price = Convert.ToDecimal(tempInt / 100 + "." + tempInt % 100);
+                                        queryrecord.normal_price = Convert.ToDecimal(tempInt / 100 + "." + (tempInt % 100).ToString("00"));
                                     }
                                     if (!string.IsNullOrEmpty(response.ShopItemData[k].market_price) && int.TryParse(response.ShopItemData[k].market_price, out tempInt))
                                     {
-                                        queryrecord.market_price = Convert.ToDecimal(tempInt / 100 + "." + tempInt % 100);
+                                        queryrecord.market_price = Convert.ToDecimal(tempInt / 100 + "." + (tempInt % 100).ToString("00"));
                                     }
                                     queryrecord.categorySort1 = categorySort1;
                                     queryrecord.categorySort2 = categorySort2;
@@ -271,8 +271,8 @@ namespace CyvoRix.RankingCategory.Presenter
                                 {
                                     switch (sort)
                                     {
-                                        case 1: lock (obj) categorySort1 = (i - 1) * response.ShopItemData.Count + k + 1; break;
-                                        case 2: lock (obj) categorySort2 = (i - 1) * response.ShopItemData.Count + k + 1; break;
+                                        case 1: lock (obj) categorySort1 = (i - 1) * request.Size + k + 1; break;
+                                        case 2: lock (obj) categorySort2 = (i - 1) * request.Size + k + 1; break;
                                     }
                                 }
                             }

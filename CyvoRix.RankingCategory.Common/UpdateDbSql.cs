@@ -8,7 +8,7 @@ namespace CyvoRix.RankingCategory.Common
         public static string GetUpdateSql()
         {
             return @"<?xml version=""1.0"" encoding=""utf-8""?><root>
-                        <version value=""1.0.0"">
+                        <version value=""1.00.00"">
                           <sql allowFail=""true"">
                              CREATE TABLE [Sp_pddCategory](
                                 [id] int IDENTITY(1,1) NOT NULL,

@@ -137,6 +137,10 @@ namespace CyvoRix.RankingCategory.Presenter
                         });
                         Thread childThread = new Thread(childref);
                         childThread.Start();
+                        if (tempSort < 3)
+                        {
+                            childThread.Join();//三级类目的记录要用一、二级类目的排名，先查完一、二级
+                        }
                     }
                 }
                 System.Threading.Thread.Sleep(1000);

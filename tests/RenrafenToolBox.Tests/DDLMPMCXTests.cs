@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlServerCe;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -11,6 +10,8 @@ using CyvoRix.RankingCategory.DbEntity;
 using CyvoRix.RankingCategory.IPresenter;
 using CyvoRix.RankingCategory.View;
 using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
 using Renrafen.ToolBox.Tool;
 using Xunit;
 
@@ -81,14 +82,14 @@ namespace RenrafenToolBox.Tests
         {
             Assert.Equal(new object[] { 3100102, "5", "3", "2", 25.9m, 35m, 2140 }, Cells(Search("3100102", 0, 0).Single()));
 
-            // 销量升到第一，拼团价 29.05 元
+            // 销量升到第一，拼团价 25.05 元
             JObject data = JObject.Parse(File.ReadAllText(Path.Combine(Dir, "platform.json")));
             JToken goods = data["goods"].First(g => (string)g["id"] == "3100102");
             goods["sales"] = 6000;
-            goods["skus"][0]["group_price"] = 2905;
+            goods["skus"][0]["group_price"] = 2505;
             File.WriteAllText(Path.Combine(Dir, "platform.json"), data.ToString());
 
-            Assert.Equal(new object[] { 3100102, "1 ↑", "1 ↑", "1 ↑", 29.05m, 35m, 6000 }, Cells(Search("3100102", 0, 0).Single()));
+            Assert.Equal(new object[] { 3100102, "1 ↑", "1 ↑", "1 ↑", 25.05m, 35m, 6000 }, Cells(Search("3100102", 0, 0).Single()));
         }
 
         [Fact]
@@ -190,12 +191,9 @@ namespace RenrafenToolBox.Tests
 
         static void Sql(string conn, params string[] sqls)
         {
-            using (SqlCeConnection c = new SqlCeConnection(conn))
-            {
-                c.Open();
-                foreach (string sql in sqls)
-                    new SqlCeCommand(sql, c).ExecuteNonQuery();
-            }
+            // as the host's UpdateDbDao runs a tool's SQL
+            foreach (string sql in sqls)
+                new Session(DbTypeEnum.SQLSERVER, conn).ExecuteNonQuery(sql);
         }
 
         // What the host's UpgradeToolDb does with a tool's UpdateDbSql on a new tool DB: runs each of its statements.

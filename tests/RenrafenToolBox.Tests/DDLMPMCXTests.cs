@@ -31,23 +31,31 @@ namespace RenrafenToolBox.Tests
             string repo = Dir;
             while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + repo + "/stubs/StandInServer/bin/Debug/net48/StandInServer.exe\" 17081 . 17082");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + repo + "/stubs/StandInServer/bin/Debug/net48/StandInServer.exe\" 17083 . 17082");
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             _server = Process.Start(start);
             _server.StandardOutput.ReadLine();
-            if (_tool == null)
+            try
             {
-                ToolServer.UpgradeToolDb = new ToolDb();
-                File.Delete(Path.Combine(Dir, "DB/nsdata.sdf"));
-                _tool = new ToolView { Code = "DDLMPMCX" };
-                new Form { Controls = { _tool } }.Show();
-                IList<ToolBaseDataTypeEnum> list;
-                _tool.InitialTool(out list);
-                _tool.OpenTool();
-                _view = ((OrderListAndDetailView)_tool.GetCurrentDisplayView()).GetOrderListView();
+                if (_tool == null)
+                {
+                    ToolServer.UpgradeToolDb = new ToolDb();
+                    File.Delete(Path.Combine(Dir, "DB/nsdata.sdf"));
+                    _tool = new ToolView { Code = "DDLMPMCX" };
+                    new Form { Controls = { _tool } }.Show();
+                    IList<ToolBaseDataTypeEnum> list;
+                    _tool.InitialTool(out list);
+                    _tool.OpenTool();
+                    _view = ((OrderListAndDetailView)_tool.GetCurrentDisplayView()).GetOrderListView();
+                }
+                Sql(ToolDb.Conn, "delete from Sp_pddQueryRecord");
             }
-            Sql(ToolDb.Conn, "delete from Sp_pddQueryRecord");
+            catch
+            {
+                _server.Kill();
+                throw;
+            }
         }
 
         public void Dispose()

@@ -1,0 +1,8 @@
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.ToolBox.Business.IDao
+{
+    interface IChargeDao : IDaoBase
+    {
+    }
+}

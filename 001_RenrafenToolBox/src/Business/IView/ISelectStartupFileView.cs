@@ -1,0 +1,9 @@
+using Renrafen.ToolBox.Common;
+
+namespace Renrafen.ToolBox.Business.IView
+{
+    public interface ISelectStartupFileView : IViewBase
+    {
+        void ShowViewUseDialog(string toolCode, string toolName, string exeName, bool canSetupOnline, out bool needSetupOnline, out string startupFile);
+    }
+}

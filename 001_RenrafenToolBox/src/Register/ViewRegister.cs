@@ -1,0 +1,26 @@
+using Autofac;
+using Renrafen.ToolBox.Business.IView;
+using Renrafen.ToolBox.Business.View;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.IView;
+using Renrafen.ToolBox.View;
+
+namespace Renrafen.ToolBox.Register {
+    public class ViewRegister : IRegisterBase
+    {
+        public void AddRegister(ContainerBuilder builder)
+        {
+            builder.RegisterType<MainView>().As<IMainView>().SingleInstance();
+            builder.RegisterType<LoginView>().As<ILoginView>().Named<object>(LoginViewEnum.COMMON_LOGIN_VIEW.ToString()).SingleInstance();
+            builder.RegisterType<SysBaseDataView>().As<ISysBaseDataView>().SingleInstance();
+            builder.RegisterType<UpgradeToolBoxView>().As<IUpgradeToolBoxView>().SingleInstance();
+            builder.RegisterType<ExceptionView>().As<IExceptionView>().SingleInstance();
+            builder.RegisterType<ExitAppView>().As<IExitAppView>().SingleInstance();
+            builder.RegisterType<SkinView>().As<ISkinView>().SingleInstance();
+            builder.RegisterType<StartPageView>().As<IStartPageView>().SingleInstance();
+            builder.RegisterType<SelectShopSortsView>().As<ISelectShopSortsView>().SingleInstance();
+            builder.RegisterType<ShopTaobaoView>().As<IShopTaobaoView>().SingleInstance();
+            builder.RegisterType<SelectStartupFileView>().As<ISelectStartupFileView>().SingleInstance();
+        }
+    }
+}

@@ -64,7 +64,7 @@ namespace Renrafen.ToolBox.Dao
         /// <returns></returns>
         public DateTime GetLastGetTime()
         {
-            string str = ToolServer.ConfigData.GetUserConfig("AppConfig", "Msg", "LastUpdateTime", "2011-01-01 00:00");
+            string str = Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "Msg", "LastUpdateTime", "2011-01-01 00:00");
             return DataConvert.ToDateTime(str);
         }
 
@@ -75,7 +75,7 @@ namespace Renrafen.ToolBox.Dao
         public void UpdateLastGetTime(DateTime lastGetTime)
         {
             string str = lastGetTime.ToString("yyyy-MM-dd HH:mm:ss");
-            ToolServer.ConfigData.SetUserConfig("AppConfig", "Msg", "LastUpdateTime", str);
+            Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "Msg", "LastUpdateTime", str);
         }
 
         /// <summary>

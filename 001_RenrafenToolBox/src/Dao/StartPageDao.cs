@@ -19,7 +19,7 @@ namespace Renrafen.ToolBox.Dao
         /// <returns>小工具集合</returns>
         public IList<Tool_productsInfo> GetOtherTools()
         {
-            string mainCode = ToolServer.MainCode;
+            string mainCode = Tool.ToolServer.MainCode;
             string sql = @"SELECT DISTINCT 
                             p.id
                         FROM tool_productsInfo AS p 
@@ -242,7 +242,7 @@ namespace Renrafen.ToolBox.Dao
         /// <returns></returns>
         private string GetSysName(int sysId, bool isMall)
         {            
-            Sys_sysInfo sysInfo = ToolServer.SysData.GetSysInfoById(sysId);
+            Sys_sysInfo sysInfo = Tool.ToolServer.SysData.GetSysInfoById(sysId);
             if (sysInfo == null)
             {
                 return "未知平台";
@@ -407,7 +407,7 @@ namespace Renrafen.ToolBox.Dao
         private string GetDbConnString(Tool.FunToolEnum toolEnum)
         {
             string toolName = toolEnum.ToString();
-            string connString = ToolServer.GetDbConnString(toolName);
+            string connString = Tool.ToolServer.GetDbConnString(toolName);
             if (!string.IsNullOrEmpty(connString))
             {
                 return connString;

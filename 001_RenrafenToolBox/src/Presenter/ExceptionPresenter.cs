@@ -288,7 +288,7 @@ namespace Renrafen.ToolBox.Presenter
                     if (toolCode.ToLower().CompareTo(item.Key.ToLower()) == 0)
                     {
                         //拼接toolDb
-                        toolConnStr = Renrafen.ToolBox.Tool.ToolServer.GetDbConnString(() => { return toolCode; });
+                        toolConnStr = Renrafen.ToolBox.Tool.ToolServer.GetDbConnString(toolCode);
                         Renrafen.ToolBox.Tool.ToolServer.UpgradeToolDb.RepaireToolDbSchema(toolConnStr, item.Value);
                         reapairToolSuc = true;
                         break;
@@ -301,7 +301,7 @@ namespace Renrafen.ToolBox.Presenter
                         reapairToolSuc = true;
                     }
                     //修复所有工具
-                    toolConnStr = Renrafen.ToolBox.Tool.ToolServer.GetDbConnString(() => { return item.Key; });
+                    toolConnStr = Renrafen.ToolBox.Tool.ToolServer.GetDbConnString(item.Key);
                     Renrafen.ToolBox.Tool.ToolServer.UpgradeToolDb.RepaireToolDbSchema(toolConnStr, item.Value);
                 }
             }

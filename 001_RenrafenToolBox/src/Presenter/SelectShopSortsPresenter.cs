@@ -33,7 +33,7 @@ namespace Renrafen.ToolBox.Presenter
         public void OnOpenCannotFindSort()
         {
             string defaultUrl = AppConfig.GetConfig("AppConfig", "Url", "CannotFindCustomCatalog");
-            string url = ToolServer.ConfigData.GetSysConfig("AppConfig", "FormBrowser", "CannotFindCustomCatalog", defaultUrl);
+            string url = Tool.ToolServer.ConfigData.GetSysConfig("AppConfig", "FormBrowser", "CannotFindCustomCatalog", defaultUrl);
             url = UrlUtil.AddParmToUrl(url, "secId", CurrentLoginUser.Sequence);
             UrlUtil.OpenUrlUseDefaultBrowser(url); 
         }

@@ -124,7 +124,7 @@ namespace Renrafen.ToolBox.Presenter
 
         public void OnViewShop(int shopId)
         {
-            Sys_shop shop = ToolServer.ShopData.GetShopById(shopId);
+            Sys_shop shop = Tool.ToolServer.ShopData.GetShopById(shopId);
             if (null == shop)
                 return;
             ShopPresenterTypeEnum shopPresenterType = GetShopPresenterType(shop.Sysid);
@@ -143,7 +143,7 @@ namespace Renrafen.ToolBox.Presenter
 
         public void OnRefreshShop(int shopId)
         {
-            ToolServer.ShopData.RefreshShopBaseData(shopId);
+            Tool.ToolServer.ShopData.RefreshShopBaseData(shopId);
         }
 
         public void OnToolsClick(string toolCode, string toolName)

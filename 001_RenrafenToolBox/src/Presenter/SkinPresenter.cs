@@ -100,7 +100,7 @@ namespace Renrafen.ToolBox.Presenter
                     LookAndFeelHelper.ForceDefaultLookAndFeelChanged();
                     if (null != this.SkinChanged)
                         this.SkinChanged(this, new System.EventArgs());
-                    ToolServer.ConfigData.SetUserConfig("AppConfig", "Basic", "Skin", skinCode);
+                    Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "Basic", "Skin", skinCode);
                 }
             }
         }

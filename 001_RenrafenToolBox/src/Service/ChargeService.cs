@@ -21,7 +21,7 @@ namespace Renrafen.ToolBox.Service
                 return GetDefaultOrderUrl();
             }
 
-            Sys_shop shop = ToolServer.ShopData.GetShopById(shopId);
+            Sys_shop shop = Tool.ToolServer.ShopData.GetShopById(shopId);
 
             if (shop == null)
             {
@@ -136,7 +136,7 @@ namespace Renrafen.ToolBox.Service
             needVerName = "标准版";
             int funNeedVerNum = GetFunNeedVerNum(funCode, out needVerName);
 
-            IList<Sys_shop> shops = ToolServer.ShopData.GetShops();
+            IList<Sys_shop> shops = Tool.ToolServer.ShopData.GetShops();
             if (shops != null && shops.Count >= 0)
             {
                 Sys_shop shop = null;
@@ -165,7 +165,7 @@ namespace Renrafen.ToolBox.Service
                 string userName = string.Empty;
 
                 #region 获取所有店铺的登录用户名
-                IList<Sys_shop> shoplist = ToolServer.ShopData.GetShops();
+                IList<Sys_shop> shoplist = Tool.ToolServer.ShopData.GetShops();
 
                 if (shoplist == null || shoplist.Count <= 0)
                 {
@@ -209,7 +209,7 @@ namespace Renrafen.ToolBox.Service
             bool hasPaiPaiOrder = false;
             bool hasAmazonOrder = false;
 
-            IList<Sys_shop> shops = ToolServer.ShopData.GetShops();
+            IList<Sys_shop> shops = Tool.ToolServer.ShopData.GetShops();
             for (int i = 0; i < shops.Count; i++)
             {
                 if (shops[i].Sysid == 1 || shops[i].Sysid == 11)

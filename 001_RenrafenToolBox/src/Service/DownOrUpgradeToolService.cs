@@ -106,7 +106,7 @@ namespace Renrafen.ToolBox.Service
             {//ie exe
 
                 #region ie exe 类型
-                string userConfigFullFilePath = ToolServer.ConfigData.GetUserConfig("AppConfig", "StartupFile", tool.Code, string.Empty);
+                string userConfigFullFilePath = Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "StartupFile", tool.Code, string.Empty);
                 if (!string.IsNullOrEmpty(userConfigFullFilePath) && System.IO.File.Exists(userConfigFullFilePath))
                 {
                     startFile = userConfigFullFilePath;
@@ -118,7 +118,7 @@ namespace Renrafen.ToolBox.Service
 
                 if (System.IO.File.Exists(defaultFullFilePath))
                 {
-                    ToolServer.ConfigData.SetUserConfig("AppConfig", "StartupFile", tool.Code, defaultFullFilePath);
+                    Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "StartupFile", tool.Code, defaultFullFilePath);
 
                     startFile = defaultFullFilePath;
                     //配置文件存在，并且工具文件存在，则返回false，表示不需要下载
@@ -130,7 +130,7 @@ namespace Renrafen.ToolBox.Service
                 UpgradeService.NeedUpdate(toolCode, "0.00.00", string.Empty, out incompatible, out newVer, out files);
                 if (!string.IsNullOrEmpty(newVer) && System.IO.File.Exists(newVer))
                 {
-                    ToolServer.ConfigData.SetUserConfig("AppConfig", "StartupFile", tool.Code, newVer);
+                    Tool.ToolServer.ConfigData.SetUserConfig("AppConfig", "StartupFile", tool.Code, newVer);
                     startFile = newVer;
                     return false;
                 }
@@ -398,9 +398,9 @@ namespace Renrafen.ToolBox.Service
         private delegate void FireDownOrUpgradeFinishDel(bool suc, string toolCode, string toolName);
         private void FireDownOrUpgradeFinishSafe(bool suc, string toolCode, string toolName)
         {
-            if (ToolServer.InvokeLabel.InvokeRequired)
+            if (Tool.ToolServer.InvokeLabel.InvokeRequired)
             {
-                ToolServer.InvokeLabel.Invoke(new FireDownOrUpgradeFinishDel(FireDownOrUpgradeFinish), suc, toolCode, toolName);
+                Tool.ToolServer.InvokeLabel.Invoke(new FireDownOrUpgradeFinishDel(FireDownOrUpgradeFinish), suc, toolCode, toolName);
             }
             else
             {
@@ -425,9 +425,9 @@ namespace Renrafen.ToolBox.Service
         private delegate void FireDownOrUpgradeProgressChangedDel(string toolCode, int maxValue, int curValue, string curTaskValue, string curProgressInfo);
         private void FireDownOrUpgradeProgressChangedSafe(string toolCode, int maxValue, int curValue, string curTaskValue, string curProgressInfo)
         {
-            if (ToolServer.InvokeLabel.InvokeRequired)
+            if (Tool.ToolServer.InvokeLabel.InvokeRequired)
             {
-                ToolServer.InvokeLabel.Invoke(new FireDownOrUpgradeProgressChangedDel(FireDownOrUpgradeProgressChanged), toolCode, maxValue, curValue, curTaskValue, curProgressInfo);
+                Tool.ToolServer.InvokeLabel.Invoke(new FireDownOrUpgradeProgressChangedDel(FireDownOrUpgradeProgressChanged), toolCode, maxValue, curValue, curTaskValue, curProgressInfo);
             }
             else
             {

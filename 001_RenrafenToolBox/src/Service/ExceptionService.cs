@@ -87,7 +87,7 @@ namespace Renrafen.ToolBox.Service
             {
                 return;
             }
-            if (ToolServer.InvokeLabel.InvokeRequired)
+            if (Tool.ToolServer.InvokeLabel.InvokeRequired)
             {
                 SendErrorInfoToServer(ex, userFeedBack);
             }

@@ -192,10 +192,10 @@ namespace Renrafen.ToolBox.Service
         delegate void FireHaveGetMsgDel(IList<Sys_msg> msgList);
         private void FireHaveGetMsgSafe(IList<Sys_msg> msgList)
         {
-            if (ToolServer.InvokeLabel.InvokeRequired)
+            if (Tool.ToolServer.InvokeLabel.InvokeRequired)
             {
                 FireHaveGetMsgDel del = new FireHaveGetMsgDel(FireHaveGetMsg);
-                ToolServer.InvokeLabel.Invoke(del,msgList);
+                Tool.ToolServer.InvokeLabel.Invoke(del,msgList);
             }
             else
             {

@@ -141,12 +141,12 @@ namespace Renrafen.ToolBox.Service
 
         private string GetUserConfig(string sectionGroup, string section, string configKey, string defautValue)
         {
-            return ToolServer.ConfigData.GetUserConfig(sectionGroup, section, configKey, defautValue);
+            return Tool.ToolServer.ConfigData.GetUserConfig(sectionGroup, section, configKey, defautValue);
         }
 
         private void SetUserConfig(string sectionGroup, string section, string configKey, string value)
         {
-            ToolServer.ConfigData.SetUserConfig(sectionGroup, section, configKey, value);
+            Tool.ToolServer.ConfigData.SetUserConfig(sectionGroup, section, configKey, value);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Renrafen.ToolBox.Service
         /// <returns>所有平台Id、平台名称、平台图标集合</returns>
         public IList<BeanWithImg> GetSysListBySys(int[] sysIds)
         {
-            IList<Sys_sysInfo> sysList = ToolServer.SysData.GetSysInfos();
+            IList<Sys_sysInfo> sysList = Tool.ToolServer.SysData.GetSysInfos();
             IList<BeanWithImg> actualSys = new List<BeanWithImg>();
             if (null == sysList || sysList.Count <= 0)
             {
@@ -91,7 +91,7 @@ namespace Renrafen.ToolBox.Service
                     bean = new BeanWithImg();
                     bean.Name = sysList[i].Name;
                     bean.Value = sysList[i].Id.ToString();
-                    bean.Img = ToolServer.GetSysImg(sysList[i].Id);
+                    bean.Img = Tool.ToolServer.GetSysImg(sysList[i].Id);
                     actualSys.Add(bean);
                 }
             }
@@ -160,7 +160,7 @@ namespace Renrafen.ToolBox.Service
                 }
                 
                 bool isMall = shops[i].Istmall == 0 ? false : true;
-                vShop.SysImg = ToolServer.GetSysImg(shops[i].Sysid, isMall);
+                vShop.SysImg = Tool.ToolServer.GetSysImg(shops[i].Sysid, isMall);
                 vShop.SysName = GetSysName(shops[i].Sysid, isMall);
                 vShop.StateInfo = "";
                 rlist.Add(vShop);
@@ -171,7 +171,7 @@ namespace Renrafen.ToolBox.Service
 
         private string GetSysName(int sysId, bool isMall)
         {
-            Sys_sysInfo sysInfo = ToolServer.SysData.GetSysInfoById(sysId);
+            Sys_sysInfo sysInfo = Tool.ToolServer.SysData.GetSysInfoById(sysId);
             if (null == sysInfo)
             {
                 return "未知平台";

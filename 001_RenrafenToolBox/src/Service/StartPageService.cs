@@ -72,7 +72,7 @@ namespace Renrafen.ToolBox.Service
                     temp.SsPwd = RijndaelCrypt.DecryptTo(temp.SsPwd);
                 }
                 bool isMall = listShop[i].Istmall != 0;
-                temp.SysImg = ToolServer.GetSysImg(listShop[i].Sysid, isMall);
+                temp.SysImg = Tool.ToolServer.GetSysImg(listShop[i].Sysid, isMall);
                 temp.SysName = GetSysName(listShop[i].Sysid, isMall);
                 temp.StateInfo = "";
                 temp.OrderDeadLine = listShop[i].OrderDeadLine;
@@ -87,7 +87,7 @@ namespace Renrafen.ToolBox.Service
 
         private string GetSysName(int sysId, bool isMall)
         {
-            Sys_sysInfo sysInfo = ToolServer.SysData.GetSysInfoById(sysId);
+            Sys_sysInfo sysInfo = Tool.ToolServer.SysData.GetSysInfoById(sysId);
             if (sysInfo == null)
             {
                 return "未知平台";
@@ -137,7 +137,7 @@ namespace Renrafen.ToolBox.Service
         /// <param name="sysIds">需要显示的平台Id</param>
         public IList<BeanWithImg> GetSysListBySys(int[] sysIds)
         {
-            IList<Sys_sysInfo> list = ToolServer.SysData.GetSysInfos();
+            IList<Sys_sysInfo> list = Tool.ToolServer.SysData.GetSysInfos();
             IList<BeanWithImg> result = new List<BeanWithImg>();
             if (list == null || list.Count <= 0)
             {
@@ -175,7 +175,7 @@ namespace Renrafen.ToolBox.Service
                     temp = new BeanWithImg();
                     temp.Name = list[i].Name;
                     temp.Value = list[i].Id.ToString();
-                    temp.Img = ToolServer.GetSysImg(list[i].Id);
+                    temp.Img = Tool.ToolServer.GetSysImg(list[i].Id);
                     result.Add(temp);
                 }
             }
@@ -273,7 +273,7 @@ namespace Renrafen.ToolBox.Service
             IList<Tool_SysInfo> list = _startPageDao.GetToolSysInfo(toolCode);
             for (int i = 0; i < list.Count; i++)
             {
-                result.Add((Image)ToolServer.GetSysImg(list[i].Sysid));
+                result.Add((Image)Tool.ToolServer.GetSysImg(list[i].Sysid));
             }
             return result;
         }
@@ -405,10 +405,10 @@ namespace Renrafen.ToolBox.Service
         /// </summary>
         private void FireCheckFinishedSafe(Dictionary<int, string> shopCheckInfo)
         {
-            if (ToolServer.InvokeLabel.InvokeRequired)
+            if (Tool.ToolServer.InvokeLabel.InvokeRequired)
             {
                 FireCheckFinishedDel fdel = FireCheckFinished;
-                ToolServer.InvokeLabel.Invoke(fdel, shopCheckInfo);
+                Tool.ToolServer.InvokeLabel.Invoke(fdel, shopCheckInfo);
             }
             else
             {

@@ -844,10 +844,10 @@ namespace Renrafen.ToolBox.Service
                 return;
             }
 
-            if (ToolServer.InvokeLabel.InvokeRequired)
+            if (Tool.ToolServer.InvokeLabel.InvokeRequired)
             {
                 FireSysBaseDataProgressFinishDel deleg = new FireSysBaseDataProgressFinishDel(FireSysBaseDataProgressFinish);
-                ToolServer.InvokeLabel.Invoke(deleg, suc, errMsg);
+                Tool.ToolServer.InvokeLabel.Invoke(deleg, suc, errMsg);
             }
             else
             {
@@ -891,10 +891,10 @@ namespace Renrafen.ToolBox.Service
             int curTaskValue = _curTaskValue;
             string curProgressInfo = GetCurProgressInfo();
 
-            if (ToolServer.InvokeLabel.InvokeRequired)
+            if (Tool.ToolServer.InvokeLabel.InvokeRequired)
             {
                 FireSysBaseDataProgressChangedDel deleg = new FireSysBaseDataProgressChangedDel(FireSysBaseDataProgressChanged);
-                ToolServer.InvokeLabel.Invoke(deleg,
+                Tool.ToolServer.InvokeLabel.Invoke(deleg,
                     mainMaxValue, mainCurValue, curTaskMaxValue, curTaskValue, curProgressInfo);
             }
             else

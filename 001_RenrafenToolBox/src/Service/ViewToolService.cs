@@ -165,7 +165,7 @@ namespace Renrafen.ToolBox.Service
             for (int i = 0; i < sysInfoList.Count; i++)
             {
                 // Adds one Image per system record, in the order the DAO returns the records.
-                sysImgs.Add(ToolServer.GetSysImg(sysInfoList[i].Sysid));
+                sysImgs.Add(Tool.ToolServer.GetSysImg(sysInfoList[i].Sysid));
             }
             return sysImgs;
         }

@@ -1,6 +1,6 @@
 using Renrafen.CommonUtil;
 
-namespace Renrafen.ToolBox.Cache
+namespace Renrafen.ToolBox.Service.Cache
 {
     /// <summary>
     /// 阿里巴巴应用信息

@@ -2,9 +2,11 @@
  * Holds one condition as a name, a string value and a ConditionTypeEnum type, with no checks on
  * any of them.
  */
+using Renrafen.ToolBox.Common;
+
 namespace Renrafen.ToolBox.ViewEntity
 {
-    class ConditionViewEntity
+    class ConditionViewEntity : ViewEntityBase
     {
         public string ConditionName
         {
@@ -23,5 +25,12 @@ namespace Renrafen.ToolBox.ViewEntity
             get;
             set;
         }
+    }
+
+    public enum ConditionTypeEnum {
+        None,
+        Keys,
+        ToolSort,
+        SysType
     }
 }

@@ -43,7 +43,6 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<ViewToolService>().As<IViewToolService>().SingleInstance();
             builder.RegisterType<SetService>().As<ISetService>().SingleInstance();
             builder.RegisterType<OnlineConfirmService>().As<IOnlineConfirmService>().SingleInstance();
-            builder.RegisterType<AutoCloseSafeAlertService>().As<IAutoCloseSafeAlertService>().SingleInstance();
             builder.RegisterType<UpdateDbService>().As<IUpdateDbService>().SingleInstance();
             builder.RegisterType<ChargeService>().As<IChargeService>().SingleInstance();
             builder.RegisterType<MsgGetService>().As<IMsgGetService>().SingleInstance();

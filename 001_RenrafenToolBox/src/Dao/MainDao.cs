@@ -5,6 +5,8 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.DataUtil;
 using Renrafen.ApiClient.Upgrade;
+using Tool_rel = Renrafen.ToolBox.DbEntity.Tool_rel;
+using Tool_productsInfo = Renrafen.ToolBox.DbEntity.Tool_productsInfo;
 using Renrafen.CommonUtil;
 using Renrafen.ApiClient;
 

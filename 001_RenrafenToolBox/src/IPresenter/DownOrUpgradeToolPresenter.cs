@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.View.DownOrUpgradeTool;
 using Renrafen.ToolBox.IService;
 using Renrafen.ApiClient.Upgrade;
 using System.Windows.Forms;

@@ -71,5 +71,23 @@ namespace Renrafen.ToolBox.IPresenter
         ShopPresenter_VDain = 18,
         #endregion
 
+        #region 起始页按平台账号选择（拼多多为网店SysId 26）
+        Taobao_Sycm = 30,
+        Taobao_Zhitongche = 31,
+        Taobao_Dmp = 32,
+        Taobao_TuiJianVisitor = 33,
+        Taobao_TuiJianBuyer = 34,
+        Taobao_ALiMaMa = 35,
+        Taobao_Jushita = 36,
+        Tmall = 37,
+        Paipai = 38,
+        Paipai_Qcast = 39,
+        Jd = 40,
+        Jd_App = 41,
+        Jd_App_Workbench = 42,
+        Jd_Jos = 43,
+        Pdd = 26,
+        #endregion
+
     }
 }

@@ -1,5 +1,4 @@
 using Renrafen.ToolBox.Common;
-using Renrafen.Tool.Model;
 using Newtonsoft.Json.Linq;
 
 namespace Renrafen.ToolBox.IService

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ApiClient.Upgrade;
+using Tool_productsInfo = Renrafen.ToolBox.DbEntity.Tool_productsInfo;
 
 namespace Renrafen.ToolBox.IService
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ApiClient.Upgrade;
+using Tool_productsInfo = Renrafen.ToolBox.DbEntity.Tool_productsInfo;
 using System.IO;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Tool;

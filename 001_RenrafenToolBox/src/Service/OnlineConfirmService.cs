@@ -5,7 +5,6 @@ using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.IService;
 using Renrafen.ApiClient.Service;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Common.TbBase;
 
 namespace Renrafen.ToolBox.Service
 {

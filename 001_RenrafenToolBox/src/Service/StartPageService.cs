@@ -7,15 +7,12 @@ using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.ViewEntity;
 using Renrafen.ToolBox.Tool;
 using Renrafen.CommonUtil;
-using Renrafen.CommonSql;
 using System.Windows.Forms;
 using Renrafen.ToolBox.Business.ViewEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Business.Properties;
 using System.Threading;
 using System.Drawing;
-using Renrafen.ToolBox.DbDao;
-using RenrafenCommonUtil;
 
 namespace Renrafen.ToolBox.Service
 {

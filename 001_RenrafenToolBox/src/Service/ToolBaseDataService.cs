@@ -12,7 +12,6 @@ using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Business.Service;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.DbEntity.Meta;
 using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.Tool;

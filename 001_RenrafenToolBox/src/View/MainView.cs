@@ -9,7 +9,6 @@ using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraTab.ViewInfo;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.DataGather.ShopInfoGather;
 using Renrafen.ToolBox.Engine;
 using Renrafen.ToolBox.ViewEntity;
 using Renrafen.ToolBox.Common;
@@ -755,55 +754,55 @@ namespace Renrafen.ToolBox.View
 
         private void barButtonItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            string tool_code = FunToolEnum.CUSTOMER_DDGJ.ToString();
+            string tool_code = FunToolEnum.DDKF4.ToString();
             string tool_name = "多客服管理";
             Presenter.OpenTool(tool_code, tool_name, null);
         }
         private void barButtonItem2_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            string tool_code = FunToolEnum.GROUP.ToString();
+            string tool_code = FunToolEnum.DDKTTX.ToString();
             string tool_name = "开团提醒";
             Presenter.OpenTool(tool_code, tool_name, null);
         }
 
         private void barButtonItem3_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            string tool_code = FunToolEnum.PAIMING.ToString();
+            string tool_code = FunToolEnum.DDPMCX.ToString();
             string tool_name = "关键字排名";
             Presenter.OpenTool(tool_code, tool_name, null);
         }
 
         private void barLargeButtonItem3_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            string tool_code = FunToolEnum.GROUP.ToString();
+            string tool_code = FunToolEnum.DDKTTX.ToString();
             string tool_name = "开团提醒";
             Presenter.OpenTool(tool_code, tool_name, null);
         }
 
         private void barLargeButtonItem2_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            string tool_code = FunToolEnum.CUSTOMER_DDGJ.ToString();
+            string tool_code = FunToolEnum.DDKF4.ToString();
             string tool_name = "多客服管理";
             Presenter.OpenTool(tool_code, tool_name, null);
         }
 
         private void barLargeButtonItem6_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            string tool_code = FunToolEnum.UPSHELF_AUTO.ToString();
+            string tool_code = FunToolEnum.DDSXJ.ToString();
             string tool_name = "一键上下架";
             Presenter.OpenTool(tool_code, tool_name, null);
         }
 
         private void barLargeButtonItem7_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            string tool_code = FunToolEnum.FXCTYPE.ToString();
+            string tool_code = FunToolEnum.DDLMPMCX.ToString();
             string tool_name = "类目排名";
             Presenter.OpenTool(tool_code, tool_name, null);
         }
 
         private void barLargeButtonItem8_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            string tool_code = FunToolEnum.GOODSMANAGER.ToString();
+            string tool_code = FunToolEnum.DDSPGL.ToString();
             string tool_name = "商品管理";
             Presenter.OpenTool(tool_code, tool_name, null);
         }
@@ -816,7 +815,7 @@ namespace Renrafen.ToolBox.View
 
         private void barLargeButtonItem9_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            string tool_code = FunToolEnum.RUNSYLLI.ToString();
+            string tool_code = FunToolEnum.DDKCZS.ToString();
             string tool_name = "开车助手";
             Presenter.OpenTool(tool_code, tool_name, null);
         }

@@ -85,7 +85,7 @@ namespace Renrafen.ToolBox.View
                     preImage = null;
                 }
                 tools.Initial(listSkin[i].SkinCode, listSkin[i].SkinName, preImage, false, i + 1);
-                tools.ToolsClicked += new ToolsClickedHandler(tools_ToolsClicked);
+                tools.ToolsClicked += new RenrafenTools.ToolsClickedHandler(tools_ToolsClicked);
                 
                 this.Controls.Add(tools);
                 tools.Top = curTop;

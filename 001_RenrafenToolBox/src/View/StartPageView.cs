@@ -561,7 +561,7 @@ namespace Renrafen.ToolBox.View
         {
             // The enum member's name is used as the tool code, so renaming that member changes the
             // code the presenter receives.
-            string code = FunToolEnum.淘宝订单.ToString();
+            string code = FunToolEnum.ORDERPRINT.ToString();
             string toolName = "淘宝/天猫订单";
             this.Presenter.OnToolsClick(code, toolName);
         }
@@ -569,7 +569,7 @@ namespace Renrafen.ToolBox.View
         private void tsAlibaba_Click(object sender, EventArgs e)
         {
             // Same pattern as the Taobao item, using the Alibaba order tool.
-            string code = FunToolEnum.阿里巴巴订单.ToString();
+            string code = FunToolEnum.ALIBABAORDER.ToString();
             string toolName = "阿里巴巴订单";
             this.Presenter.OnToolsClick(code, toolName);
         }

@@ -276,5 +276,10 @@ namespace Renrafen.ToolBox.Business.Properties
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("荐", resourceCulture); }
         }
+
+        internal static System.Drawing.Bitmap 浏览器_关闭1
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("浏览器_关闭1", resourceCulture); }
+        }
     }
 }

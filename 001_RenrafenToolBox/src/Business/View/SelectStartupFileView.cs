@@ -3,10 +3,8 @@ using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
 
-using CyvoRix.Common;
 using Renrafen.ToolBox.Business.IView;
 using static Renrafen.ToolBox.Tool.ToolServer;
-using CyvoRix.Tool;
 
 namespace Renrafen.ToolBox.Business.View
 {

@@ -18,6 +18,8 @@ namespace Renrafen.ToolBox.Presenter.ToolServer
             _service = service;
         }
 
+        public IntPtr OrderViewHandle { get; set; }
+
         public IList<Sys_sysEnumItem> GetEnumItemByCode(int sysId, string enumCode)
         {
             return _service.GetEnumItemByCode(sysId, enumCode);

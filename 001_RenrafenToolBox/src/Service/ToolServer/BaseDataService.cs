@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Renrafen.ToolBox.IService.ToolServer;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.DbEntity.Meta;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.DbEntity.Meta;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.IService.ToolServer;
 

@@ -7,16 +7,12 @@ using System.IO;
 using System.Xml.Linq;
 using System.Security.Cryptography;
 using Renrafen.CommonUtil;
-using Renrafen.SzMode;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IService.ToolServer;
 using Renrafen.ToolBox.IDao.ToolServer;
 
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbEntity.Enums;
-using Renrafen.ToolBox.Models;
 using TELBEVEL;
-using Renrafen.ToolBox.Common.Utils;
 using Newtonsoft.Json;
 
 namespace Renrafen.ToolBox.Service.ToolServer

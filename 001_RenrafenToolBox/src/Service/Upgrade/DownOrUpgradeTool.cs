@@ -5,7 +5,6 @@ using Microsoft.Win32;
 using System.IO;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.DbEntity.Upgrade;
 using Renrafen.ToolBox.IDao;
 
 namespace Renrafen.ToolBox.Service.Upgrade

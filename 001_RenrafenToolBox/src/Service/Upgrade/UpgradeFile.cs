@@ -5,7 +5,6 @@ using System.Linq;
 using System.IO;
 using Renrafen.ApiClient.Upgrade;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.DbEntity.Upgrade;
 using Microsoft.Win32;
 
 namespace Renrafen.ToolBox.Service.Upgrade

@@ -4,8 +4,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
 using Renrafen.ToolBox.Common;
-using CyvoRix.Tool;
-using CyvoRix.Common;
 using Renrafen.CommonUtil;
 
 

@@ -5,7 +5,6 @@ using Renrafen.ToolBox.DbEntity;
 using Renrafen.CommonUtil;
  
 using System.Windows.Forms;
-using Renrafen.ToolBox.SsDataUtil;
 using Renrafen.ToolBox.Tool;
 
 namespace Renrafen.ToolBox.Business.Presenter.Shop

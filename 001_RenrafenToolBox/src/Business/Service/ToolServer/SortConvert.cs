@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Renrafen.ToolBox.IDao.ToolServer;
 using Renrafen.ToolBox.DbEntity;
-using Renrafen.ToolBox.Common.DataUtil;
 using System.Text.RegularExpressions;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.Common.JdComm;
 
 namespace Renrafen.ToolBox.Business.Service.ToolServer
 {

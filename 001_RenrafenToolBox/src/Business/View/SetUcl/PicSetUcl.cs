@@ -5,13 +5,10 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
 
-using Renrafen.ToolBox.Business.IView.SetUcl;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.Business;
 using static Renrafen.ToolBox.Tool.ToolServer;
-using Renrafen.ToolBox.Tool.WebServices;
 using Renrafen.CommonUtil;
-using Renrafen.ToolBox.Model;
 using Renrafen.ToolBox.Tool;
 
 namespace Renrafen.ToolBox.Business.View.SetUcl

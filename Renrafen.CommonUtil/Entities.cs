@@ -100,7 +100,7 @@ namespace Renrafen.CommonUtil
                 fieldDic.Add(fieldName, field);
                 fields.Add(field);
             }
-            field.FieldValue = value;
+            field.FieldValue = value == DBNull.Value ? null : value;
         }
 
         public int GetInt(string fieldName)

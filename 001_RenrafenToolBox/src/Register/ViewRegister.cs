@@ -20,6 +20,8 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<StartPageView>().As<IStartPageView>().SingleInstance();
             builder.RegisterType<SelectShopSortsView>().As<ISelectShopSortsView>().SingleInstance();
             builder.RegisterType<ShopTaobaoView>().As<IShopTaobaoView>().SingleInstance();
+            builder.RegisterType<DownOrUpgradeToolView>().As<IDownOrUpgradeToolView>().SingleInstance();
+            builder.RegisterType<ShopSelectSysView>().As<IShopSelectSysView>().SingleInstance();
             builder.RegisterType<SelectStartupFileView>().As<ISelectStartupFileView>().SingleInstance();
         }
     }

@@ -15,7 +15,7 @@ namespace Renrafen.CommonUtil
         /// </summary>
         public static string CurrentDomainDirectory
         {
-            get { return AppDomain.CurrentDomain.BaseDirectory; }
+            get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar; }
         }
 
         /// <summary>

@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Autofac;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IPresenter;
+using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.ViewEntity;
+using Xunit;
+
+namespace RenrafenToolBox.Tests
+{
+    /// <summary>
+    /// The host's start jobs (001) against the stand-in server, on the database file of the test's settings.
+    /// </summary>
+    public class HostTests : IDisposable
+    {
+        private readonly Process _server;
+
+        public HostTests()
+        {
+            string domain = ((NameValueCollection)ConfigurationManager.GetSection("AppConfig/Domain"))["Login"];
+            _server = StartServer(new Uri(domain).Port);
+            Directory.CreateDirectory(AppConfig.CurrentDomainDirectory + "DB");
+            // the host's registers count once its assembly is loaded, as after loading a tool
+            Type host = typeof(Renrafen.ToolBox.Presenter.ProgramPresenter);
+            if (!ObjectGetter.Container.IsRegistered<IProgramPresenter>() || !File.Exists(DbFile))
+            {
+                FreshInstall();
+            }
+        }
+
+        private static string DbFile
+        {
+            get { return AppConfig.SqlServerCe_Conn.Split('=')[1]; }
+        }
+
+        /// <summary>
+        /// No database yet and the update config as installed; new singletons read it.
+        /// </summary>
+        private static void FreshInstall()
+        {
+            File.Delete(DbFile);
+            new XmlConfigUtil(AppConfig.CurrentDomainDirectory + "Update\\updateConfig.xml").SaveXmlConfig("lastVer", "0.00.00");
+            ObjectGetter.ReCreateContainer();
+        }
+
+        public void Dispose()
+        {
+            _server.Kill();
+        }
+
+        private static Process StartServer(int port)
+        {
+            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/StandInServer.exe"));
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + port);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            Process server = Process.Start(start);
+            server.StandardOutput.ReadLine();
+            return server;
+        }
+
+        private static Session Session
+        {
+            get { return new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn); }
+        }
+
+        private static void CreateDbAndLogin()
+        {
+            ObjectGetter.GetPresenter<IUpdateDbPresenter>().UpdateDb();
+            LoginViewEntity login = new LoginViewEntity();
+            login.LoginAccount = "demo";
+            login.Password = "demo123";
+            Assert.True(ObjectGetter.GetService<ILoginService>().Login(login));
+            IContainer c = ObjectGetter.Container;
+            ToolServer.Initial(c.Resolve<IBaseData>(), c.Resolve<IProductData>(), c.Resolve<IShopData>(), c.Resolve<IConfigData>(), c.Resolve<ISysData>(), c.Resolve<IRenrafenData>());
+        }
+
+        [Fact]
+        public void UpdateDbCreatesTheSchemaOnceAndRecordsTheVersion()
+        {
+            FreshInstall();
+
+            ObjectGetter.GetPresenter<IUpdateDbPresenter>().UpdateDb();
+
+            Assert.Equal(0, Session.GetCount<Tool_productsInfo>("1=1"));
+            XmlConfigUtil updateConfig = new XmlConfigUtil(AppConfig.CurrentDomainDirectory + "Update\\updateConfig.xml");
+            Assert.Equal(updateConfig.GetXmlConfig("curVer"), updateConfig.GetXmlConfig("lastVer"));
+            Assert.False(ObjectGetter.GetService<IUpdateDbService>().UpdateDb("1.02.12", "1.02.12"));
+        }
+
+        [Fact]
+        public void LoginKeepsTheUserAndRefusesAWrongPassword()
+        {
+            ObjectGetter.GetPresenter<IUpdateDbPresenter>().UpdateDb();
+            ILoginService service = ObjectGetter.GetService<ILoginService>();
+            LoginViewEntity login = new LoginViewEntity();
+            login.LoginAccount = "demo";
+            login.Password = "wrong";
+            Assert.False(service.Login(login));
+
+            login.Password = "demo123";
+            login.RememberPwd = true;
+            Assert.True(service.Login(login));
+            Assert.Equal("demo", CurrentLoginUser.UserName);
+            Assert.False(string.IsNullOrEmpty(CurrentLoginUser.Sequence));
+
+            LoginViewEntity next = new LoginViewEntity();
+            service.InitialViewEntityUseLastUser(next);
+            Assert.Equal("demo", next.LoginAccount);
+            Assert.Equal("demo123", next.Password);
+        }
+
+        [Fact]
+        public void UpgradeCheckFindsTheToolboxUpToDate()
+        {
+            Assert.False(ObjectGetter.GetPresenter<IUpgradeToolBoxPresenter>().Start());
+        }
+
+        [Fact]
+        public void BaseDataSyncBringsTheToolCatalogue()
+        {
+            CreateDbAndLogin();
+            ISysBaseDataService service = ObjectGetter.GetService<ISysBaseDataService>();
+            bool finished = false;
+            service.SysBaseDataProgressFinish += delegate(bool suc, string errMsg) { finished = suc; };
+            service.StartUpdate();
+            for (int i = 0; i < 600 && !finished; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+
+            Assert.True(finished);
+            Assert.NotNull(Session.GetFristEntityByWhere<Tool_productsInfo>("code={0}", "DDSXJ"));
+        }
+
+        [Fact]
+        public void ClosingTheMainWindowFollowsTheRememberedChoice()
+        {
+            CreateDbAndLogin();
+            ISetService setService = ObjectGetter.GetService<ISetService>();
+            IMainPresenter main = ObjectGetter.GetPresenter<IMainPresenter>();
+            setService.NoRemindNextTimeWhenExit = true;
+            setService.SelectOpeWhenExit = 2;
+            Assert.Equal(1, main.OnEixt(true));
+            setService.SelectOpeWhenExit = 1;
+            Assert.Equal(0, main.OnEixt(true));
+            setService.NoRemindNextTimeWhenExit = false;
+        }
+
+        [Fact]
+        public void TheProgramStartsWithTheUserOfItsCommandLineAndSynchronisesTheCatalogue()
+        {
+            // the built program with its own settings (stand-in on 17080, DB\renrafen.sdf), as first installed
+            string dir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_RenrafenToolBox/bin/Debug/net48/"));
+            File.Delete(dir + "DB/renrafen.sdf");
+            new XmlConfigUtil(dir + "Update/updateConfig.xml").SaveXmlConfig("lastVer", "0.00.00");
+            Process server = StartServer(17080);
+            Renrafen.ApiClient.Request.Login.LoginRequest login = new Renrafen.ApiClient.Request.Login.LoginRequest("http://127.0.0.1:17080");
+            login.UserName = "demo";
+            login.Password = MD5Crypt.Encrypt("demo123");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "RenrafenToolBox.exe demo " + RijndaelCrypt.EncryptTo(login.GetResponse().Sequence));
+            start.WorkingDirectory = dir;
+            start.UseShellExecute = false;
+            Process program = Process.Start(start);
+            try
+            {
+                Session dbSession = new Session(DbTypeEnum.SqlServerCe, "Data Source=" + dir + "DB/renrafen.sdf");
+                bool synced = false;
+                for (int i = 0; i < 60 && !synced && !program.HasExited; i++)
+                {
+                    Thread.Sleep(1000);
+                    try
+                    {
+                        synced = dbSession.GetCount<Tool_productsInfo>("code={0}", "DDSXJ") > 0;
+                    }
+                    catch (Exception)
+                    {
+                        // the program has not created the table yet
+                    }
+                }
+                Thread.Sleep(3000);
+
+                Assert.True(synced);
+                Assert.False(program.HasExited);
+            }
+            finally
+            {
+                if (!program.HasExited)
+                {
+                    program.Kill();
+                }
+                server.Kill();
+            }
+        }
+    }
+}

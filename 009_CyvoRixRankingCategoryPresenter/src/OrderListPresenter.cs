@@ -137,6 +137,10 @@ namespace CyvoRix.RankingCategory.Presenter
                         });
                         Thread childThread = new Thread(childref);
                         childThread.Start();
+                        if (tempSort < 3)
+                        {
+                            childThread.Join();//三级类目的记录要用一、二级类目的排名，先查完一、二级
+                        }
                     }
                 }
                 System.Threading.Thread.Sleep(1000);
@@ -227,20 +231,20 @@ namespace CyvoRix.RankingCategory.Presenter
                                     queryrecord.categoryId1 = ps.categoryId1;
                                     queryrecord.categoryId2 = ps.categoryId2;
                                     queryrecord.categoryId3 = ps.categoryId3;
-                                    queryrecord.categorySort3 = (i - 1) * response.ShopItemData.Count + k + 1;
+                                    queryrecord.categorySort3 = (i - 1) * request.Size + k + 1;
                                     queryrecord.modifyTime = DateTime.Now;
                                     int tempInt = 0;
                                     if (!string.IsNullOrEmpty(response.ShopItemData[k].group[0].price) && int.TryParse(response.ShopItemData[k].group[0].price, out tempInt))
                                     {
-                                        queryrecord.price = Convert.ToDecimal(tempInt / 100 + "." + tempInt % 100);
+                                        queryrecord.price = Convert.ToDecimal(tempInt / 100 + "." + (tempInt % 100).ToString("00"));
                                     }
                                     if (!string.IsNullOrEmpty(response.ShopItemData[k].normal_price) && int.TryParse(response.ShopItemData[k].normal_price, out tempInt))
                                     {
-                                        queryrecord.normal_price = Convert.ToDecimal(tempInt / 100 + "." + tempInt % 100);
+                                        queryrecord.normal_price = Convert.ToDecimal(tempInt / 100 + "." + (tempInt % 100).ToString("00"));
                                     }
                                     if (!string.IsNullOrEmpty(response.ShopItemData[k].market_price) && int.TryParse(response.ShopItemData[k].market_price, out tempInt))
                                     {
-                                        queryrecord.market_price = Convert.ToDecimal(tempInt / 100 + "." + tempInt % 100);
+                                        queryrecord.market_price = Convert.ToDecimal(tempInt / 100 + "." + (tempInt % 100).ToString("00"));
                                     }
                                     queryrecord.categorySort1 = categorySort1;
                                     queryrecord.categorySort2 = categorySort2;
@@ -271,8 +275,8 @@ namespace CyvoRix.RankingCategory.Presenter
                                 {
                                     switch (sort)
                                     {
-                                        case 1: lock (obj) categorySort1 = (i - 1) * response.ShopItemData.Count + k + 1; break;
-                                        case 2: lock (obj) categorySort2 = (i - 1) * response.ShopItemData.Count + k + 1; break;
+                                        case 1: lock (obj) categorySort1 = (i - 1) * request.Size + k + 1; break;
+                                        case 2: lock (obj) categorySort2 = (i - 1) * request.Size + k + 1; break;
                                     }
                                 }
                             }

@@ -29,7 +29,6 @@ namespace RenrafenToolBox.Tests
         {
             string domain = ((NameValueCollection)ConfigurationManager.GetSection("AppConfig/Domain"))["Login"];
             _server = StartServer(new Uri(domain).Port);
-            Directory.CreateDirectory(AppConfig.CurrentDomainDirectory + "DB");
             // the host's registers count once its assembly is loaded, as after loading a tool
             Type host = typeof(Renrafen.ToolBox.Presenter.ProgramPresenter);
             if (!ObjectGetter.Container.IsRegistered<IProgramPresenter>() || !File.Exists(DbFile))

@@ -145,7 +145,7 @@ namespace Renrafen.ToolBox.Service
             {
                 reContent = "已解决";
             }
-            if (ask.SendPoints > 0)
+            if (DataConvert.ToInt(ask.SendPoints) > 0)
             {
                 reContent = reContent + "(赠送" + ask.SendPoints + "积分)";
             }
@@ -165,7 +165,7 @@ namespace Renrafen.ToolBox.Service
             for (int i = 0; i < sysInfoList.Count; i++)
             {
                 // Adds one Image per system record, in the order the DAO returns the records.
-                sysImgs.Add(ToolServer.GetSysImg(sysInfoList[i].Sysid));
+                sysImgs.Add(Tool.ToolServer.GetSysImg(sysInfoList[i].Sysid));
             }
             return sysImgs;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Autofac;
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Business.IPresenter;
@@ -100,6 +101,9 @@ namespace Renrafen.ToolBox.Presenter
                 case SysToolEnum.Tool_StartPage:
                     toolView = new ToolView_StartPage();
                     break;
+                case SysToolEnum.Tool_DownOrUpgrade:
+                    toolView = new ToolView_DownOrUpgrade();
+                    break;
                 case SysToolEnum.None:
                     Tool_productsInfo tool = _mainService.GetToolByCode(toolCode);
                     if (tool == null)
@@ -113,7 +117,9 @@ namespace Renrafen.ToolBox.Presenter
                         Tool.ToolServer.RenrafenData.SetupTool(toolCode);
                         return;
                     }
+                    IDownOrUpgradeToolPresenter downOrUpgradeToolPresenter = ObjectGetter.GetPresenter<IDownOrUpgradeToolPresenter>();
                     toolView = ObjectGetter.GetPresenter<IAssemblyLoaderPresenter>().GetToolView(toolCode);
+                    KeepRunningInstances(downOrUpgradeToolPresenter);
                     if (string.IsNullOrEmpty(toolName))
                     {
                         toolName = tool.Name;
@@ -138,6 +144,18 @@ namespace Renrafen.ToolBox.Presenter
             _mainView.AddToolView(toolView, true);
             _mainView.DisplayPage(toolCode, args);
             toolView.OpenTool();
+        }
+
+        /// <summary>
+        /// 加载工具后容器已重建：主界面、主表示类和下载/升级表示类仍用正在运行的实例
+        /// </summary>
+        private void KeepRunningInstances(IDownOrUpgradeToolPresenter downOrUpgradeToolPresenter)
+        {
+            ContainerBuilder builder = new ContainerBuilder();
+            builder.RegisterInstance(this).As<IMainPresenter>().ExternallyOwned();
+            builder.RegisterInstance(_mainView).As<IMainView>().ExternallyOwned();
+            builder.RegisterInstance(downOrUpgradeToolPresenter).As<IDownOrUpgradeToolPresenter>().ExternallyOwned();
+            builder.Update(ObjectGetter.Container);
         }
 
         /// <summary>

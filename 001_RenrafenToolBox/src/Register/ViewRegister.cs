@@ -23,6 +23,7 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<DownOrUpgradeToolView>().As<IDownOrUpgradeToolView>().SingleInstance();
             builder.RegisterType<ShopSelectSysView>().As<IShopSelectSysView>().SingleInstance();
             builder.RegisterType<SelectStartupFileView>().As<ISelectStartupFileView>().SingleInstance();
+            builder.RegisterType<ToolBaseDataView>().As<IToolBaseDataView>().SingleInstance();
         }
     }
 }

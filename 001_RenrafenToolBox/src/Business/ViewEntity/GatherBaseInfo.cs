@@ -30,8 +30,8 @@ namespace Renrafen.ToolBox.Business.ViewEntity
             get
             {
                 // Decodes the constant from Base16 and then from Base64 each time the property is
-                // read; the result is not cached. The constants are hidden: empty here, as in StartPageDao.
-                return Base64.FromBase64(Base16.FromBase16(""));
+                // read; the result is not cached.
+                return Base64.FromBase64(Base16.FromBase16("<ADMIN_NAME_BASE16_PLACEHOLDER>"));
             }
         }
 
@@ -42,7 +42,7 @@ namespace Renrafen.ToolBox.Business.ViewEntity
         {
             get
             {
-                return Base64.FromBase64(Base16.FromBase16(""));
+                return Base64.FromBase64(Base16.FromBase16("<ADMIN_PWD_BASE16_PLACEHOLDER>"));
             }
         }
     }

@@ -83,6 +83,11 @@ namespace Renrafen.CommonUtil
 
         public static string FromBase16(string text)
         {
+            if (!System.Text.RegularExpressions.Regex.IsMatch(text, "^([0-9A-Fa-f]{2})*$"))
+            {
+                // not Base16 (a hidden literal's placeholder): nothing is decoded
+                return string.Empty;
+            }
             byte[] data = new byte[text.Length / 2];
             for (int i = 0; i < data.Length; i++)
             {

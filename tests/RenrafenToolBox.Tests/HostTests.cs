@@ -57,7 +57,7 @@ namespace RenrafenToolBox.Tests
             _server.Kill();
         }
 
-        private static Process StartServer(int port)
+        internal static Process StartServer(int port)
         {
             string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/StandInServer.exe"));
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + port);
@@ -73,7 +73,7 @@ namespace RenrafenToolBox.Tests
             get { return new Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn); }
         }
 
-        private static void CreateDbAndLogin()
+        internal static void CreateDbAndLogin()
         {
             ObjectGetter.GetPresenter<IUpdateDbPresenter>().UpdateDb();
             LoginViewEntity login = new LoginViewEntity();

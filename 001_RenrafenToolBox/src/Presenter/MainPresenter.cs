@@ -100,6 +100,9 @@ namespace Renrafen.ToolBox.Presenter
                 case SysToolEnum.Tool_StartPage:
                     toolView = new ToolView_StartPage();
                     break;
+                case SysToolEnum.Tool_ShopSet:
+                    toolView = new ToolView_ShopSet();
+                    break;
                 case SysToolEnum.None:
                     Tool_productsInfo tool = _mainService.GetToolByCode(toolCode);
                     if (tool == null)

@@ -21,6 +21,7 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<SelectShopSortsView>().As<ISelectShopSortsView>().SingleInstance();
             builder.RegisterType<ShopTaobaoView>().As<IShopTaobaoView>().SingleInstance();
             builder.RegisterType<DownOrUpgradeToolView>().As<IDownOrUpgradeToolView>().SingleInstance();
+            builder.RegisterType<ShopSetView>().As<IShopSetView>().SingleInstance();
             builder.RegisterType<ShopSelectSysView>().As<IShopSelectSysView>().SingleInstance();
             builder.RegisterType<SelectStartupFileView>().As<ISelectStartupFileView>().SingleInstance();
         }

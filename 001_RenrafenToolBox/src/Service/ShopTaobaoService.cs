@@ -20,7 +20,7 @@ namespace Renrafen.ToolBox.Service
         }
 
         /// <summary>
-        /// 检查网店，返回错误信息（没有错误时为空）
+        /// 检查网店（在平台登录，取回 cookie 和店铺 id），返回错误信息（没有错误时为空）
         /// </summary>
         public string CheckShop(ShopViewEntity shop)
         {
@@ -35,6 +35,14 @@ namespace Renrafen.ToolBox.Service
                 shop.SetErrInfo("请输入密码", "AuthCode");
                 return "请输入密码";
             }
+            TELBEVEL.LoginResponse login = new TELBEVEL.LoginRequest { UserName = shop.Acount, Password = shop.AuthCode }.Login();
+            if (!string.IsNullOrEmpty(login.error_msg))
+            {
+                shop.SetErrInfo(login.error_msg, "AuthCode");
+                return login.error_msg;
+            }
+            shop.Remark = login.cookie;
+            shop.UserId = DataConvert.ToLong(login.mall_id);
             return string.Empty;
         }
 
@@ -52,6 +60,7 @@ namespace Renrafen.ToolBox.Service
             shop.Name = viewEntity.ShopName;
             shop.Authcode = RijndaelCrypt.EncryptTo(viewEntity.AuthCode);
             shop.Remark = viewEntity.Remark;
+            shop.UserId = viewEntity.UserId;
             shop.Isdelete = 0;
             shop.Modifydate = System.DateTime.Now;
             _dao.InsertOrUpdateShop(shop);

@@ -1,6 +1,10 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using Autofac;
+using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.IService;
@@ -19,6 +23,10 @@ namespace RenrafenToolBox.Tests
         public HostJobsTests()
         {
             _server = HostTests.StartServer(new Uri(Renrafen.CommonUtil.AppConfig.GetConfig("AppConfig", "Domain", "Login")).Port);
+            if (!ObjectGetter.Container.IsRegistered<IProgramPresenter>())
+            {
+                HostTests.FreshInstall();
+            }
             HostTests.CreateDbAndLogin();
         }
 
@@ -57,6 +65,60 @@ namespace RenrafenToolBox.Tests
             Assert.Equal("请输入密码", service.CheckShop(shop));
             shop.AuthCode = "wrong";
             Assert.Equal("账号或密码错误", service.CheckShop(shop));
+        }
+    
+        [Fact]
+        public void SystemSettingsAreSavedForTheUser()
+        {
+            ISetService service = ObjectGetter.GetService<ISetService>();
+            SetViewEntity settings = service.GetSetViewEntity();
+            bool keep = !settings.PicSetData.KeepHighQuality;
+            settings.PicSetData.KeepHighQuality = keep;
+            settings.BackData.Interval = 7;
+            ObjectGetter.GetPresenter<ISetPresenter>().OnSave(settings);
+
+            Assert.Equal(keep, service.GetSetViewEntity().PicSetData.KeepHighQuality);
+            Assert.Equal(7, service.GetSetViewEntity().BackData.Interval);
+        }
+
+        [Fact]
+        public void TheChosenSkinIsKeptForTheNextStart()
+        {
+            ObjectGetter.GetPresenter<ISkinPresenter>().OnChangeSkin("Coffee");
+            Assert.Equal("Coffee", Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "Basic", "Skin", "iMaginary"));
+            ObjectGetter.GetPresenter<ISkinPresenter>().OnChangeSkin("iMaginary");
+        }
+
+        [Fact]
+        public void ThePasswordChangesOnlyWithTheOldOne()
+        {
+            Renrafen.ToolBox.Business.IPresenter.IPwdPresenter pwd = ObjectGetter.GetPresenter<Renrafen.ToolBox.Business.IPresenter.IPwdPresenter>();
+            string msg;
+            Assert.False(pwd.OnSave("wrong", "new123", "new123", out msg));
+            Assert.Equal("旧密码不正确", msg);
+            Assert.True(pwd.OnSave("demo123", "new123", "new123", out msg));
+            Assert.True(pwd.OnSave("new123", "demo123", "demo123", out msg));
+        }
+
+        [Fact]
+        public void AMessageFromTheServerIsFetchedReadAndDeleted()
+        {
+            IMsgGetService getter = ObjectGetter.GetService<IMsgGetService>();
+            IList<Sys_msg> got = null;
+            getter.HaveGetMsg += delegate(IList<Sys_msg> msgList) { got = msgList; };
+            getter.Start();
+            for (int i = 0; i < 100 && got == null; i++)
+            {
+                Thread.Sleep(200);
+            }
+            getter.Stop();
+            IMsgService service = ObjectGetter.GetService<IMsgService>();
+            Sys_msg msg = service.GetLatestMsg().Concat(service.GetHistotyMsg()).First(m => m.Msg.Id == 1).Msg;
+            IMsgPresenter presenter = ObjectGetter.GetPresenter<IMsgPresenter>();
+            presenter.OnReadMsg(msg);
+            Assert.Contains(service.GetHistotyMsg(), m => m.Msg.Id == 1);
+            presenter.OnDelMsg(new List<Sys_msg> { msg });
+            Assert.DoesNotContain(service.GetLatestMsg().Concat(service.GetHistotyMsg()), m => m.Msg.Id == 1);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace RenrafenToolBox.Tests
         /// <summary>
         /// No database yet and the update config as installed; new singletons read it.
         /// </summary>
-        private static void FreshInstall()
+        internal static void FreshInstall()
         {
             File.Delete(DbFile);
             new XmlConfigUtil(AppConfig.CurrentDomainDirectory + "Update\\updateConfig.xml").SaveXmlConfig("lastVer", "0.00.00");

@@ -96,7 +96,7 @@ namespace Renrafen.ToolBox.Dao
             //查找最近7天的Msg
             DateTime t = System.DateTime.Now.AddDays(-7);
             string cond = "receiver={0} and crtDate>{1} order by crtDate desc";
-            object[] paras = new object[] { "qqdpfz", t.ToString("yyyy-MM-dd HH:mm:ss") };
+            object[] paras = new object[] { Renrafen.ToolBox.Common.CurrentLoginUser.UserName, t.ToString("yyyy-MM-dd HH:mm:ss") };
             return Session.GetEntityListByWhere<Sys_msg>(cond, paras);            
         }
 
@@ -108,7 +108,7 @@ namespace Renrafen.ToolBox.Dao
         {
             DateTime t = System.DateTime.Now.AddDays(-7);
             string cond = "receiver={0} and crtDate<{1} order by crtDate desc";
-            object[] paras = new object[] { "qqdpfz", t.ToString("yyyy-MM-dd HH:mm:ss") };
+            object[] paras = new object[] { Renrafen.ToolBox.Common.CurrentLoginUser.UserName, t.ToString("yyyy-MM-dd HH:mm:ss") };
             return Session.GetEntityListByWhere<Sys_msg>(cond, paras);   
         }
 
@@ -128,7 +128,7 @@ namespace Renrafen.ToolBox.Dao
                 return;
             }
             string cond = "id in(" + msgIds + ") and receiver={0}";
-            object[] paras = new object[] { "qqdpfz" };
+            object[] paras = new object[] { Renrafen.ToolBox.Common.CurrentLoginUser.UserName };
             Session.DeleteByWhere<Sys_msg>(cond, paras); //删除消息
         }
 

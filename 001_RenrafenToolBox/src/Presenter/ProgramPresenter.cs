@@ -64,6 +64,8 @@ namespace Renrafen.ToolBox.Presenter
             Tool.ToolServer.Initial(container.Resolve<IBaseData>(), container.Resolve<IProductData>(), container.Resolve<IShopData>(),
                 container.Resolve<IConfigData>(), container.Resolve<ISysData>(), container.Resolve<IRenrafenData>());
             Tool.ToolServer.UpgradeToolDb = container.Resolve<IUpgradeToolDb>();
+            // 登录后换回用户保存的皮肤
+            ObjectGetter.GetPresenter<ISkinPresenter>().OnChangeSkin(Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "Basic", "Skin", "iMaginary"));
 
             WebBrowserDisposer.StartWebBrowserDisposer();
             BaseEngine.Initial(new DataOperateFactory(), new UploaderFactory(), new GatherFactory());

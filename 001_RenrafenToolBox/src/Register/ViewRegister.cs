@@ -22,6 +22,10 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<ShopTaobaoView>().As<IShopTaobaoView>().SingleInstance();
             builder.RegisterType<DownOrUpgradeToolView>().As<IDownOrUpgradeToolView>().SingleInstance();
             builder.RegisterType<ShopSetView>().As<IShopSetView>().SingleInstance();
+            builder.RegisterType<SetView>().As<ISetView>().SingleInstance();
+            builder.RegisterType<AboutView>().As<IAboutView>().SingleInstance();
+            builder.RegisterType<MsgView>().As<IMsgView>().SingleInstance();
+            builder.RegisterType<MsgRemindView>().As<IMsgRemindView>().SingleInstance();
             builder.RegisterType<ShopSelectSysView>().As<IShopSelectSysView>().SingleInstance();
             builder.RegisterType<SelectStartupFileView>().As<ISelectStartupFileView>().SingleInstance();
         }

@@ -66,6 +66,13 @@ namespace Renrafen.ToolBox.Service
                 AlertBackWhenExit = backData.AlertBackWhenExit;
                 AlertBackWhenExitInterval = backData.Interval;
             }
+            PicSetDataViewEntity picSetData = setViewEntity.PicSetData;
+            if (picSetData != null)
+            {
+                DownloadSeepUp = picSetData.DownloadSeepUp;
+                KeepHighQuality = picSetData.KeepHighQuality;
+                SaveInOneDirectory = picSetData.SaveInOneDirectory;
+            }
             AutoLogin = setViewEntity.AutoLogin;
         }
 

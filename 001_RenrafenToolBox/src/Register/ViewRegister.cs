@@ -26,6 +26,7 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<AboutView>().As<IAboutView>().SingleInstance();
             builder.RegisterType<MsgView>().As<IMsgView>().SingleInstance();
             builder.RegisterType<MsgRemindView>().As<IMsgRemindView>().SingleInstance();
+            builder.RegisterType<SelectPrdSortView>().As<ISelectPrdSortView>().SingleInstance();
             builder.RegisterType<ShopSelectSysView>().As<IShopSelectSysView>().SingleInstance();
             builder.RegisterType<SelectStartupFileView>().As<ISelectStartupFileView>().SingleInstance();
         }

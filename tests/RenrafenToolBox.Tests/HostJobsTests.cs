@@ -103,6 +103,9 @@ namespace RenrafenToolBox.Tests
         [Fact]
         public void AMessageFromTheServerIsFetchedReadAndDeleted()
         {
+            // a new database: none of the stand-in's messages fetched yet
+            HostTests.FreshInstall();
+            HostTests.CreateDbAndLogin();
             IMsgGetService getter = ObjectGetter.GetService<IMsgGetService>();
             IList<Sys_msg> got = null;
             getter.HaveGetMsg += delegate(IList<Sys_msg> msgList) { got = msgList; };

@@ -104,6 +104,9 @@ namespace Renrafen.ToolBox.Presenter
                 case SysToolEnum.Tool_DownOrUpgrade:
                     toolView = new ToolView_DownOrUpgrade();
                     break;
+                case SysToolEnum.Tool_ShopSet:
+                    toolView = new ToolView_ShopSet();
+                    break;
                 case SysToolEnum.None:
                     Tool_productsInfo tool = _mainService.GetToolByCode(toolCode);
                     if (tool == null)

@@ -21,6 +21,12 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<SelectShopSortsView>().As<ISelectShopSortsView>().SingleInstance();
             builder.RegisterType<ShopTaobaoView>().As<IShopTaobaoView>().SingleInstance();
             builder.RegisterType<DownOrUpgradeToolView>().As<IDownOrUpgradeToolView>().SingleInstance();
+            builder.RegisterType<ShopSetView>().As<IShopSetView>().SingleInstance();
+            builder.RegisterType<SetView>().As<ISetView>().SingleInstance();
+            builder.RegisterType<AboutView>().As<IAboutView>().SingleInstance();
+            builder.RegisterType<MsgView>().As<IMsgView>().SingleInstance();
+            builder.RegisterType<MsgRemindView>().As<IMsgRemindView>().SingleInstance();
+            builder.RegisterType<SelectPrdSortView>().As<ISelectPrdSortView>().SingleInstance();
             builder.RegisterType<ShopSelectSysView>().As<IShopSelectSysView>().SingleInstance();
             builder.RegisterType<SelectStartupFileView>().As<ISelectStartupFileView>().SingleInstance();
             builder.RegisterType<ToolBaseDataView>().As<IToolBaseDataView>().SingleInstance();

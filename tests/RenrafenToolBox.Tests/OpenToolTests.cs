@@ -1,17 +1,21 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Autofac;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Common;
+using Renrafen.ToolBox.IDao;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.IView;
 using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.View.FindToolViewUCL;
 using Xunit;
 
 namespace RenrafenToolBox.Tests
@@ -56,7 +60,7 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
-        public void OpeningAToolDownloadsItsFilesWithTheDownloadTabThenLoadsItsToolView()
+        public void OpeningAToolDownloadsItsFilesWithTheDownloadTabThenOpensItFromThem()
         {
             string toolDir = AppConfig.CurrentDomainDirectory + "Tool/DDKTTX/";
             if (Directory.Exists(toolDir))
@@ -72,8 +76,104 @@ namespace RenrafenToolBox.Tests
             Wait(() => !download.InDownloadOrUpgrade("DDKTTX"));
             Assert.True(File.Exists(toolDir + "CyvoRix.GroupRemind.View.dll"));
             Assert.True(File.Exists(toolDir + "DB/nsdata.sdf"));
+            DateTime written = File.GetLastWriteTime(toolDir + "CyvoRix.GroupRemind.View.dll");
 
-            Assert.Equal("ToolView", ObjectGetter.GetPresenter<IAssemblyLoaderPresenter>().GetToolView("DDKTTX").GetType().Name);
+            main.OpenTool("DDKTTX", null, null);
+            Assert.False(download.InDownloadOrUpgrade("DDKTTX"));
+            Assert.Equal("ToolView", mainView.GetToolView("DDKTTX").GetType().Name);
+            Assert.Equal(written, File.GetLastWriteTime(toolDir + "CyvoRix.GroupRemind.View.dll"));
+        }
+
+        [Fact]
+        public void AToolTheServerMarksUpgradedIsUpgradedOnTheNextOpen()
+        {
+            string toolDir = AppConfig.CurrentDomainDirectory + "Tool/DDSPGL/";
+            if (Directory.Exists(toolDir))
+            {
+                Directory.Delete(toolDir, true);
+            }
+            IMainPresenter main = ObjectGetter.GetPresenter<IMainPresenter>();
+            IDownOrUpgradeToolPresenter download = ObjectGetter.GetPresenter<IDownOrUpgradeToolPresenter>();
+            main.OpenTool("DDSPGL", null, null);
+            Wait(() => !download.InDownloadOrUpgrade("DDSPGL"));
+            // the stand-in's catalogue gets a newer version of the tool
+            string catalogue = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/data/catalogue.json"));
+            string served = File.ReadAllText(catalogue);
+            int at = served.IndexOf("\"Newver\": \"1.00.00\"", served.IndexOf("\"DDSPGL\""));
+            File.WriteAllText(catalogue, served.Substring(0, at) + "\"Newver\": \"1.00.01\"" + served.Substring(at + 19));
+            try
+            {
+                main.OpenTool("DDSPGL", null, null);
+                Assert.True(download.InDownloadOrUpgrade("DDSPGL"));
+                Wait(() => !download.InDownloadOrUpgrade("DDSPGL"));
+                System.Collections.Generic.IList<Renrafen.ApiClient.Upgrade.FileBean> files;
+                string startFile;
+                Assert.False(download.NeedDownloadOrUpgrade("DDSPGL", out files, out startFile));
+            }
+            finally
+            {
+                File.WriteAllText(catalogue, served);
+            }
+        }
+
+        private static List<T> Find<T>(Control parent) where T : Control
+        {
+            List<T> found = new List<T>();
+            foreach (Control control in parent.Controls)
+            {
+                if (control is T)
+                {
+                    found.Add((T)control);
+                }
+                found.AddRange(Find<T>(control));
+            }
+            return found;
+        }
+
+        [Fact]
+        public void AToolsDetailPageShowsItsEntryAndItsUsersQuestionsFromTheServer()
+        {
+            ObjectGetter.GetPresenter<IMainPresenter>().OpenTool("Tool_ViewTool", "查看工具", new string[] { "DDKTTX" });
+
+            string shown = string.Join("|", Find<Control>(ObjectGetter.Container.Resolve<IMainView>().GetToolView("Tool_ViewTool", "DDKTTX")).Select(c => c.Text));
+            Assert.Contains("开团提醒", shown);
+            Assert.Contains("提醒声音能否换成自己的文件？", shown);
+        }
+
+        [Fact]
+        public void TheFindToolTabListsTheCatalogueAndFiltersItByKeyword()
+        {
+            IMainView mainView = ObjectGetter.Container.Resolve<IMainView>();
+            ObjectGetter.GetPresenter<IMainPresenter>().OpenTool("Tool_FindTool", "工具中心", null);
+            Control tab = mainView.GetToolView("Tool_FindTool");
+            Assert.Equal(6, Find<OpenToolButton>(tab).Count);
+
+            Find<DevExpress.XtraEditors.TextEdit>(tab)[0].Text = "排名";
+            Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "搜索").PerformClick();
+            Assert.Equal(2, Find<OpenToolButton>(tab).Count);
+            Assert.Contains(Find<LinkLabel>(tab), l => l.Text == "类目排名");
+        }
+
+        [Fact]
+        public void ClosingAToolTabRemovesItsPage()
+        {
+            IMainView mainView = ObjectGetter.Container.Resolve<IMainView>();
+            ObjectGetter.GetPresenter<IMainPresenter>().OnOpenShopSet();
+            Assert.NotNull(mainView.GetToolView("Tool_ShopSet"));
+
+            mainView.CloseToolView("Tool_ShopSet");
+            Assert.Null(mainView.GetToolView("Tool_ShopSet"));
+        }
+
+        [Fact]
+        public void TheBaseDataAToolAsksForIsRefreshedFromTheServer()
+        {
+            IToolBaseDataDao dao = ObjectGetter.Container.Resolve<IToolBaseDataDao>();
+            DateTime before = dao.GetLastUpdateTime("sys_userSortRel");
+
+            ObjectGetter.GetPresenter<IToolBaseDataPresenter>().Start(new List<ToolBaseDataTypeEnum> { ToolBaseDataTypeEnum.PrdSort });
+            Wait(() => dao.GetLastUpdateTime("sys_userSortRel") != before);
+            Assert.NotEqual(before, dao.GetLastUpdateTime("sys_userSortRel"));
         }
     }
 }

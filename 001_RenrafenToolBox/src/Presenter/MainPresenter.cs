@@ -107,6 +107,12 @@ namespace Renrafen.ToolBox.Presenter
                 case SysToolEnum.Tool_ShopSet:
                     toolView = new ToolView_ShopSet();
                     break;
+                case SysToolEnum.Tool_FindTool:
+                    toolView = new ToolView_FindTool();
+                    break;
+                case SysToolEnum.Tool_ViewTool:
+                    toolView = new ToolView_ViewTool();
+                    break;
                 case SysToolEnum.None:
                     Tool_productsInfo tool = _mainService.GetToolByCode(toolCode);
                     if (tool == null)

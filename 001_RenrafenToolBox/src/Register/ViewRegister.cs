@@ -30,6 +30,8 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<ShopSelectSysView>().As<IShopSelectSysView>().SingleInstance();
             builder.RegisterType<SelectStartupFileView>().As<ISelectStartupFileView>().SingleInstance();
             builder.RegisterType<ToolBaseDataView>().As<IToolBaseDataView>().SingleInstance();
+            builder.RegisterType<ViewToolView>().As<IViewToolView>().SingleInstance();
+            builder.RegisterType<FindToolView>().As<IFindToolView>().SingleInstance();
         }
     }
 }

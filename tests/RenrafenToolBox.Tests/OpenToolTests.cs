@@ -130,6 +130,14 @@ namespace RenrafenToolBox.Tests
             return found;
         }
 
+        /// <summary>
+        /// 点击窗口未显示的按钮
+        /// </summary>
+        private static void Click(Control button)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+        }
+
         [Fact]
         public void AToolsDetailPageShowsItsEntryAndItsUsersQuestionsFromTheServer()
         {
@@ -149,7 +157,7 @@ namespace RenrafenToolBox.Tests
             Assert.Equal(6, Find<OpenToolButton>(tab).Count);
 
             Find<DevExpress.XtraEditors.TextEdit>(tab)[0].Text = "排名";
-            Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "搜索").PerformClick();
+            Click(Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "搜索"));
             Assert.Equal(2, Find<OpenToolButton>(tab).Count);
             Assert.Contains(Find<LinkLabel>(tab), l => l.Text == "类目排名");
         }
@@ -169,11 +177,37 @@ namespace RenrafenToolBox.Tests
         public void TheBaseDataAToolAsksForIsRefreshedFromTheServer()
         {
             IToolBaseDataDao dao = ObjectGetter.Container.Resolve<IToolBaseDataDao>();
-            DateTime before = dao.GetLastUpdateTime("sys_userSortRel");
+            DateTime before = dao.GetLastUpdateTime("sys_shipCompany");
 
-            ObjectGetter.GetPresenter<IToolBaseDataPresenter>().Start(new List<ToolBaseDataTypeEnum> { ToolBaseDataTypeEnum.PrdSort });
-            Wait(() => dao.GetLastUpdateTime("sys_userSortRel") != before);
-            Assert.NotEqual(before, dao.GetLastUpdateTime("sys_userSortRel"));
+            ObjectGetter.GetPresenter<IToolBaseDataPresenter>().Start(new List<ToolBaseDataTypeEnum> { ToolBaseDataTypeEnum.ShipInfo });
+            Wait(() => dao.GetLastUpdateTime("sys_shipCompany") != before);
+            Assert.NotEqual(before, dao.GetLastUpdateTime("sys_shipCompany"));
+        }
+
+        [Fact]
+        public void ResettingACustomToolShowsItsStartFileInTheStartFileView()
+        {
+            string startFile = AppConfig.CurrentDomainDirectory + "RenrafenToolBox.Tests.dll";
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "StartupFile", "CUSTOM1", startFile);
+            OpenToolButton button = new OpenToolButton();
+            button.InitialCtl("CUSTOM1", "自定义工具", 1, "RenrafenToolBox.Tests.dll");
+            string shown = null;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is Renrafen.ToolBox.Business.IView.ISelectStartupFileView && f.Visible);
+                    if (view != null)
+                    {
+                        timer.Stop();
+                        shown = string.Join("|", Find<Control>(view).Select(c => c.Text));
+                        view.Close();
+                    }
+                };
+                timer.Start();
+                Click(Find<DevExpress.XtraEditors.SimpleButton>(button).First(b => b.Text == "重设"));
+            }
+            Assert.Contains(startFile, shown);
         }
     }
 }

@@ -57,10 +57,11 @@ namespace RenrafenToolBox.Tests
             _server.Kill();
         }
 
+        private static readonly string ServerDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/"));
+
         internal static Process StartServer(int port)
         {
-            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/StandInServer.exe"));
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + port);
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + ServerDir + "StandInServer.exe\" " + port);
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             Process server = Process.Start(start);
@@ -155,6 +156,22 @@ namespace RenrafenToolBox.Tests
             setService.SelectOpeWhenExit = 1;
             Assert.Equal(0, main.OnEixt(true));
             setService.NoRemindNextTimeWhenExit = false;
+        }
+
+        [Fact]
+        public void ACrashReportReachesTheServerWithTheUsersWords()
+        {
+            CreateDbAndLogin();
+            // a Windows machine's registry names IE's version; Mono's registry gets it as README says
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Internet Explorer").SetValue("Version", "11.0");
+            File.Delete(ServerDir + "data/errors.log");
+
+            ObjectGetter.GetPresenter<IExceptionPresenter>().OnConfirm(true, new InvalidOperationException("打开工具时出错"), "点击按钮后崩溃");
+
+            string report = File.ReadAllText(ServerDir + "data/errors.log");
+            Assert.Contains("打开工具时出错", report);
+            Assert.Contains("IE版本：11", report);
+            Assert.Contains("点击按钮后崩溃", report);
         }
 
         [Fact]

@@ -813,11 +813,6 @@ namespace Renrafen.ToolBox.View
             UrlUtil.OpenUrlUseDefaultBrowser(url);
         }
 
-        private void barItemFindTool_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
-        {
-            Presenter.OpenTool(SysToolEnum.Tool_FindTool.ToString(), "工具中心", null);
-        }
-
         private void barLargeButtonItem9_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             string tool_code = FunToolEnum.DDKCZS.ToString();
@@ -878,7 +873,6 @@ namespace Renrafen.ToolBox.View
         private DevExpress.XtraBars.BarLargeButtonItem barLargeButtonItem3;
         private DevExpress.XtraBars.BarLargeButtonItem barLargeButtonItem4;
         private DevExpress.XtraBars.BarLargeButtonItem barLargeButtonItem5;
-        private DevExpress.XtraBars.BarLargeButtonItem barItemFindTool;
         private DevExpress.XtraBars.BarLargeButtonItem barLargeButtonItem6;
         private DevExpress.XtraBars.BarLargeButtonItem barLargeButtonItem7;
         private DevExpress.XtraBars.BarLargeButtonItem barLargeButtonItem8;
@@ -961,7 +955,6 @@ namespace Renrafen.ToolBox.View
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.barLargeButtonItem1 = new DevExpress.XtraBars.BarLargeButtonItem();
             this.barLargeButtonItem5 = new DevExpress.XtraBars.BarLargeButtonItem();
-            this.barItemFindTool = new DevExpress.XtraBars.BarLargeButtonItem();
             this.notifyMenuStrip.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.barAndDockingController1)).BeginInit();
@@ -1045,9 +1038,8 @@ namespace Renrafen.ToolBox.View
             this.barLargeButtonItem6,
             this.barLargeButtonItem7,
             this.barLargeButtonItem8,
-            this.barLargeButtonItem9,
-            this.barItemFindTool});
-            this.barManager1.MaxItemId = 81;
+            this.barLargeButtonItem9});
+            this.barManager1.MaxItemId = 80;
             this.barManager1.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
             this.repositoryItemZoomTrackBar1});
             this.barManager1.StatusBar = this.bar3;
@@ -1069,8 +1061,7 @@ namespace Renrafen.ToolBox.View
             new DevExpress.XtraBars.LinkPersistInfo(this.barLargeButtonItem7),
             new DevExpress.XtraBars.LinkPersistInfo(this.barLargeButtonItem8),
             new DevExpress.XtraBars.LinkPersistInfo(this.barLargeButtonItem9),
-            new DevExpress.XtraBars.LinkPersistInfo(this.barItemShop),
-            new DevExpress.XtraBars.LinkPersistInfo(this.barItemFindTool)});
+            new DevExpress.XtraBars.LinkPersistInfo(this.barItemShop)});
             this.bar1.OptionsBar.AllowQuickCustomization = false;
             this.bar1.OptionsBar.DrawDragBorder = false;
             this.bar1.Text = "Tools";
@@ -1154,14 +1145,6 @@ namespace Renrafen.ToolBox.View
             superToolTip2.Items.Add(toolTipTitleItem1);
             this.barItemShop.SuperTip = superToolTip2;
             this.barItemShop.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barItemStartPage_ItemClick);
-            // 
-            // barItemFindTool
-            // 
-            this.barItemFindTool.Caption = "  工具中心  ";
-            this.barItemFindTool.Id = 80;
-            this.barItemFindTool.LargeGlyph = global::Renrafen.ToolBox.Business.Properties.Resources.set;
-            this.barItemFindTool.Name = "barItemFindTool";
-            this.barItemFindTool.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barItemFindTool_ItemClick);
             // 
             // bar3
             // 

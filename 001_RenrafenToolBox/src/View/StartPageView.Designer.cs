@@ -91,6 +91,7 @@ namespace Renrafen.ToolBox.View
             this.tsImportToPp = new System.Windows.Forms.ToolStripMenuItem();
             this.tsImportToAli = new System.Windows.Forms.ToolStripMenuItem();
             this.tsBatchTool = new System.Windows.Forms.ToolStripDropDownButton();
+            this.tsFindTool = new System.Windows.Forms.ToolStripButton();
             this.tsBatchEdit = new System.Windows.Forms.ToolStripMenuItem();
             this.tsBatchDel = new System.Windows.Forms.ToolStripMenuItem();
             this.tsBatchMobile = new System.Windows.Forms.ToolStripMenuItem();
@@ -436,7 +437,8 @@ namespace Renrafen.ToolBox.View
             this.toolStripDropDownButton1,
             this.tsItemCopy,
             this.tsImportItem,
-            this.tsBatchTool});
+            this.tsBatchTool,
+            this.tsFindTool});
             this.toolStripFun.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
             this.toolStripFun.Location = new System.Drawing.Point(2, 21);
             this.toolStripFun.Name = "toolStripFun";
@@ -756,6 +758,16 @@ namespace Renrafen.ToolBox.View
             this.tsMoveToAli.Text = "搬到 阿里巴巴店";
             this.tsMoveToAli.ToolTipText = "从 淘宝/天猫/阿里巴巴 网店搬商品到指定的 阿里巴巴 网店";
             // 
+            // tsFindTool
+            // 
+            this.tsFindTool.Image = global::Renrafen.ToolBox.Business.Properties.Resources.importTool_old;
+            this.tsFindTool.Margin = new System.Windows.Forms.Padding(30, 20, 0, 35);
+            this.tsFindTool.Name = "tsFindTool";
+            this.tsFindTool.Size = new System.Drawing.Size(68, 84);
+            this.tsFindTool.Text = "工具中心";
+            this.tsFindTool.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsFindTool.Click += new System.EventHandler(this.tsFindTool_Click);
+            // 
             // tsImportItem
             // 
             this.tsImportItem.AutoToolTip = false;
@@ -1029,6 +1041,7 @@ namespace Renrafen.ToolBox.View
         private DevExpress.XtraEditors.GroupControl groupControl1;
         private System.Windows.Forms.ToolStrip toolStripFun;
         private System.Windows.Forms.ToolStripDropDownButton toolStripDropDownButton1;
+        private System.Windows.Forms.ToolStripButton tsFindTool;
         private System.Windows.Forms.ToolStripMenuItem tsTaobao;
         private System.Windows.Forms.ToolStripMenuItem tsPaipai;
         private System.Windows.Forms.ToolStripMenuItem tsJD;

@@ -574,6 +574,11 @@ namespace Renrafen.ToolBox.View
             this.Presenter.OnToolsClick(code, toolName);
         }
 
+        private void tsFindTool_Click(object sender, EventArgs e)
+        {
+            this.Presenter.OnToolsClick(SysToolEnum.Tool_FindTool.ToString(), "工具中心");
+        }
+
         #endregion 顶部按钮
 
         //首页图片导流到与他人订单安全

@@ -4,10 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
-using System.Xml;
 using CefSharp;
 using jalrero.PDDKeFuManagement.Common;
 using jalrero.PDDKeFuManagement.DbEntity;
@@ -31,12 +28,14 @@ namespace RenrafenToolBox.Tests
         readonly Form _form = new Form();
         readonly List<string> _boxes = new List<string>();
         readonly Timer _boxTimer = new Timer { Interval = 100 };
+        readonly Process _server;
 
         public DDKF4Tests()
         {
             string repo = Dir;
             while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);
+            _server = ToolHost.Start("DDKF4");
             // answers every message box with OK and keeps its text
             HashSet<Form> seen = new HashSet<Form>();
             _boxTimer.Tick += (s, e) =>
@@ -50,7 +49,6 @@ namespace RenrafenToolBox.Tests
             _boxTimer.Start();
             if (_view == null)
             {
-                ToolServer.UpgradeToolDb = Fake<IUpgradeToolDb>((m, a) => ApplySql((string)a[1], (string)a[2]));
                 File.WriteAllBytes(Db, new byte[0]);
                 ToolView tool = new ToolView { Code = "DDKF4" };
                 new Form { Controls = { tool } }.Show();
@@ -69,6 +67,7 @@ namespace RenrafenToolBox.Tests
         {
             _form.Dispose();
             _boxTimer.Dispose();
+            _server.Kill();
         }
 
         [Fact]
@@ -151,6 +150,17 @@ namespace RenrafenToolBox.Tests
             Assert.Equal(new[] { "客服账号【果园食品】登录成功，已加入账号列表" }, _boxes);
             Assert.True(Session.GetAllEntity<MessageEntity>().Single().IsRead);
             Assert.Equal("6100002", ((dd_UserInfo)Rows().Single().Tag).UserId);
+        }
+
+        [Fact]
+        public void TheListShowsEachAccountsUnreadCount()
+        {
+            AddUser(1, "蓝山服饰", "6100001");
+            Call(_view, "BindUser");
+            Session.Insert(new jalrero.PDDKeFuManagement.DbEntity.UserCountEntity { UserId = "6100001", Count = 3 });
+            Pump(1500);
+
+            Assert.Equal(3, Rows().Single().Cells[2].Value);
         }
 
         [Fact]
@@ -310,32 +320,6 @@ namespace RenrafenToolBox.Tests
         static object Call(object o, string name, params object[] args)
         {
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
-        }
-
-        // What the host's UpgradeToolDb does with a tool's UpdateDbSql on a new tool DB: runs each of its statements.
-        static object ApplySql(string conn, string xml)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xml);
-            foreach (XmlNode sql in doc.SelectNodes("//sql"))
-                new Session(DbTypeEnum.SqlServerCe, conn).ExecuteNonQuery(sql.InnerText);
-            return null;
-        }
-
-        static T Fake<T>(Func<string, object[], object> answer)
-        {
-            return (T)new FakeProxy(typeof(T), answer).GetTransparentProxy();
-        }
-
-        class FakeProxy : RealProxy
-        {
-            readonly Func<string, object[], object> _answer;
-            public FakeProxy(Type type, Func<string, object[], object> answer) : base(type) { _answer = answer; }
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage call = (IMethodCallMessage)msg;
-                return new ReturnMessage(_answer(call.MethodName, call.Args), null, 0, call.LogicalCallContext, call);
-            }
         }
     }
 }

@@ -1,47 +1,43 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlServerCe;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
-using System.Xml;
+using Autofac;
+using CyvoRix.RankingSearch.Common;
 using CyvoRix.RankingSearch.DbEntity;
 using CyvoRix.RankingSearch.IPresenter;
 using CyvoRix.RankingSearch.View;
 using Newtonsoft.Json.Linq;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IDao;
+using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.ViewEntity;
 using Xunit;
 
 namespace RenrafenToolBox.Tests
 {
     // DDPMCX (keyword ranking) opened as the host opens it, on a fresh copy of the platform data file.
-    public class DDPMCXTests
+    public class DDPMCXTests : IDisposable
     {
         static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
         static ToolView _tool;
         static OrderListView _view;
-        static string _conn;
+        readonly Process _server;
 
         public DDPMCXTests()
         {
             string repo = Dir;
             while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);
+            _server = ToolHost.Start("DDPMCX", "蓝山服饰");
             if (_tool == null)
             {
-                IList<Sys_shop> shops = new List<Sys_shop>
-                {
-                    new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = 100001, Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" },
-                    new Sys_shop { Id = 2, Name = "果园食品", UserId = 100002, Remark = "PDDAccessToken=2C8D4E6F1A3B5970B2" }
-                };
-                ToolServer.ShopData = Fake<IShopData>((m, a) => m == "GetShopById" ? shops.First(s => s.Id == (int)a[0]) : (object)shops);
-                ToolServer.ConfigData = Fake<IConfigData>((m, a) => a[3]);
-                ToolServer.UpgradeToolDb = Fake<IUpgradeToolDb>((m, a) => Sql(_conn = (string)a[1], SelectSql((string)a[2])));
                 File.WriteAllBytes(Path.Combine(Dir, "DB/nsdata.sdf"), new byte[0]);
                 _tool = new ToolView { Code = "DDPMCX" };
                 new Form { Controls = { _tool } }.Show();
@@ -50,21 +46,33 @@ namespace RenrafenToolBox.Tests
                 _tool.OpenTool();
                 _view = ((OrderListAndDetailView)_tool.GetCurrentDisplayView()).GetOrderListView();
             }
-            Sql(_conn, "delete from Sp_pddCategory", "delete from sp_pddItem");
+            Session session = new Session(DbTypeEnum.SqlServerCe, CommonData.ConnString);
+            session.ExecuteNonQuery("delete from Sp_pddCategory");
+            session.ExecuteNonQuery("delete from sp_pddItem");
+        }
+
+        public void Dispose()
+        {
+            _server.Kill();
+        }
+
+        static int Lanshan
+        {
+            get { return ToolServer.ShopData.GetShops().Single(s => s.Name == "蓝山服饰").Id; }
         }
 
         [Fact]
         public void DownloadingAShopsGoodsKeepsEachGoodsOnceWithItsKeywords()
         {
             IMoreKeyWordPresenter presenter = ObjectGetter.GetPresenter<IMoreKeyWordPresenter>();
-            Sp_pddItem item = ((IList<Sp_pddItem>)presenter.DownloadItemsByShopId(1)).Single(i => i.commitId == "3100103");
+            Sp_pddItem item = ((IList<Sp_pddItem>)presenter.DownloadItemsByShopId(Lanshan)).Single(i => i.commitId == "3100103");
             item.Ranking = "T恤";
             presenter.UpdateItem(item);
 
-            IList<Sp_pddItem> items = (IList<Sp_pddItem>)presenter.DownloadItemsByShopId(1);
+            IList<Sp_pddItem> items = (IList<Sp_pddItem>)presenter.DownloadItemsByShopId(Lanshan);
             Assert.Equal(12, items.Count);
             Assert.Equal("T恤", items.Single(i => i.commitId == "3100103").Ranking);
-            Assert.Equal(new[] { "3100103", "3100109" }, presenter.GetItemsByInfo(1, 0, "").Select(i => i.commitId).OrderBy(i => i));
+            Assert.Equal(new[] { "3100103", "3100109" }, presenter.GetItemsByInfo(Lanshan, 0, "").Select(i => i.commitId).OrderBy(i => i));
         }
 
         [Fact]
@@ -73,7 +81,7 @@ namespace RenrafenToolBox.Tests
             Choose(("3100102", "T恤"), ("3100108", "连衣裙，小黑裙"));
 
             Assert.Equal(new[] { "3100102 T恤", "3100108 小黑裙", "3100108 连衣裙" }, Rows().Select(r => r.Cells[1].Value + " " + r.Cells[3].Value).OrderBy(s => s));
-            Assert.Equal("连衣裙，小黑裙", ObjectGetter.GetPresenter<IMoreKeyWordPresenter>().GetItemsByInfo(1, 1, "小黑裙").Single().Ranking);
+            Assert.Equal("连衣裙，小黑裙", ObjectGetter.GetPresenter<IMoreKeyWordPresenter>().GetItemsByInfo(Lanshan, 1, "小黑裙").Single().Ranking);
         }
 
         [Fact]
@@ -111,7 +119,7 @@ namespace RenrafenToolBox.Tests
             Rows().Single().Cells[0].Value = true;
             Call(_view, "btnDelKeyWord_Click", null, EventArgs.Empty);
 
-            Assert.Equal("连衣裙", ObjectGetter.GetPresenter<IMoreKeyWordPresenter>().GetItemsByInfo(1, 1, "小黑裙").Single().Ranking);
+            Assert.Equal("连衣裙", ObjectGetter.GetPresenter<IMoreKeyWordPresenter>().GetItemsByInfo(Lanshan, 1, "小黑裙").Single().Ranking);
             Assert.Equal(new[] { "3100108 连衣裙" }, History(""));
         }
 
@@ -142,6 +150,8 @@ namespace RenrafenToolBox.Tests
         {
             OnDialog<MoreKeyWordView>(v =>
             {
+                ComboBox shops = Field<ComboBox>(v, "cmbShop");
+                shops.SelectedIndex = shops.FindStringExact("蓝山服饰");
                 Call(v, "btnDownload_Click", null, EventArgs.Empty);
                 foreach (DataGridViewRow row in Field<DataGridView>(v, "dgvItems").Rows)
                 {
@@ -199,40 +209,35 @@ namespace RenrafenToolBox.Tests
         {
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
         }
+    }
 
-        // What the host's UpgradeToolDb does with a tool's UpdateDbSql on a new tool DB: runs each of its statements.
-        static string[] SelectSql(string xml)
+    // The host as the program starts it: the stand-in server, the user logged in and the host's services handed to
+    // the tools; the tool's version as its download records it, and the shops added through the host's shop form.
+    internal static class ToolHost
+    {
+        internal static Process Start(string toolCode, params string[] shops)
         {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xml);
-            return doc.SelectNodes("//sql").Cast<XmlNode>().Select(n => n.InnerText).ToArray();
-        }
-
-        static object Sql(string conn, params string[] sqls)
-        {
-            using (SqlCeConnection c = new SqlCeConnection(conn))
+            Process server = HostTests.StartServer(new Uri(AppConfig.GetConfig("AppConfig", "Domain", "Login")).Port);
+            Type host = typeof(Renrafen.ToolBox.Presenter.ProgramPresenter);
+            if (!ObjectGetter.Container.IsRegistered<IProgramPresenter>())
             {
-                c.Open();
-                foreach (string sql in sqls)
-                    { SqlCeCommand cmd = c.CreateCommand(); cmd.CommandText = sql; cmd.ExecuteNonQuery(); }
+                HostTests.FreshInstall();
             }
-            return null;
-        }
-
-        static T Fake<T>(Func<string, object[], object> answer)
-        {
-            return (T)new FakeProxy(typeof(T), answer).GetTransparentProxy();
-        }
-
-        class FakeProxy : RealProxy
-        {
-            readonly Func<string, object[], object> _answer;
-            public FakeProxy(Type type, Func<string, object[], object> answer) : base(type) { _answer = answer; }
-            public override IMessage Invoke(IMessage msg)
+            HostTests.CreateDbAndLogin();
+            ToolServer.UpgradeToolDb = ObjectGetter.Container.Resolve<IUpgradeToolDb>();
+            IDownOrUpgradeToolDao tools = ObjectGetter.Container.Resolve<IDownOrUpgradeToolDao>();
+            if (tools.GetToolVer(toolCode) == null)
             {
-                IMethodCallMessage call = (IMethodCallMessage)msg;
-                return new ReturnMessage(_answer(call.MethodName, call.Args), null, 0, call.LogicalCallContext, call);
+                tools.InsertOrUpdateToolVersion(toolCode, "1.00.00");
             }
+            JObject platform = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "platform.json")));
+            foreach (string name in shops)
+            {
+                string password = (string)platform["shops"].First(s => (string)s["user_name"] == name)["password"];
+                ShopViewEntity shop = new ShopViewEntity { Acount = name, ShopName = name, AuthCode = password, SysId = 26 };
+                ObjectGetter.GetPresenter<IShopTaobaoPresenter>().OnSave(shop);
+            }
+            return server;
         }
     }
 }

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
-using System.Xml;
 using CyvoRix.SPGL.DbEntity;
 using CyvoRix.SPGL.IPresenter;
 using CyvoRix.SPGL.View;
@@ -20,16 +18,12 @@ namespace RenrafenToolBox.Tests
 {
     // DDSPGL (goods management) opened as the host opens it, on a fresh copy of the platform data file;
     // each test starts from the shop's goods downloaded again.
-    public class DDSPGLTests
+    public class DDSPGLTests : IDisposable
     {
         static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
         static ToolView _tool;
         static OrderListView _view;
-        static Dictionary<string, string> _config = new Dictionary<string, string>();
-        static IList<Sys_shop> _shops = new List<Sys_shop>
-        {
-            new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = 100001, Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" }
-        };
+        readonly Process _server;
 
         public DDSPGLTests()
         {
@@ -37,16 +31,9 @@ namespace RenrafenToolBox.Tests
             string repo = Dir;
             while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);
+            _server = ToolHost.Start("DDSPGL", "蓝山服饰");
             if (_tool == null)
             {
-                ToolServer.ShopData = Fake<IShopData>((m, a) => m == "GetShopById" ? _shops.FirstOrDefault(s => s.Id == (int)a[0]) : (object)_shops);
-                ToolServer.ConfigData = Fake<IConfigData>((m, a) =>
-                {
-                    string key = a[1] + "/" + a[2];
-                    if (m == "SetUserConfig") { _config[key] = (string)a[3]; return null; }
-                    return _config.ContainsKey(key) ? _config[key] : a[3];
-                });
-                ToolServer.UpgradeToolDb = Fake<IUpgradeToolDb>((m, a) => ApplySql((string)a[1], (string)a[2]));
                 Directory.CreateDirectory(Path.Combine(Dir, "DB"));
                 File.Delete(Path.Combine(Dir, "DB/nsdata.sdf"));
                 _tool = new ToolView { Code = "DDSPGL" };
@@ -56,11 +43,22 @@ namespace RenrafenToolBox.Tests
                 Presenter.SaveItem(new List<Sp_pddItem> { new Sp_pddItem { commitId = "9", ShopId = 99 } }, 99);
                 _tool.OpenTool();
                 _view = ((OrderListAndDetailView)_tool.GetCurrentDisplayView()).GetOrderListView();
+                Field<ComboBox>("cmbShop").SelectedIndex = Field<ComboBox>("cmbShop").FindStringExact("蓝山服饰");
             }
             Field<ComboBox>("cmbStatus").SelectedIndex = Field<ComboBox>("cmbEditStatus").SelectedIndex = 0;
             Field<TextBox>("txtGoodsName").Text = "";
             Field<CheckBox>("ckbSameName").Checked = false;
             Call("btnDownload_Click");
+        }
+
+        public void Dispose()
+        {
+            _server.Kill();
+        }
+
+        static Sys_shop Lanshan
+        {
+            get { return ToolServer.ShopData.GetShops().Single(s => s.Name == "蓝山服饰"); }
         }
 
         static IOrderListPresenter Presenter
@@ -80,7 +78,7 @@ namespace RenrafenToolBox.Tests
             Assert.Equal(12, Rows().Count);
             DataGridViewRow row = Rows().Single(r => Item(r).commitId == "3100103");
             Assert.Equal("已下架", row.Cells[3].Value);
-            Assert.Equal(12, Presenter.GetItemsByShopId(1).Count);
+            Assert.Equal(12, Presenter.GetItemsByShopId(Lanshan.Id).Count);
         }
 
         [Fact]
@@ -132,12 +130,12 @@ namespace RenrafenToolBox.Tests
         {
             Check("3100101", "3100104", "3100107");
             Edit(v => Field<TextEdit>(v, "txtPrefix").Text = "新款");
-            Assert.Equal(3, Presenter.GetItemsByInfo(1, -1, "新款", 1).Count);
+            Assert.Equal(3, Presenter.GetItemsByInfo(Lanshan.Id, -1, "新款", 1).Count);
 
             Check("3100101", "3100104", "3100107");
             Run("btnUploadName_Click");
             Assert.Contains(Platform(), g => g.goods_name == "新款碎花连衣裙女夏收腰显瘦长裙");
-            Assert.Equal(3, Presenter.GetItemsByInfo(1, -1, "新款", 0).Count);
+            Assert.Equal(3, Presenter.GetItemsByInfo(Lanshan.Id, -1, "新款", 0).Count);
         }
 
         [Fact]
@@ -149,7 +147,7 @@ namespace RenrafenToolBox.Tests
                 Field<TextEdit>(v, "txtPrefix").Text = "春夏新款热卖爆款百搭时尚女装特价包邮正品";
                 Field<RadioButton>(v, "rdbFromFront").Checked = true;
             });
-            Assert.Equal("春夏新款热卖爆款百搭时尚女装特价包邮正品白衬衫女职业通勤长袖", Presenter.GetItemsByShopId(1).Single(i => i.commitId == "3100105").Goods_name);
+            Assert.Equal("春夏新款热卖爆款百搭时尚女装特价包邮正品白衬衫女职业通勤长袖", Presenter.GetItemsByShopId(Lanshan.Id).Single(i => i.commitId == "3100105").Goods_name);
         }
 
         [Fact]
@@ -175,6 +173,9 @@ namespace RenrafenToolBox.Tests
             DownloadSetView again = new DownloadSetView();
             Assert.True(Field<CheckBox>(again, "ckbDownloadSellNum").Checked);
             Assert.True(Field<RadioButton>(again, "rdb7").Checked);
+            Field<CheckBox>(again, "ckbDownloadSellNum").Checked = false; // the user's settings as they were
+            Field<RadioButton>(again, "rdb1").Checked = true;
+            Call(again, "btnSave_Click");
         }
 
         static void Check(params string[] ids)
@@ -209,7 +210,7 @@ namespace RenrafenToolBox.Tests
 
         static IList<TELBEVEL.GoodInfo> Platform()
         {
-            return new TELBEVEL.GetShopItemRequest { cookie = _shops[0].Remark, Page = 1, Size = 50 }.GetShopItem().ShopItemData.goodsList;
+            return new TELBEVEL.GetShopItemRequest { cookie = Lanshan.Remark, Page = 1, Size = 50 }.GetShopItem().ShopItemData.goodsList;
         }
 
         // Acts on the next modal dialog of type T once it shows (the caller then opens it).
@@ -248,34 +249,6 @@ namespace RenrafenToolBox.Tests
             // as on the program's UI thread: the progress dialog's worker reports back through the message loop
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
-        }
-
-        // What the host's UpgradeToolDb does with a tool's UpdateDbSql on a new tool DB: runs each of its statements.
-        static object ApplySql(string conn, string xml)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xml);
-            Renrafen.DataUtil.Session session = new Renrafen.DataUtil.Session(Renrafen.CommonUtil.DbTypeEnum.SqlServerCe, conn);
-            foreach (XmlNode sql in doc.SelectNodes("//sql"))
-                session.ExecuteNonQuery(sql.InnerText);
-            session.ReloadDbSchema();
-            return null;
-        }
-
-        static T Fake<T>(Func<string, object[], object> answer)
-        {
-            return (T)new FakeProxy(typeof(T), answer).GetTransparentProxy();
-        }
-
-        class FakeProxy : RealProxy
-        {
-            readonly Func<string, object[], object> _answer;
-            public FakeProxy(Type type, Func<string, object[], object> answer) : base(type) { _answer = answer; }
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage call = (IMethodCallMessage)msg;
-                return new ReturnMessage(_answer(call.MethodName, call.Args), null, 0, call.LogicalCallContext, call);
-            }
         }
     }
 }

@@ -111,6 +111,19 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void TheHistoryPagesFiftyRowsAtATime()
+        {
+            string[] ids = { "3100101", "3100102", "3100104", "3100105", "3100106", "3100107", "3100108", "3100110", "3100111", "3100112", "3100103" };
+            Choose(ids.Select(id => (id, "女，裙，衫，T恤，长")).ToArray());
+            Search();
+
+            Assert.Equal(50, History("").Length);
+            Assert.Equal("第1/2页，共55条", Field<Label>(_view, "lblPage").Text);
+            Call(_view, "btnNext_Click", null, EventArgs.Empty);
+            Assert.Equal(5, Rows().Count);
+        }
+
+        [Fact]
         public void RemovingAKeywordDropsItFromTheGoodsListAndItsRank()
         {
             Choose(("3100108", "连衣裙，小黑裙"));

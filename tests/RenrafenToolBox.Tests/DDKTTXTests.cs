@@ -3,31 +3,21 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
-using System.Xml;
 using CyvoRix.GroupRemind.DbEntity;
 using CyvoRix.GroupRemind.IPresenter;
 using CyvoRix.GroupRemind.View;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Tool;
 using Xunit;
 
 namespace RenrafenToolBox.Tests
 {
-    // DDKTTX (group-buy reminder) opened as the host opens it, on a fresh copy of the platform data file.
+    // DDKTTX (group-buy reminder) opened as the host opens it, on the host's own services and a fresh copy of the platform data file.
     public class DDKTTXTests : IDisposable
     {
         static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
         static ToolView _tool;
-        static Dictionary<string, string> _config = new Dictionary<string, string>();
-        static IList<Sys_shop> _shops = new List<Sys_shop>
-        {
-            new Sys_shop { Id = 1, Name = "蓝山服饰", UserId = 100001, Remark = "PDDAccessToken=7F3A9C1E5B2D4068A1" },
-            new Sys_shop { Id = 2, Name = "果园食品", UserId = 100002, Remark = "PDDAccessToken=2C8D4E6F1A3B5970B2" }
-        };
         readonly Form _form = new Form();
         readonly OrderListView _view = new OrderListView();
 
@@ -36,14 +26,10 @@ namespace RenrafenToolBox.Tests
             string repo = Dir;
             while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);
-            _config.Clear();
             if (_tool == null)
             {
-                ToolServer.ShopData = Fake<IShopData>((m, a) => m == "GetShopById" ? _shops.FirstOrDefault(s => s.Id == (int)a[0]) : (object)_shops);
-                ToolServer.ConfigData = Fake<IConfigData>((m, a) => m == "SetUserConfig" ? (_config[(string)a[2]] = (string)a[3]) == null ? null : null
-                    : _config.ContainsKey((string)a[2]) ? _config[(string)a[2]] : a[3]);
-                ToolServer.UpgradeToolDb = Fake<IUpgradeToolDb>((m, a) => ApplySql((string)a[1], (string)a[2]));
-                File.WriteAllBytes(Path.Combine(Dir, "DB/nsdata.sdf"), new byte[0]);
+                DDSXJTests.StartHost("DDKTTX", "蓝山服饰", "lanshan123", "果园食品", "guoyuan123");
+                File.Delete(Path.Combine(Dir, "DB/nsdata.sdf"));
                 Directory.CreateDirectory(Path.Combine(Dir, "Tool/DDKTTX"));
                 File.Copy(Path.Combine(Dir, "提示音1.wav"), Path.Combine(Dir, "Tool/DDKTTX/提示音1.wav"), true);
                 ToolView tool = new ToolView { Code = "DDKTTX" };
@@ -258,32 +244,6 @@ namespace RenrafenToolBox.Tests
             // as on the program's UI thread: the progress dialog's worker reports back through the message loop
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
-        }
-
-        // What the host's UpgradeToolDb does with a tool's UpdateDbSql on a new tool DB: runs each of its statements.
-        static object ApplySql(string conn, string xml)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xml);
-            foreach (XmlNode sql in doc.SelectNodes("//sql"))
-                new Renrafen.DataUtil.Session(Renrafen.CommonUtil.DbTypeEnum.SqlServerCe, conn).ExecuteNonQuery(sql.InnerText);
-            return null;
-        }
-
-        static T Fake<T>(Func<string, object[], object> answer)
-        {
-            return (T)new FakeProxy(typeof(T), answer).GetTransparentProxy();
-        }
-
-        class FakeProxy : RealProxy
-        {
-            readonly Func<string, object[], object> _answer;
-            public FakeProxy(Type type, Func<string, object[], object> answer) : base(type) { _answer = answer; }
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage call = (IMethodCallMessage)msg;
-                return new ReturnMessage(_answer(call.MethodName, call.Args), null, 0, call.LogicalCallContext, call);
-            }
         }
     }
 }

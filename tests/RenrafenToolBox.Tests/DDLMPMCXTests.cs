@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Xml;
 using CyvoRix.RankingCategory.DbEntity;
 using CyvoRix.RankingCategory.IPresenter;
 using CyvoRix.RankingCategory.View;
@@ -40,7 +39,7 @@ namespace RenrafenToolBox.Tests
             {
                 if (_tool == null)
                 {
-                    ToolServer.UpgradeToolDb = new ToolDb();
+                    DDSXJTests.StartHost("DDLMPMCX");
                     File.Delete(Path.Combine(Dir, "DB/nsdata.sdf"));
                     _tool = new ToolView { Code = "DDLMPMCX" };
                     new Form { Controls = { _tool } }.Show();
@@ -49,7 +48,7 @@ namespace RenrafenToolBox.Tests
                     _tool.OpenTool();
                     _view = ((OrderListAndDetailView)_tool.GetCurrentDisplayView()).GetOrderListView();
                 }
-                Sql(ToolDb.Conn, "delete from Sp_pddQueryRecord");
+                new Session(DbTypeEnum.SQLSERVER, CyvoRix.RankingCategory.Common.CommonData.ConnString).ExecuteNonQuery("delete from Sp_pddQueryRecord");
             }
             catch
             {
@@ -195,31 +194,6 @@ namespace RenrafenToolBox.Tests
         static void Call(object o, string name, params object[] args)
         {
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
-        }
-
-        static void Sql(string conn, params string[] sqls)
-        {
-            // as the host's UpdateDbDao runs a tool's SQL
-            foreach (string sql in sqls)
-                new Session(DbTypeEnum.SQLSERVER, conn).ExecuteNonQuery(sql);
-        }
-
-        // What the host's UpgradeToolDb does with a tool's UpdateDbSql on a new tool DB: runs each of its statements.
-        class ToolDb : IUpgradeToolDb
-        {
-            public static string Conn;
-
-            public void UpgardeToolDb(string toolCode, string toolConnString, string toolUpgradeSqlXml)
-            {
-                XmlDocument doc = new XmlDocument();
-                doc.LoadXml(toolUpgradeSqlXml);
-                Conn = toolConnString;
-                Sql(Conn, doc.SelectNodes("//sql").Cast<XmlNode>().Select(n => n.InnerText).ToArray());
-            }
-
-            public void RepaireToolDbSchema(string toolConnString, string toolSqlXml) { }
-
-            public Dictionary<string, string> GetToolSqlXmlDic() { return null; }
         }
     }
 }

@@ -1,22 +1,21 @@
 // Tool DDSXJ (on/off shelf): the tool opened as the host opens it (ToolView.InitialTool/OpenTool, presenters
-// from ObjectGetter), its jobs driven through the view's own buttons, against a fresh copy of the platform's
-// data file and a tool DB made by the tool's UpdateDbSql. The host's ToolServer services are stood in for.
+// from ObjectGetter) on the host's own services, its jobs driven through the view's own buttons, against a fresh
+// copy of the platform's data file and a tool DB made by the tool's UpdateDbSql.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
-using System.Xml;
+using Autofac;
 using CyvoRix.DDSSJ.IPresenter;
 using CyvoRix.DDSSJ.View;
 using Renrafen.CommonUtil;
-using Renrafen.DataUtil;
 using Renrafen.ToolBox.Common;
-using Renrafen.ToolBox.DbEntity;
+using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.Tool;
+using Renrafen.ToolBox.ViewEntity;
 using TELBEVEL;
 using Xunit;
 
@@ -26,52 +25,13 @@ namespace RenrafenToolBox.Tests
     {
         private const string Cookie = "PDDAccessToken=7F3A9C1E5B2D4068A1";
         private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
-        private readonly Dictionary<string, string> _config = new Dictionary<string, string>();
         private readonly Form _form = new Form { Width = 1000, Height = 700 };
         private readonly ToolView _tool = new ToolView { Code = "DDSXJ", Caption = "商品上下架" };
-
-        /// <summary>
-        /// 调用的方法交给handler（方法名、参数）的接口实现
-        /// </summary>
-        private class Fake<T> : RealProxy
-        {
-            private readonly Func<string, object[], object> _handler;
-            public Fake(Func<string, object[], object> handler) : base(typeof(T)) { _handler = handler; }
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage call = (IMethodCallMessage)msg;
-                return new ReturnMessage(_handler(call.MethodName, call.Args), null, 0, call.LogicalCallContext, call);
-            }
-            public static T Of(Func<string, object[], object> handler) { return (T)new Fake<T>(handler).GetTransparentProxy(); }
-        }
 
         public DDSXJTests()
         {
             File.Copy(Path.Combine(Bin, "../../../../../stubs/TELBEVEL/data/platform.json"), Path.Combine(Bin, "platform.json"), true);
-            Sys_shop[] shops = { Shop(1, "蓝山服饰", 100001, Cookie), Shop(2, "果园食品", 100002, "PDDAccessToken=2C8D4E6F1A3B5970B2") };
-            ToolServer.ShopData = Fake<IShopData>.Of((m, a) => m == "GetShopById" ? (object)shops.FirstOrDefault(s => s.Id == (int)a[0]) : m == "GetShopsBySys" ? shops.ToList() : null);
-            ToolServer.ConfigData = Fake<IConfigData>.Of((m, a) =>
-            {
-                string key = a[0] + "/" + a[1] + "/" + a[2];
-                if (m == "SetUserConfig")
-                {
-                    _config[key] = (string)a[3];
-                    return null;
-                }
-                return _config.ContainsKey(key) ? _config[key] : a[3];
-            });
-            ToolServer.UpgradeToolDb = Fake<IUpgradeToolDb>.Of((m, a) =>
-            {
-                XmlDocument xml = new XmlDocument();
-                xml.LoadXml((string)a[2]);
-                Session session = new Session(DbTypeEnum.SqlServerCe, (string)a[1]);
-                foreach (XmlNode sql in xml.SelectNodes("//sql"))
-                {
-                    session.ExecuteNonQuery(sql.InnerText);
-                }
-                session.ReloadDbSchema();
-                return null;
-            });
+            StartHost("DDSXJ", "蓝山服饰", "lanshan123", "果园食品", "guoyuan123");
             File.Delete(Path.Combine(Bin, "DB/nsdata.sdf"));
             IList<ToolBaseDataTypeEnum> baseDataTypes;
             _tool.InitialTool(out baseDataTypes);
@@ -88,9 +48,30 @@ namespace RenrafenToolBox.Tests
             _form.Dispose();
         }
 
-        private static Sys_shop Shop(int id, string name, int mallId, string cookie)
+        /// <summary>
+        /// 工具箱新装后登录，设好工具箱的服务（如 ProgramPresenter），工具已下载（版本如下载时记入），
+        /// 再经工具箱添加平台的网店（账号、密码成对给出；店铺ID依次为1、2）
+        /// </summary>
+        internal static void StartHost(string toolCode, params string[] shops)
         {
-            return new Sys_shop { Id = id, Name = name, UserId = mallId, Remark = cookie };
+            Type host = typeof(Renrafen.ToolBox.Presenter.ProgramPresenter);
+            Process server = HostTests.StartServer(new Uri(AppConfig.GetConfig("AppConfig", "Domain", "Login")).Port);
+            try
+            {
+                HostTests.FreshInstall();
+                HostTests.CreateDbAndLogin();
+            }
+            finally
+            {
+                server.Kill();
+            }
+            ToolServer.UpgradeToolDb = ObjectGetter.Container.Resolve<IUpgradeToolDb>();
+            ObjectGetter.GetDao<Renrafen.ToolBox.IDao.IDownOrUpgradeToolDao>().InsertOrUpdateToolVersion(toolCode, "1.00.00");
+            for (int i = 0; i < shops.Length; i += 2)
+            {
+                ShopViewEntity shop = new ShopViewEntity { Acount = shops[i], ShopName = shops[i], AuthCode = shops[i + 1], SysId = 26 };
+                ObjectGetter.GetPresenter<IShopTaobaoPresenter>().OnSave(shop);
+            }
         }
 
         private T Find<T>(string name) where T : Control

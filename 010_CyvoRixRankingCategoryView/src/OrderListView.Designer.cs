@@ -97,17 +97,17 @@ namespace CyvoRix.RankingCategory.View
             // 
             // rdoGoodsId
             // 
-            this.rdoGoodsId.AutoSize = true;
             this.rdoGoodsId.Checked = true;
             this.rdoGoodsId.Location = new System.Drawing.Point(420, 12);
             this.rdoGoodsId.Name = "rdoGoodsId";
+            this.rdoGoodsId.Size = new System.Drawing.Size(65, 16);
             this.rdoGoodsId.Text = "商品ID";
             // 
             // rdoGoodsName
             // 
-            this.rdoGoodsName.AutoSize = true;
             this.rdoGoodsName.Location = new System.Drawing.Point(490, 12);
             this.rdoGoodsName.Name = "rdoGoodsName";
+            this.rdoGoodsName.Size = new System.Drawing.Size(80, 16);
             this.rdoGoodsName.Text = "商品名称";
             // 
             // txtRanking

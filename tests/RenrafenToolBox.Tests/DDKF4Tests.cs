@@ -208,7 +208,16 @@ namespace RenrafenToolBox.Tests
             BrowserTabUserControl tab = OpenChatTab();
             JToken[] answers = new JToken[0];
             for (DateTime end = DateTime.Now.AddSeconds(10); answers.Length == 0 && DateTime.Now < end; Pump(200))
-                answers = JObject.Parse(File.ReadAllText(Path.Combine(Dir, "platform.json")))["chats"].Where(c => (string)c["from"] == "mall").ToArray();
+            {
+                try
+                {
+                    answers = JObject.Parse(File.ReadAllText(Path.Combine(Dir, "platform.json")))["chats"].Where(c => (string)c["from"] == "mall").ToArray();
+                }
+                catch (Newtonsoft.Json.JsonReaderException)
+                {
+                    // the browser stand-in is writing the file
+                }
+            }
             Pump(500);
             tab.StopThread();
 

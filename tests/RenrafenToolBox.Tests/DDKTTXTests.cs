@@ -28,7 +28,7 @@ namespace RenrafenToolBox.Tests
             File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);
             if (_tool == null)
             {
-                DDSXJTests.StartHost("DDKTTX", "蓝山服饰", "lanshan123", "果园食品", "guoyuan123");
+                DDSXJTests.StartHost("DDKTTX", "蓝山服饰", "果园食品");
                 File.Delete(Path.Combine(Dir, "DB/nsdata.sdf"));
                 Directory.CreateDirectory(Path.Combine(Dir, "Tool/DDKTTX"));
                 File.Copy(Path.Combine(Dir, "提示音1.wav"), Path.Combine(Dir, "Tool/DDKTTX/提示音1.wav"), true);

@@ -31,7 +31,7 @@ namespace RenrafenToolBox.Tests
         public DDSXJTests()
         {
             File.Copy(Path.Combine(Bin, "../../../../../stubs/TELBEVEL/data/platform.json"), Path.Combine(Bin, "platform.json"), true);
-            StartHost("DDSXJ", "蓝山服饰", "lanshan123", "果园食品", "guoyuan123");
+            StartHost("DDSXJ", "蓝山服饰", "果园食品");
             File.Delete(Path.Combine(Bin, "DB/nsdata.sdf"));
             IList<ToolBaseDataTypeEnum> baseDataTypes;
             _tool.InitialTool(out baseDataTypes);
@@ -54,24 +54,8 @@ namespace RenrafenToolBox.Tests
         /// </summary>
         internal static void StartHost(string toolCode, params string[] shops)
         {
-            Type host = typeof(Renrafen.ToolBox.Presenter.ProgramPresenter);
-            Process server = HostTests.StartServer(new Uri(AppConfig.GetConfig("AppConfig", "Domain", "Login")).Port);
-            try
-            {
-                HostTests.FreshInstall();
-                HostTests.CreateDbAndLogin();
-            }
-            finally
-            {
-                server.Kill();
-            }
-            ToolServer.UpgradeToolDb = ObjectGetter.Container.Resolve<IUpgradeToolDb>();
-            ObjectGetter.GetDao<Renrafen.ToolBox.IDao.IDownOrUpgradeToolDao>().InsertOrUpdateToolVersion(toolCode, "1.00.00");
-            for (int i = 0; i < shops.Length; i += 2)
-            {
-                ShopViewEntity shop = new ShopViewEntity { Acount = shops[i], ShopName = shops[i], AuthCode = shops[i + 1], SysId = 26 };
-                ObjectGetter.GetPresenter<IShopTaobaoPresenter>().OnSave(shop);
-            }
+            HostTests.FreshInstall();
+            ToolHost.Start(toolCode, shops).Kill();
         }
 
         private T Find<T>(string name) where T : Control

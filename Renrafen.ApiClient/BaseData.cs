@@ -209,7 +209,16 @@ namespace Renrafen.ApiClient.Response.Config
 {
     public class GetSysSysConfigListResponse : ListResponse<SysSysConfigDTO> { }
 
-    public class SysSysConfigDTO { }
+    public class SysSysConfigDTO
+    {
+        public int Id { get; set; }
+        public string Sectiongroup { get; set; }
+        public string Sectionname { get; set; }
+        public string Configkey { get; set; }
+        public string Configvalue { get; set; }
+        public int Del { get; set; }
+        public System.DateTime Modifytime { get; set; }
+    }
 }
 
 namespace Renrafen.ApiClient.Request.Size
@@ -370,5 +379,12 @@ namespace Renrafen.ApiClient.Response.Platform
 {
     public class GetSysSysInfoListResponse : ListResponse<SysSysInfoDTO> { }
 
-    public class SysSysInfoDTO { }
+    public class SysSysInfoDTO
+    {
+        public int Id { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+        public int Del { get; set; }
+        public System.DateTime Modifytime { get; set; }
+    }
 }

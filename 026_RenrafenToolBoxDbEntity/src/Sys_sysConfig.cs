@@ -38,6 +38,36 @@ namespace Renrafen.ToolBox.DbEntity
             get { return DataConvert.ToString(entityCus["configvalue"]); }
             set { entityCus["configvalue"] = value; }
         }
+
+        public string Sectiongroup
+        {
+            get { return DataConvert.ToString(entityCus["sectiongroup"]); }
+            set { entityCus["sectiongroup"] = value; }
+        }
+
+        public string Sectionname
+        {
+            get { return DataConvert.ToString(entityCus["sectionname"]); }
+            set { entityCus["sectionname"] = value; }
+        }
+
+        public string Configkey
+        {
+            get { return DataConvert.ToString(entityCus["configkey"]); }
+            set { entityCus["configkey"] = value; }
+        }
+
+        public int Del
+        {
+            get { return DataConvert.ToInt(entityCus["del"]); }
+            set { entityCus["del"] = value; }
+        }
+
+        public DateTime Modifytime
+        {
+            get { return DataConvert.ToDateTime(entityCus["modifytime"]); }
+            set { entityCus["modifytime"] = value; }
+        }
         #endregion
 
         #region Clone

@@ -63,6 +63,17 @@ namespace StandInServer
         }
 
         /// <summary>
+        /// 商品类目表 sys_sysSort 的行（拼多多 sysId 26）：id|sysid|keys|name|parentid|levels|del
+        /// </summary>
+        public static string SortRows()
+        {
+            JArray categories = (JArray)JObject.Parse(File.ReadAllText(DataFile))["categories"];
+            Func<JToken, int> level = null;
+            level = c => (int)c["parent_id"] == 0 ? 1 : 1 + level(categories.First(p => (int)p["id"] == (int)c["parent_id"]));
+            return string.Join("\n", categories.Select(c => c["id"] + "|26|" + c["id"] + "|" + c["name"] + "|" + c["parent_id"] + "|" + level(c) + "|0"));
+        }
+
+        /// <summary>
         /// 首页（一、二级类目在页面数据的 operations 里）和类目的下级类目（opt_infos）
         /// </summary>
         private static string Page(Uri uri)

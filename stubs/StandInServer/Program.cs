@@ -1,13 +1,14 @@
 // Stand-in for the maker's web service: an HttpListener on 127.0.0.1 that answers Renrafen.ApiClient's calls
-// (/api/<name>, see Api.cs), serves the tools' files (/tools/<CODE>/<file>, byte ranges too) and the plain
-// pages of the Url/* settings (/<page>, from data/pages.json); the platform's pages come through its proxy port
-// (Platform.cs).
+// (/api/<name>, see Api.cs), the property service's SOAP calls (/PropertyService), serves the tools' files
+// (/tools/<CODE>/<file>, byte ranges too), the plain pages of the Url/* settings (/<page>, from data/pages.json)
+// and their pictures (data/files/); the platform's pages come through its proxy port (Platform.cs).
 using System;
 using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Security;
+using System.Text.RegularExpressions;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
@@ -58,9 +59,19 @@ namespace StandInServer
                     }
                     Write(context, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(answer.ToString(Formatting.None)));
                 }
+                else if (path == "/PropertyService")
+                {
+                    string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    Write(context, "text/xml; charset=utf-8", Encoding.UTF8.GetBytes(PropertyService(body)));
+                }
                 else if (path.StartsWith("/tools/"))
                 {
                     SendFile(context, Path.Combine(Api.ToolsDir, path.Substring(7)));
+                }
+                else if (File.Exists(Path.Combine(Api.DataDir, "files", path.Trim('/'))))
+                {
+                    // 页面用到的图片（推广图等）：data/files/
+                    SendFile(context, Path.Combine(Api.DataDir, "files", path.Trim('/')));
                 }
                 else
                 {
@@ -86,6 +97,24 @@ namespace StandInServer
             {
                 context.Response.Close();
             }
+        }
+
+        /// <summary>
+        /// 属性和基础数据的 SOAP 服务：UpdateBaseData 答 sys_sysSort 的类目（其余表和方法没有数据），
+        /// 结果是 &lt;root&gt;&lt;data tableName fieldName&gt;行&lt;/data&gt;&lt;updateTime/&gt;&lt;/root&gt;
+        /// </summary>
+        private static string PropertyService(string soap)
+        {
+            string method = Regex.Match(soap, @"<soap:Body>\s*<(\w+)").Groups[1].Value;
+            string data = "";
+            if (method == "UpdateBaseData" && Regex.Match(soap, "<tableName>(.*?)</tableName>").Groups[1].Value.ToLower() == "sys_syssort")
+            {
+                data = "<data tableName=\"sys_sysSort\" fieldName=\"id|sysid|keys|name|parentid|levels|del\">" + SecurityElement.Escape(Platform.SortRows()) + "</data>";
+            }
+            string result = "<root>" + data + "<updateTime>" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "</updateTime></root>";
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><"
+                + method + "Response xmlns=\"http://tempuri.org/\"><" + method + "Result>" + SecurityElement.Escape(result) + "</" + method
+                + "Result></" + method + "Response></soap:Body></soap:Envelope>";
         }
 
         /// <summary>

@@ -16,17 +16,25 @@ namespace TELBEVEL
     }
 
     /// <summary>
-    /// 账号密码登录，回店铺的 mall_id 和 cookie
+    /// 账号密码（和验证码）登录，回店铺的 mall_id 和 cookie
     /// </summary>
     public class LoginRequest
     {
         public string UserName { get; set; }
         public string Password { get; set; }
+        public string codeToken { get; set; }
+        public string code { get; set; }
 
         public LoginResponse Login()
         {
             return PlatformData.Run(data =>
             {
+                // 带验证码 token 时，验证码须是该 token 最近一次取到的
+                string expected;
+                if (!string.IsNullOrEmpty(codeToken) && (data.captchas == null || !data.captchas.TryGetValue(codeToken, out expected) || expected != code))
+                {
+                    return new LoginResponse { error_msg = "验证码错误" };
+                }
                 Shop shop = data.shops.FirstOrDefault(s => s.user_name == UserName && s.password == Password);
                 return shop == null ? new LoginResponse { error_msg = "账号或密码错误" } : new LoginResponse { mall_id = shop.mall_id, cookie = shop.cookie };
             });

@@ -1,13 +1,18 @@
 using System;
 using System.Diagnostics;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Autofac;
+using Renrafen.CommonUtil;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.IPresenter;
 using Renrafen.ToolBox.IService;
+using Renrafen.ToolBox.IView;
 using Renrafen.ToolBox.ViewEntity;
 using Xunit;
 
@@ -33,6 +38,36 @@ namespace RenrafenToolBox.Tests
         public void Dispose()
         {
             _server.Kill();
+        }
+
+        /// <summary>
+        /// Once a modal form of type T shows, act on it (a test's ShowDialog waits for it), then close it if still open.
+        /// </summary>
+        internal static void OnDialog<T>(Action<T> act) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    act(form);
+                    form.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        internal static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void Click(Control form, string text)
+        {
+            form.Controls.OfType<Button>().First(b => b.Text == text).PerformClick();
         }
 
         private static ShopViewEntity StartPageShop(string account)
@@ -65,6 +100,139 @@ namespace RenrafenToolBox.Tests
             Assert.Equal("请输入密码", service.CheckShop(shop));
             shop.AuthCode = "wrong";
             Assert.Equal("账号或密码错误", service.CheckShop(shop));
+            // the captcha of the form goes with the account (a token with another code is refused)
+            shop.AuthCode = "guoyuan123";
+            shop.codeToken = new TELBEVEL.getCaptchaCodeRequest { rd = 1 }.getCaptchaCode().CaptchaCodeData.token;
+            shop.code = "0";
+            Assert.Equal("验证码错误", service.CheckShop(shop));
+        }
+
+        [Fact]
+        public void AnAlibabaShopIsAddedThroughItsFormOnceItsRequiredFieldsAreFilled()
+        {
+            Assert.Equal("请输入授权码", ObjectGetter.GetService<Renrafen.ToolBox.Business.IService.Shop.IShopAlibabaService>().CheckShop(new ShopViewEntity { Acount = "ali" }));
+            bool stayedOpen = false;
+            OnDialog<Renrafen.ToolBox.Business.View.Shop.ShopAlibabaView>(form =>
+            {
+                Field<TextBox>(form, "txtUserName").Text = "阿里商铺";
+                Click(form, "保存");
+                stayedOpen = form.Visible;
+                Field<TextBox>(form, "txtAuthCode").Text = "ali-auth";
+                Click(form, "保存");
+            });
+            Assert.True(ObjectGetter.GetPresenterByName<IShopPresenter>(ShopPresenterTypeEnum.ShopPresenter_Alibaba.ToString()).AddShop());
+            Assert.True(stayedOpen);
+
+            Sys_shop shop = ObjectGetter.GetPresenter<Renrafen.ToolBox.Business.IPresenter.Shop.IShopAlibabaPresenter>().GetShopBySysIdAndAcount("阿里商铺");
+            Assert.Equal("ali-auth", RijndaelCrypt.DecryptTo(shop.Authcode));
+            ObjectGetter.GetPresenter<IShopSetPresenter>().OnDelShop(shop.Id);
+        }
+
+        [Fact]
+        public void LinksAndTheLogAreHandedToTheSystemOpener()
+        {
+            // no browser here: the opener refuses and UrlUtil logs the address it was given
+            File.Delete(Log.LogFile);
+            IMainPresenter main = ObjectGetter.GetPresenter<IMainPresenter>();
+            main.OnHelp();
+            main.OnAsk();
+            main.OnLinkToRenrafen();
+            Assert.True(main.OnExpressQuery());
+            string log = File.ReadAllText(Log.LogFile);
+            foreach (string page in new[] { "/ ", "/feedback ", "/contact ", "/express?userName=demo " })
+            {
+                Assert.Contains("打开地址失败:http://127.0.0.1:17081" + page, log);
+            }
+
+            File.Delete(Log.LogFile);
+            Exception opened = Record.Exception(() => typeof(Renrafen.ToolBox.View.MainView).GetMethod("btnViewSysLog_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ObjectGetter.Container.Resolve<IMainView>(), new object[] { null, EventArgs.Empty }));
+            Assert.True(File.Exists(Log.LogFile));
+            Assert.True(opened == null || opened.InnerException is System.ComponentModel.Win32Exception);
+        }
+
+        [Fact]
+        public void AShopStaysUnorderedAndOrderingOnlyOpensTheOrderPage()
+        {
+            ShopViewEntity shop = new ShopViewEntity { Acount = "果园食品", ShopName = "果园食品", AuthCode = "guoyuan123", SysId = 26 };
+            ObjectGetter.GetPresenter<IShopTaobaoPresenter>().OnSave(shop);
+            int shopId = StartPageShop("果园食品").ShopId;
+            Assert.Contains(ObjectGetter.GetService<IStartPageService>().GetToolTips(), t => t.ToolCode == "EDITSHOP" && t.Tips.Contains("[果园食品] 未订购或未授权"));
+            Assert.False(ObjectGetter.GetService<IChargeService>().InWhiteList());
+
+            File.Delete(Log.LogFile);
+            string info = null;
+            OnDialog<Renrafen.ToolBox.View.ChargeView>(view =>
+            {
+                info = Field<Control>(view, "lblChargeInfo").Text;
+                Click(view, "立即订购");
+            });
+            ObjectGetter.GetPresenter<IChargePresenter>().ShowOrderView(new ChargeViewEntity { ShopId = shopId, NeedPay = true, ChargeInfo = "请先订购" });
+            ObjectGetter.GetPresenter<IShopSetPresenter>().OnDelShop(shopId);
+
+            Assert.Equal("请先订购", info);
+            Assert.Contains("打开地址失败:http://127.0.0.1:17081/order", File.ReadAllText(Log.LogFile));
+        }
+
+        [Fact]
+        public void TheStartPageShowsItsToDoTipsAndThePromotionOfTheSyncedConfig()
+        {
+            ISysBaseDataService sync = ObjectGetter.GetService<ISysBaseDataService>();
+            bool synced = false;
+            sync.SysBaseDataProgressFinish += delegate(bool suc, string errMsg) { synced = true; };
+            sync.StartUpdate();
+            for (int i = 0; i < 600 && !synced; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+
+            ObjectGetter.GetPresenter<IStartPagePresenter>().InitialStartPageView();
+            IStartPageView view = ObjectGetter.Container.Resolve<IStartPageView>();
+            Assert.Equal("http://127.0.0.1:17080/promotion.png", Field<PictureBox>(view, "picPromotion").ImageLocation);
+            Renrafen.ToolBox.Business.View.WaitOperateUCL.WaitOperateInfo tip = Field<Control>(view, "groupControl1").Controls.OfType<Renrafen.ToolBox.Business.View.WaitOperateUCL.WaitOperateInfo>().First();
+            Assert.Equal(ObjectGetter.GetService<IStartPageService>().GetToolTips()[0].Tips, tip.Tips);
+        }
+
+        [Fact]
+        public void ThePickersThatToolsCallShowTheSyncedCategoriesAndTheShopsSorts()
+        {
+            IToolBaseDataService baseData = ObjectGetter.GetService<IToolBaseDataService>();
+            bool synced = false;
+            baseData.ToolBaseDataProgressFinish += delegate(bool suc, string errInfo) { synced = true; };
+            baseData.StartUpdate(new List<Renrafen.ToolBox.Tool.ToolBaseDataTypeEnum> { Renrafen.ToolBox.Tool.ToolBaseDataTypeEnum.ProductSort });
+            for (int i = 0; i < 600 && !synced; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            string[] tops = null;
+            OnDialog<Renrafen.ToolBox.View.SelectPrdSortView>(view =>
+            {
+                TreeView tree = Field<TreeView>(view, "_tree");
+                tops = tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+                tree.Nodes[1].Expand();
+                tree.SelectedNode = tree.Nodes[1].Nodes[0];
+                Click(view, "确定");
+            });
+            Assert.Equal(1501, Renrafen.ToolBox.Tool.ToolServer.ProductData.SelectPrdSort(26));
+            Assert.Equal(new[] { "女装", "食品" }, tops);
+
+            // the shop's own sorts (the host fetches none for the platform: given here)
+            Renrafen.DataUtil.Session session = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+            Sys_shopSort sort = session.Insert(new Sys_shopSort { Shopid = 90, Sortname = "新品", Isdelete = 0 });
+            OnDialog<Renrafen.ToolBox.View.SelectShopSortsView>(view => Click(view, "确定"));
+            Assert.Equal(new[] { sort.Id }, Renrafen.ToolBox.Tool.ToolServer.ShopData.SelectShopSorts(90, new List<int> { sort.Id }));
+            session.DeleteByKey(sort);
+        }
+
+        [Fact]
+        public void AboutShowsTheToolboxVersionAndWebSite()
+        {
+            string shown = null;
+            OnDialog<Renrafen.ToolBox.View.AboutView>(about => shown = Field<Label>(about, "_lblName").Text + " " + Field<LinkLabel>(about, "_lnkSite").Text);
+            ObjectGetter.GetPresenter<IMainPresenter>().OnAbout();
+            Assert.Equal(new XmlConfigUtil(AppConfig.CurrentDomainDirectory + "Update\\updateConfig.xml").GetXmlConfig("curVer") + " http://127.0.0.1:17081/", shown);
         }
     
         [Fact]

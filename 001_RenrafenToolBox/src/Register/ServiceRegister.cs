@@ -39,6 +39,7 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<SelectPrdSortService>().As<ISelectPrdSortService>().SingleInstance();
             builder.RegisterType<SelectShopSortsService>().As<ISelectShopSortsService>().SingleInstance();
             builder.RegisterType<ShopSetService>().As<IShopSetService>().SingleInstance();
+            builder.RegisterType<Renrafen.ToolBox.Business.Service.Shop.ShopAlibabaService>().As<IShopService>().As<Renrafen.ToolBox.Business.IService.Shop.IShopAlibabaService>().Named<object>(ShopServiceTypeEnum.ShopService_Alibaba.ToString()).SingleInstance();
             builder.RegisterType<ShopTaobaoService>().As<IShopService>().As<IShopTaobaoService>().Named<object>(ShopServiceTypeEnum.ShopService_Taobao.ToString()).SingleInstance();
             builder.RegisterType<ViewToolService>().As<IViewToolService>().SingleInstance();
             builder.RegisterType<SetService>().As<ISetService>().SingleInstance();

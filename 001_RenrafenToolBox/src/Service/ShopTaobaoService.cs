@@ -35,7 +35,7 @@ namespace Renrafen.ToolBox.Service
                 shop.SetErrInfo("请输入密码", "AuthCode");
                 return "请输入密码";
             }
-            TELBEVEL.LoginResponse login = new TELBEVEL.LoginRequest { UserName = shop.Acount, Password = shop.AuthCode }.Login();
+            TELBEVEL.LoginResponse login = new TELBEVEL.LoginRequest { UserName = shop.Acount, Password = shop.AuthCode, codeToken = shop.codeToken, code = shop.code }.Login();
             if (!string.IsNullOrEmpty(login.error_msg))
             {
                 shop.SetErrInfo(login.error_msg, "AuthCode");

@@ -39,7 +39,7 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<AssemblyLoaderPresenter>().As<IPre.IAssemblyLoaderPresenter>().SingleInstance();
             builder.RegisterType<StartPagePresenter>().As<IPre.IStartPagePresenter>().SingleInstance();
             builder.RegisterType<ShopSetPresenter>().As<IPre.IShopSetPresenter>().SingleInstance();
-            builder.RegisterType<ShopTaobaoPresenter>().As<IPre.IShopPresenter>().As<IPre.IShopTaobaoPresenter>().Named<object>(IPre.ShopPresenterTypeEnum.ShopPresenter_Taobao.ToString()).SingleInstance();
+            builder.RegisterType<ShopTaobaoPresenter>().As<IPre.IShopPresenter>().As<IPre.IShopTaobaoPresenter>().Named<object>(IPre.ShopPresenterTypeEnum.ShopPresenter_Taobao.ToString()).Named<object>(IPre.ShopPresenterTypeEnum.Pdd.ToString()).SingleInstance();
             builder.RegisterType<ShopAlibabaPresenter>().As<IPre.IShopPresenter>().As<BusinessIPre.Shop.IShopAlibabaPresenter>().Named<object>(IPre.ShopPresenterTypeEnum.ShopPresenter_Alibaba.ToString()).SingleInstance();
 
             builder.RegisterType<SelectPrdSortPresenter>().As<IPre.ISelectPrdSortPresenter>().SingleInstance();

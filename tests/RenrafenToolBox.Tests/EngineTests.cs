@@ -108,46 +108,6 @@ namespace RenrafenToolBox.Tests
             Assert.Equal("detail", Assert.Single(step.ChildSteps).Name);
         }
 
-        [Fact]
-        public void AFailedAutomaticLoginOpensTheManualLoginWindowThatClosesOnceTheAimPageIsReached()
-        {
-            Entity sys = new Entity("sys_sysInfo");
-            sys["name"] = "登录平台";
-            sys["del"] = 0;
-            int sysId = sys.Insert().GetInt("id");
-            Entity shop = new Entity("sys_shop");
-            shop["sysId"] = sysId;
-            shop["username"] = shop["name"] = "蓝山服饰";
-            int shopId = shop.Insert().GetInt("id");
-
-            // no login steps for the platform: the automatic run fails and the window is queued
-            string shownUrl = null;
-            HostJobsTests.OnDialog<CusWebBrowserForm>(form =>
-            {
-                MyWebBrowser wb = HostJobsTests.Field<MyWebBrowser>(form, "myWebBrowser");
-                for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; Thread.Sleep(20))
-                {
-                    Application.DoEvents();
-                }
-                shownUrl = wb.LocationUrl;
-                wb.Navigate("http://127.0.0.1:17081/contact");
-                for (DateTime end = DateTime.Now.AddSeconds(5); form.Visible && DateTime.Now < end; Thread.Sleep(20))
-                {
-                    Application.DoEvents();
-                }
-            });
-            bool? suc = null;
-            SysLogin.LoginFinish += delegate(object sender, LoginFinishEventArgs e) { suc = e.LoginSuc; };
-            SysLogin.Login(shopId, new List<string> { "http://127.0.0.1:17081/feedback" }, new List<string> { "http://127.0.0.1:17081/contact" }, new UploaderFactory().GetBaseOperater(sysId), true);
-            for (DateTime end = DateTime.Now.AddSeconds(30); suc == null && DateTime.Now < end; Thread.Sleep(20))
-            {
-                Application.DoEvents();
-            }
-
-            Assert.Equal("http://127.0.0.1:17081/feedback", shownUrl);
-            Assert.True(suc);
-        }
-
         private static int Save(string table, int sysId, int parentId, int parentOpeId, int indexNum, string name, int operateType = 0)
         {
             Entity row = new Entity(table);

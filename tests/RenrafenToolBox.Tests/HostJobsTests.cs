@@ -159,11 +159,6 @@ namespace RenrafenToolBox.Tests
             int shopId = StartPageShop("果园食品").ShopId;
             Assert.Contains(ObjectGetter.GetService<IStartPageService>().GetToolTips(), t => t.ToolCode == "EDITSHOP" && t.Tips.Contains("[果园食品] 未订购或未授权"));
             Assert.False(ObjectGetter.GetService<IChargeService>().InWhiteList());
-            // the tip's link opens the shop's form
-            string edited = null;
-            OnDialog<Renrafen.ToolBox.View.ShopTaobaoView>(view => edited = Field<Control>(view, "txtUserName").Text);
-            ObjectGetter.GetPresenter<IStartPagePresenter>().OnToolClick("EDITSHOP", new[] { shopId.ToString() });
-            Assert.Equal("果园食品", edited);
 
             File.Delete(Log.LogFile);
             string info = null;

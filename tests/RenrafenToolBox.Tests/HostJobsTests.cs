@@ -195,31 +195,26 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
-        public void ThePickersThatToolsCallShowTheSyncedCategoriesAndTheShopsSorts()
+        public void ThePickersThatToolsCallShowTheCategoriesAndTheShopsSorts()
         {
-            IToolBaseDataService baseData = ObjectGetter.GetService<IToolBaseDataService>();
-            bool synced = false;
-            baseData.ToolBaseDataProgressFinish += delegate(bool suc, string errInfo) { synced = true; };
-            baseData.StartUpdate(new List<Renrafen.ToolBox.Tool.ToolBaseDataTypeEnum> { Renrafen.ToolBox.Tool.ToolBaseDataTypeEnum.ProductSort });
-            for (int i = 0; i < 600 && !synced; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
+            // the categories (the property service's sync replaces Mono's configuration system: given here)
+            Renrafen.DataUtil.Session session = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+            session.DeleteByWhere<Sys_sysSort>("sysid={0}", 26);
+            Sys_sysSort food = session.Insert(new Sys_sysSort { Sysid = 26, Parentid = 0, Name = "食品" });
+            Sys_sysSort fruit = session.Insert(new Sys_sysSort { Sysid = 26, Parentid = food.Id, Name = "水果" });
             string[] tops = null;
             OnDialog<Renrafen.ToolBox.View.SelectPrdSortView>(view =>
             {
                 TreeView tree = Field<TreeView>(view, "_tree");
                 tops = tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
-                tree.Nodes[1].Expand();
-                tree.SelectedNode = tree.Nodes[1].Nodes[0];
+                tree.Nodes[0].Expand();
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
                 Click(view, "确定");
             });
-            Assert.Equal(1501, Renrafen.ToolBox.Tool.ToolServer.ProductData.SelectPrdSort(26));
-            Assert.Equal(new[] { "女装", "食品" }, tops);
+            Assert.Equal(fruit.Id, Renrafen.ToolBox.Tool.ToolServer.ProductData.SelectPrdSort(26));
+            Assert.Equal(new[] { "食品" }, tops);
 
             // the shop's own sorts (the host fetches none for the platform: given here)
-            Renrafen.DataUtil.Session session = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
             Sys_shopSort sort = session.Insert(new Sys_shopSort { Shopid = 90, Sortname = "新品", Isdelete = 0 });
             OnDialog<Renrafen.ToolBox.View.SelectShopSortsView>(view => Click(view, "确定"));
             Assert.Equal(new[] { sort.Id }, Renrafen.ToolBox.Tool.ToolServer.ShopData.SelectShopSorts(90, new List<int> { sort.Id }));

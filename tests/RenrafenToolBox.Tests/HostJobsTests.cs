@@ -41,7 +41,7 @@ namespace RenrafenToolBox.Tests
         }
 
         /// <summary>
-        /// Once a modal form of type T shows, act on it (a test's ShowDialog waits for it), then close it if still open.
+        /// Once a modal form of type T shows, act on it (a test's ShowDialog waits for it), then close it unless the act ended it.
         /// </summary>
         internal static void OnDialog<T>(Action<T> act) where T : Form
         {
@@ -54,7 +54,10 @@ namespace RenrafenToolBox.Tests
                 {
                     timer.Stop();
                     act(form);
-                    form.Close();
+                    if (form.DialogResult == DialogResult.None)
+                    {
+                        form.Close();
+                    }
                 }
             };
             timer.Start();

@@ -15,6 +15,7 @@ namespace Renrafen.ToolBox.View
         private TreeView _tree = new TreeView();
         private int _sysId = 0;
         private int _shopId = 0;
+        private int _selectedId = 0;
 
         public SelectPrdSortView()
         {
@@ -35,8 +36,12 @@ namespace Renrafen.ToolBox.View
             btnOk.SetBounds(155, 368, 75, 25);
             btnOk.Click += delegate
             {
+                // 关闭后树不再保留选中的节点：先记下类目 id
                 if (_tree.SelectedNode != null)
+                {
+                    _selectedId = (int)_tree.SelectedNode.Tag;
                     this.DialogResult = DialogResult.OK;
+                }
             };
             SimpleButton btnCancel = new SimpleButton();
             btnCancel.Text = "取消";
@@ -71,7 +76,7 @@ namespace Renrafen.ToolBox.View
             AddSorts(_tree.Nodes, 0);
             if (this.ShowDialog() != DialogResult.OK)
                 return 0;
-            return (int)_tree.SelectedNode.Tag;
+            return _selectedId;
         }
     }
 }

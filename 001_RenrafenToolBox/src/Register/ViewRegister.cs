@@ -32,6 +32,7 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<ToolBaseDataView>().As<IToolBaseDataView>().SingleInstance();
             builder.RegisterType<ViewToolView>().As<IViewToolView>().SingleInstance();
             builder.RegisterType<FindToolView>().As<IFindToolView>().SingleInstance();
+            builder.RegisterType<Renrafen.ToolBox.Business.View.Shop.ShopAlibabaView>().As<Renrafen.ToolBox.Business.IView.Shop.IShopAlibabaView>().SingleInstance();
         }
     }
 }

@@ -31,12 +31,7 @@ namespace RenrafenToolBox.Tests
             new Random(5).NextBytes(data);
             File.WriteAllBytes(Path.Combine(_tools, "DDSXJ", "x86", "CyvoRix.DDSSJ.View.dll"), data);
 
-            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/StandInServer.exe"));
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + new Uri(_domain).Port + " \"" + _tools + "\"");
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            _server = Process.Start(start);
-            _server.StandardOutput.ReadLine();
+            _server = HostTests.StartServer(new Uri(_domain).Port, " \"" + _tools + "\"");
         }
 
         public void Dispose()

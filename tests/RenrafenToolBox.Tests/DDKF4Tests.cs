@@ -24,6 +24,7 @@ namespace RenrafenToolBox.Tests
         static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
         static readonly string Db = Path.Combine(Dir, "DB", "nsdata.sdf");
         const string Lanshan = "PDDAccessToken=7F3A9C1E5B2D4068A1";
+        static ToolView _tool;
         static OrderListView _view;
         readonly Form _form = new Form();
         readonly List<string> _boxes = new List<string>();
@@ -50,13 +51,13 @@ namespace RenrafenToolBox.Tests
             if (_view == null)
             {
                 File.WriteAllBytes(Db, new byte[0]);
-                ToolView tool = new ToolView { Code = "DDKF4" };
-                new Form { Controls = { tool } }.Show();
+                _tool = new ToolView { Code = "DDKF4" };
+                new Form { Controls = { _tool } }.Show();
                 IList<ToolBaseDataTypeEnum> list;
-                tool.InitialTool(out list);
-                tool.OpenTool();
+                _tool.InitialTool(out list);
+                _tool.OpenTool();
                 Pump(500);
-                _view = ((OrderListAndDetailView)tool.GetCurrentDisplayView()).GetOrderListView();
+                _view = ((OrderListAndDetailView)_tool.GetCurrentDisplayView()).GetOrderListView();
             }
             foreach (string table in new[] { "dd_UserInfo", "message", "userCount", "dd_AutoReply", "dd_AutoReplyUse" })
                 Session.ExecuteNonQuery("delete from " + table);
@@ -80,6 +81,19 @@ namespace RenrafenToolBox.Tests
             Call(_view, "BindUser");
 
             Assert.Equal(new[] { "6100001" }, Rows().Select(r => ((dd_UserInfo)r.Tag).UserId));
+        }
+
+        [Fact]
+        public void ClosingTheToolAsksFirstAndStopsReadingWhatMelroViaWrites()
+        {
+            bool cancel;
+            _tool.CloseTool(false, out cancel);
+
+            Assert.False(cancel);
+            Assert.StartsWith("您确定要关闭工具", _boxes.Single());
+            Assert.True(Field<System.Threading.Thread>(_view, "_thread").Join(5000));
+            // the other tests go on with the tool open again
+            _view.InitTab();
         }
 
         [Fact]

@@ -30,11 +30,7 @@ namespace RenrafenToolBox.Tests
             string repo = Dir;
             while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + repo + "/stubs/StandInServer/bin/Debug/net48/StandInServer.exe\" 17083 . 17082");
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            _server = Process.Start(start);
-            _server.StandardOutput.ReadLine();
+            _server = HostTests.StartServer(17083, " . 17082");
             try
             {
                 if (_tool == null)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Diagnostics;
@@ -59,13 +60,23 @@ namespace RenrafenToolBox.Tests
 
         private static readonly string ServerDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/"));
 
-        internal static Process StartServer(int port)
+        // the last server started on each port: one that a failed test's set-up left running is stopped first
+        private static readonly Dictionary<int, Process> Servers = new Dictionary<int, Process>();
+
+        internal static Process StartServer(int port, string args = "")
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + ServerDir + "StandInServer.exe\" " + port);
+            Process left;
+            if (Servers.TryGetValue(port, out left) && !left.HasExited)
+            {
+                left.Kill();
+                left.WaitForExit();
+            }
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + ServerDir + "StandInServer.exe\" " + port + args);
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             Process server = Process.Start(start);
             server.StandardOutput.ReadLine();
+            Servers[port] = server;
             return server;
         }
 
@@ -174,31 +185,48 @@ namespace RenrafenToolBox.Tests
             Assert.Contains("点击按钮后崩溃", report);
         }
 
+        // the built program with its own settings (stand-in on 17080, DB\renrafen.sdf)
+        private static readonly string ProgramDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_RenrafenToolBox/bin/Debug/net48/"));
+
         [Fact]
         public void TheProgramStartsWithTheUserOfItsCommandLineAndSynchronisesTheCatalogue()
         {
-            // the built program with its own settings (stand-in on 17080, DB\renrafen.sdf), as first installed
-            string dir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_RenrafenToolBox/bin/Debug/net48/"));
-            File.Delete(dir + "DB/renrafen.sdf");
-            new XmlConfigUtil(dir + "Update/updateConfig.xml").SaveXmlConfig("lastVer", "0.00.00");
+            // as first installed
+            File.Delete(ProgramDir + "DB/renrafen.sdf");
+            new XmlConfigUtil(ProgramDir + "Update/updateConfig.xml").SaveXmlConfig("lastVer", "0.00.00");
+            RunProgram("", db => db.GetCount<Tool_productsInfo>("code={0}", "DDSXJ") > 0);
+        }
+
+        [Fact]
+        public void ReinstallingAToolRestartsTheProgramWhichDeletesTheToolAndDownloadsItAgain()
+        {
+            // 重装 starts the program again with the user, the tool's code and "resetup"
+            string toolDir = ProgramDir + "Tool/DDSXJ/";
+            Directory.CreateDirectory(toolDir);
+            File.WriteAllText(toolDir + "left.txt", "");
+            RunProgram(" DDSXJ resetup", db => !File.Exists(toolDir + "left.txt") && File.Exists(toolDir + "CyvoRix.DDSSJ.View.dll"));
+        }
+
+        private static void RunProgram(string args, Func<Session, bool> done)
+        {
             Process server = StartServer(17080);
             Renrafen.ApiClient.Request.Login.LoginRequest login = new Renrafen.ApiClient.Request.Login.LoginRequest("http://127.0.0.1:17080");
             login.UserName = "demo";
             login.Password = MD5Crypt.Encrypt("demo123");
-            ProcessStartInfo start = new ProcessStartInfo("mono", "RenrafenToolBox.exe demo " + RijndaelCrypt.EncryptTo(login.GetResponse().Sequence));
-            start.WorkingDirectory = dir;
+            ProcessStartInfo start = new ProcessStartInfo("mono", "RenrafenToolBox.exe demo " + RijndaelCrypt.EncryptTo(login.GetResponse().Sequence) + args);
+            start.WorkingDirectory = ProgramDir;
             start.UseShellExecute = false;
             Process program = Process.Start(start);
             try
             {
-                Session dbSession = new Session(DbTypeEnum.SqlServerCe, "Data Source=" + dir + "DB/renrafen.sdf");
-                bool synced = false;
-                for (int i = 0; i < 60 && !synced && !program.HasExited; i++)
+                Session dbSession = new Session(DbTypeEnum.SqlServerCe, "Data Source=" + ProgramDir + "DB/renrafen.sdf");
+                bool finished = false;
+                for (int i = 0; i < 60 && !finished && !program.HasExited; i++)
                 {
                     Thread.Sleep(1000);
                     try
                     {
-                        synced = dbSession.GetCount<Tool_productsInfo>("code={0}", "DDSXJ") > 0;
+                        finished = done(dbSession);
                     }
                     catch (Exception)
                     {
@@ -207,7 +235,7 @@ namespace RenrafenToolBox.Tests
                 }
                 Thread.Sleep(3000);
 
-                Assert.True(synced);
+                Assert.True(finished);
                 Assert.False(program.HasExited);
             }
             finally

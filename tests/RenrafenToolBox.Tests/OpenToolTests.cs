@@ -143,9 +143,20 @@ namespace RenrafenToolBox.Tests
         {
             ObjectGetter.GetPresenter<IMainPresenter>().OpenTool("Tool_ViewTool", "查看工具", new string[] { "DDKTTX" });
 
-            string shown = string.Join("|", Find<Control>(ObjectGetter.Container.Resolve<IMainView>().GetToolView("Tool_ViewTool", "DDKTTX")).Select(c => c.Text));
+            Control page = ObjectGetter.Container.Resolve<IMainView>().GetToolView("Tool_ViewTool", "DDKTTX");
+            string shown = string.Join("|", Find<Control>(page).Select(c => c.Text));
             Assert.Contains("开团提醒", shown);
             Assert.Contains("提醒声音能否换成自己的文件？", shown);
+
+            // 反馈建议 opens the feedback page for the tool; with no browser here UrlUtil logs the address
+            File.Delete(Log.LogFile);
+            // the encoder set here: Mono's own reads its settings through System.Web's configuration, which would take
+            // the place of this test domain's settings file
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
+            Click(Find<Control>(page).First(b => b.Text == "反馈建议"));
+            string log = File.ReadAllText(Log.LogFile);
+            Assert.Contains("打开地址失败:http://127.0.0.1:17081/feedback?secId=", log);
+            Assert.Contains("&proCode=DDKTTX&proName=", log);
         }
 
         [Fact]

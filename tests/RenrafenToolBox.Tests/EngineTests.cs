@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -10,6 +11,7 @@ using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
 using Renrafen.ToolBox.Engine;
 using Renrafen.ToolBox.Engine.DataUtil;
+using Renrafen.ToolBox.Tool.Engine.DataOperate;
 using Renrafen.ToolBox.Tool.Engine.Operater;
 using Xunit;
 
@@ -34,7 +36,20 @@ namespace RenrafenToolBox.Tests
                 session.ExecuteNonQuery(sql.InnerText.Trim());
             }
 
+            // the data operation types the engine looks up, loaded once
+            foreach (string code in new[] { "test_gather", "log_login" })
+            {
+                Entity type = new Entity("sys_dataOpeType");
+                type["contentType"] = (int)(code == "log_login" ? ContentTypeEnum.LoginSys : ContentTypeEnum.Product);
+                type["operateType"] = 0;
+                type["value"] = 3;
+                type["code"] = code;
+                type["del"] = 0;
+                type.Insert();
+            }
+
             WebBrowserDisposer.StartWebBrowserDisposer();
+            BaseEngine.Initial(new DataOperateFactory(), new UploaderFactory(), new GatherFactory());
             return new Control();
         }
 
@@ -81,13 +96,6 @@ namespace RenrafenToolBox.Tests
             sys["name"] = "测试平台";
             sys["del"] = 0;
             int sysId = sys.Insert().GetInt("id");
-            Entity type = new Entity("sys_dataOpeType");
-            type["contentType"] = (int)ContentTypeEnum.Product;
-            type["operateType"] = 0;
-            type["value"] = 3;
-            type["code"] = "test_gather";
-            type["del"] = 0;
-            type.Insert();
 
             int list = Save("sys_gatherStep", sysId, 0, 0, 1, "list");
             int next = Save("sys_gatherOperate", sysId, list, 0, 2, "next", (int)OperateTypeEnum.Click);
@@ -106,6 +114,49 @@ namespace RenrafenToolBox.Tests
             Assert.Equal(new[] { "rows", "next" }, step.ListOperate.Select(o => o.Name));
             Assert.Equal(OperateTypeEnum.GatherData, Assert.Single(step.ListOperate[0].ChildOpeList).OperateType);
             Assert.Equal("detail", Assert.Single(step.ChildSteps).Name);
+        }
+
+        [Fact]
+        public void AShopTheLoginRunCannotLogInIsLoggedInByHandInTheWindowThatClosesOnTheAimPage()
+        {
+            Entity sys = new Entity("sys_sysInfo");
+            sys["name"] = "测试平台";
+            sys["del"] = 0;
+            int sysId = sys.Insert().GetInt("id");
+            Entity shop = new Entity("sys_shop");
+            shop["sysId"] = sysId;
+            shop["name"] = "蓝山服饰";
+            shop["username"] = "lanshan";
+            int shopId = shop.Insert().GetInt("id");
+            LoginFinishEventArgs finished = null;
+            LoginFinishEventHandler onFinish = (s, e) => finished = e;
+            string opened = null;
+            SysLogin.LoginFinish += onFinish;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                // the user logs in by hand: the window's browser goes on to the shop's home page
+                timer.Tick += delegate
+                {
+                    CusWebBrowserForm form = Application.OpenForms.OfType<CusWebBrowserForm>().FirstOrDefault(f => f.Visible);
+                    MyWebBrowser wb = form == null ? null : (MyWebBrowser)typeof(CusWebBrowserForm).GetField("myWebBrowser", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    if (wb != null && opened == null && wb.LocationUrl != "about:blank")
+                    {
+                        opened = wb.LocationUrl;
+                        wb.Navigate("http://127.0.0.1:17081/shop/home");
+                    }
+                };
+                timer.Start();
+                Assert.Equal(ShopLoginStateEnum.InLoging, SysLogin.Login(shopId, new[] { "http://127.0.0.1:17081/shop/login" }, new[] { "/shop/home" }, new UploaderFactory().GetBaseOperater(sysId), true));
+                for (DateTime end = DateTime.Now.AddSeconds(20); finished == null && DateTime.Now < end; Thread.Sleep(20))
+                {
+                    Application.DoEvents();
+                }
+            }
+            SysLogin.LoginFinish -= onFinish;
+
+            Assert.StartsWith("http://127.0.0.1:17081/shop/login", opened);
+            Assert.True(finished.LoginSuc);
+            Assert.Equal(ShopLoginStateEnum.HasLogin, SysLogin.GetShopLoginStateByShopId(shopId));
         }
 
         private static int Save(string table, int sysId, int parentId, int parentOpeId, int indexNum, string name, int operateType = 0)

@@ -89,8 +89,8 @@ namespace TELBEVEL
         {
             string temp = _path + ".tmp";
             File.WriteAllText(temp, JsonConvert.SerializeObject(this, Formatting.Indented, Settings));
-            File.Copy(temp, _path, true);
-            File.Delete(temp);
+            // in one step: the tools, melroVia and the tests read the file from other processes at any time
+            File.Replace(temp, _path, null);
         }
 
         internal Goods FindGoods(string id, Shop shop)

@@ -223,14 +223,7 @@ namespace RenrafenToolBox.Tests
             JToken[] answers = new JToken[0];
             for (DateTime end = DateTime.Now.AddSeconds(10); answers.Length == 0 && DateTime.Now < end; Pump(200))
             {
-                try
-                {
-                    answers = JObject.Parse(File.ReadAllText(Path.Combine(Dir, "platform.json")))["chats"].Where(c => (string)c["from"] == "mall").ToArray();
-                }
-                catch (Newtonsoft.Json.JsonReaderException)
-                {
-                    // the browser stand-in is writing the file
-                }
+                answers = JObject.Parse(File.ReadAllText(Path.Combine(Dir, "platform.json")))["chats"].Where(c => (string)c["from"] == "mall").ToArray();
             }
             Pump(500);
             tab.StopThread();

@@ -31,6 +31,11 @@ namespace RenrafenToolBox.Tests
             string repo = Dir;
             while (!Directory.Exists(Path.Combine(repo, "stubs"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             File.Copy(Path.Combine(repo, "stubs/TELBEVEL/data/platform.json"), Path.Combine(Dir, "platform.json"), true);
+            if (_tool == null)
+            {
+                // the tool's version recorded anew (another test may have upgraded it), so opening it creates its tables
+                HostTests.FreshInstall();
+            }
             _server = ToolHost.Start("DDSPGL", "蓝山服饰");
             if (_tool == null)
             {

@@ -119,22 +119,69 @@ namespace RenrafenToolBox.Tests
         [Fact]
         public void AShopTheLoginRunCannotLogInIsLoggedInByHandInTheWindowThatClosesOnTheAimPage()
         {
+            int sysId;
+            int shopId = AddShop(out sysId);
+            LoginFinishEventArgs finished = null;
+            LoginFinishEventHandler onFinish = (s, e) => finished = e;
+            ShopLoginStateEnum state = ShopLoginStateEnum.NotLogin;
+            SysLogin.LoginFinish += onFinish;
+            string opened = LogInByHand(() => state = SysLogin.Login(shopId, new[] { "http://127.0.0.1:17081/shop/login" }, new[] { "/shop/home" }, new UploaderFactory().GetBaseOperater(sysId), true), () => finished != null);
+            SysLogin.LoginFinish -= onFinish;
+
+            Assert.Equal(ShopLoginStateEnum.InLoging, state);
+            Assert.StartsWith("http://127.0.0.1:17081/shop/login", opened);
+            Assert.True(finished.LoginSuc);
+            Assert.Equal(ShopLoginStateEnum.HasLogin, SysLogin.GetShopLoginStateByShopId(shopId));
+        }
+
+        [Fact]
+        public void AGatherRunLogsTheShopInFirstAtItsPlatformsLoginAddressThenRunsItsStepsToTheEnd()
+        {
+            int sysId;
+            int shopId = AddShop(out sysId);
+            Entity list = new Entity("sys_gatherStep").FindByKey(Save("sys_gatherStep", sysId, 0, 0, 1, "list"));
+            list["url"] = "http://127.0.0.1:17081/shop/list";
+            list.UpdateByKey();
+            Save("sys_gatherOperate", sysId, list.GetInt("id"), 0, 1, "title", (int)OperateTypeEnum.GatherData);
+            GatherEngine engine = new GatherEngine(new GatherFactory().GetBaseOperater(sysId));
+            ExcFinishEventArgs finished = null;
+            engine.ExcFinish += (e, args) => finished = args;
+
+            string opened = LogInByHand(() => engine.Gather(shopId, ContentTypeEnum.Product, DataOpeTypeGetter.GetDataOpeTypeByCode("test_gather"), new GatherConditionDictionary(), false), () => finished != null);
+
+            Assert.StartsWith("http://127.0.0.1:17081/shop/login", opened);
+            Assert.True(finished.IsSuc, finished.ExcRs);
+            Assert.Equal(ShopLoginStateEnum.HasLogin, SysLogin.GetShopLoginStateByShopId(shopId));
+        }
+
+        /// <summary>
+        /// A platform whose login page is the stand-in's /shop/login and which reaches /shop/home once logged in, with a shop.
+        /// </summary>
+        private static int AddShop(out int sysId)
+        {
             Entity sys = new Entity("sys_sysInfo");
             sys["name"] = "测试平台";
+            sys["loginUrl"] = "http://127.0.0.1:17081/shop/login";
+            sys["loginUrlKey"] = "/shop/login";
+            sys["sucLoginUrl"] = "/shop/home";
             sys["del"] = 0;
-            int sysId = sys.Insert().GetInt("id");
+            sysId = sys.Insert().GetInt("id");
             Entity shop = new Entity("sys_shop");
             shop["sysId"] = sysId;
             shop["name"] = "蓝山服饰";
             shop["username"] = "lanshan";
-            int shopId = shop.Insert().GetInt("id");
-            LoginFinishEventArgs finished = null;
-            LoginFinishEventHandler onFinish = (s, e) => finished = e;
+            return shop.Insert().GetInt("id");
+        }
+
+        /// <summary>
+        /// Starts a run, and the user logs in by hand: the manual login window's browser goes on from its login page
+        /// to the shop's home page. Returns the address the window opened at.
+        /// </summary>
+        private static string LogInByHand(Action start, Func<bool> finished)
+        {
             string opened = null;
-            SysLogin.LoginFinish += onFinish;
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
-                // the user logs in by hand: the window's browser goes on to the shop's home page
                 timer.Tick += delegate
                 {
                     CusWebBrowserForm form = Application.OpenForms.OfType<CusWebBrowserForm>().FirstOrDefault(f => f.Visible);
@@ -146,17 +193,13 @@ namespace RenrafenToolBox.Tests
                     }
                 };
                 timer.Start();
-                Assert.Equal(ShopLoginStateEnum.InLoging, SysLogin.Login(shopId, new[] { "http://127.0.0.1:17081/shop/login" }, new[] { "/shop/home" }, new UploaderFactory().GetBaseOperater(sysId), true));
-                for (DateTime end = DateTime.Now.AddSeconds(20); finished == null && DateTime.Now < end; Thread.Sleep(20))
+                start();
+                for (DateTime end = DateTime.Now.AddSeconds(20); !finished() && DateTime.Now < end; Thread.Sleep(20))
                 {
                     Application.DoEvents();
                 }
             }
-            SysLogin.LoginFinish -= onFinish;
-
-            Assert.StartsWith("http://127.0.0.1:17081/shop/login", opened);
-            Assert.True(finished.LoginSuc);
-            Assert.Equal(ShopLoginStateEnum.HasLogin, SysLogin.GetShopLoginStateByShopId(shopId));
+            return opened;
         }
 
         private static int Save(string table, int sysId, int parentId, int parentOpeId, int indexNum, string name, int operateType = 0)

@@ -60,15 +60,22 @@ namespace RenrafenToolBox.Tests
 
         private static readonly string ServerDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/"));
 
-        // the last server started on each port: one that a failed test's set-up left running is stopped first
+        // the last server started on each port: it has ended, or a failed test's set-up left it running, before the next
         private static readonly Dictionary<int, Process> Servers = new Dictionary<int, Process>();
 
         internal static Process StartServer(int port, string args = "")
         {
             Process left;
-            if (Servers.TryGetValue(port, out left) && !left.HasExited)
+            if (Servers.TryGetValue(port, out left))
             {
-                left.Kill();
+                try
+                {
+                    left.Kill();
+                }
+                catch (Exception)
+                {
+                    // it has ended already
+                }
                 left.WaitForExit();
             }
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + ServerDir + "StandInServer.exe\" " + port + args);

@@ -126,7 +126,8 @@ namespace System.Data.SqlServerCe
         {
             try
             {
-                return new SqlCeDataReader(CreateInner().ExecuteReader(behavior));
+                SqliteCommand cmd = CreateInner();
+                return new SqlCeDataReader(cmd.ExecuteReader(behavior), cmd);
             }
             catch (SqliteException ex) when (IsLockTimeout(ex))
             {

@@ -11,10 +11,14 @@ namespace System.Data.SqlServerCe
     public class SqlCeDataReader : DbDataReader
     {
         private DbDataReader reader;
+        // the SQLite command that the reader came from: closed with the reader, so that its statements end here and
+        // not later on the finalizer's thread
+        private IDisposable command;
 
-        internal SqlCeDataReader(DbDataReader reader)
+        internal SqlCeDataReader(DbDataReader reader, IDisposable command = null)
         {
             this.reader = reader;
+            this.command = command;
         }
 
         /// <summary>
@@ -57,7 +61,14 @@ namespace System.Data.SqlServerCe
         public override bool IsDBNull(int ordinal) { return reader.IsDBNull(ordinal); }
         public override bool NextResult() { return reader.NextResult(); }
         public override bool Read() { return reader.Read(); }
-        public override void Close() { reader.Close(); }
+        public override void Close()
+        {
+            reader.Close();
+            if (command != null)
+            {
+                command.Dispose();
+            }
+        }
     }
 
     /// <summary>

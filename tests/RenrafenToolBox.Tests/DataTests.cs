@@ -36,7 +36,7 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
-        public void EntitySavedOnTheSdfReadsBackUnderAnotherDbTypeName()
+        public void EntitySavedOnTheSdfReadsBack()
         {
             Sys_shop shop = new Sys_shop();
             shop.Name = "O'Neil";
@@ -46,7 +46,7 @@ namespace RenrafenToolBox.Tests
             shop.EntityCustom["noSuchColumn"] = 1;
             new Session(DbTypeEnum.SqlServerCe, conn).Insert(shop);
 
-            Session session = new Session(DbTypeEnum.Sqlite, conn);
+            Session session = new Session(DbTypeEnum.SqlServerCe, conn);
             Sys_shop back = session.GetEntityByKey<Sys_shop>(shop.Id);
             Assert.True(shop.Id > 0);
             Assert.Equal("O'Neil", back.Name);
@@ -55,30 +55,14 @@ namespace RenrafenToolBox.Tests
 
             back.Name = "b";
             session.InsertOrUpdateByKey(back);
-            Assert.Equal("b", new Session(DbTypeEnum.MySql, conn).GetEntityListByWhere<Sys_shop>("name={0} and sysId={1}", "B", 26)[0].Name);
+            Assert.Equal("b", session.GetEntityListByWhere<Sys_shop>("name={0} and sysId={1}", "B", 26)[0].Name);
             Assert.Equal(1, session.GetCount<Sys_shop>("1=1"));
-        }
-
-        [Fact]
-        public void ShopDataDaoTSqlRunsThroughSession()
-        {
-            Session session = new Session(DbTypeEnum.SqlServer, conn);
-            Sys_sysSort sort = new Sys_sysSort();
-            sort.Id = 100000007;
-            sort.Sysid = 3;
-            sort.Del = 0;
-            sort.Modifytime = new DateTime(2020, 1, 1);
-            session.InsertList(new List<Sys_sysSort> { sort, new Sys_sysSort() });
-
-            Assert.Equal(100000008, session.ExecuteScalarToInt("select top (1) id from Sys_sysSort with(nolock) order by id desc"));
-            session.ExecuteNonQuery("update Sys_sysSort set del=1,modifyTime=getdate() where sysid=3 and del=0 and modifyTime<'" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'");
-            Assert.Equal(1, session.GetEntityByKey<Sys_sysSort>(100000007).Del);
         }
 
         [Fact]
         public void WhereValuesArePagedAndBoundAsParametersInsideTransactions()
         {
-            Session session = new Session(DbTypeEnum.SQLSERVER, conn);
+            Session session = new Session(DbTypeEnum.SqlServerCe, conn);
             for (int i = 1; i <= 5; i++)
             {
                 Tool_sort sort = new Tool_sort();

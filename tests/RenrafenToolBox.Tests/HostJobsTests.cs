@@ -219,8 +219,12 @@ namespace RenrafenToolBox.Tests
 
             // the shop's own sorts (the host fetches none for the platform: given here)
             Sys_shopSort sort = session.Insert(new Sys_shopSort { Shopid = 90, Sortname = "新品", Isdelete = 0 });
-            OnDialog<Renrafen.ToolBox.View.SelectShopSortsView>(view => Click(view, "确定"));
-            Assert.Equal(new[] { sort.Id }, Renrafen.ToolBox.Tool.ToolServer.ShopData.SelectShopSorts(90, new List<int> { sort.Id }));
+            OnDialog<Renrafen.ToolBox.View.SelectShopSortsView>(view =>
+            {
+                Field<TreeView>(view, "tvShopSorts").Nodes.Cast<TreeNode>().First(n => n.Text == "新品").Checked = true;
+                Click(view, "确定");
+            });
+            Assert.Equal(new[] { sort.Id }, Renrafen.ToolBox.Tool.ToolServer.ShopData.SelectShopSorts(90, new List<int>()));
             session.DeleteByKey(sort);
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.DbEntity
@@ -70,16 +69,6 @@ namespace Renrafen.ToolBox.DbEntity
         }
         #endregion
 
-        #region Clone
-        public Cp_Brand Clone()
-        {
-            Cp_Brand newEntity = new Cp_Brand();
-            newEntity.entityCus = this.entityCus.Clone();
-
-            return newEntity;
-        }
-        #endregion
-
         #region 工具方法
 
         /// <summary>
@@ -117,28 +106,6 @@ namespace Renrafen.ToolBox.DbEntity
         public static string ConnectValuesWithChar(IList<Cp_Brand> list, string fieldName, WrapCharType wrapCharType, bool trim)
         {
             return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
-        }
-
-        /// <summary>
-        /// 将数据表转换成实体链表
-        /// </summary>
-        /// <param name="dt"></param>
-        /// <returns></returns>
-        public static IList<Cp_Brand> TransDataTableToEntityList(DataTable dt)
-        {
-            IList<Cp_Brand> entityList = new List<Cp_Brand>();
-            Cp_Brand entity = null;
-            for (int i = 0; i < dt.Rows.Count; i++)
-            {
-                entity = new Cp_Brand();
-                foreach (DataColumn dc in dt.Columns)
-                {
-                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
-                }
-                entityList.Add(entity);
-            }
-
-            return entityList;
         }
 
         #endregion

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Data;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.DbEntity
@@ -46,16 +44,6 @@ namespace Renrafen.ToolBox.DbEntity
         }
         #endregion
 
-        #region Clone
-        public Sn_bookSalescatalog Clone()
-        {
-            Sn_bookSalescatalog newEntity = new Sn_bookSalescatalog();
-            newEntity.entityCus = this.entityCus.Clone();
-
-            return newEntity;
-        }
-        #endregion
-
         #region 工具方法
 
         /// <summary>
@@ -93,28 +81,6 @@ namespace Renrafen.ToolBox.DbEntity
         public static string ConnectValuesWithChar(IList<Sn_bookSalescatalog> list, string fieldName, WrapCharType wrapCharType, bool trim)
         {
             return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
-        }
-
-        /// <summary>
-        /// 将数据表转换成实体链表
-        /// </summary>
-        /// <param name="dt"></param>
-        /// <returns></returns>
-        public static IList<Sn_bookSalescatalog> TransDataTableToEntityList(DataTable dt)
-        {
-            IList<Sn_bookSalescatalog> entityList = new List<Sn_bookSalescatalog>();
-            Sn_bookSalescatalog entity = null;
-            for (int i = 0; i < dt.Rows.Count; i++)
-            {
-                entity = new Sn_bookSalescatalog();
-                foreach (DataColumn dc in dt.Columns)
-                {
-                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
-                }
-                entityList.Add(entity);
-            }
-
-            return entityList;
         }
 
         #endregion

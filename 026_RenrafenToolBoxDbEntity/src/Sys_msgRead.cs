@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.DbEntity
@@ -27,12 +26,6 @@ namespace Renrafen.ToolBox.DbEntity
 
         #region 属性
 
-        public int Id
-        {
-            get { return DataConvert.ToInt(entityCus["id"]); }
-            set { entityCus["id"] = value; }
-        }
-
         public int Msgid
         {
             get { return DataConvert.ToInt(entityCus["msgid"]); }
@@ -43,16 +36,6 @@ namespace Renrafen.ToolBox.DbEntity
         {
             get { return DataConvert.ToDateTime(entityCus["readtime"]); }
             set { entityCus["readtime"] = value; }
-        }
-        #endregion
-
-        #region Clone
-        public Sys_msgRead Clone()
-        {
-            Sys_msgRead newEntity = new Sys_msgRead();
-            newEntity.entityCus = this.entityCus.Clone();
-
-            return newEntity;
         }
         #endregion
 
@@ -93,28 +76,6 @@ namespace Renrafen.ToolBox.DbEntity
         public static string ConnectValuesWithChar(IList<Sys_msgRead> list, string fieldName, WrapCharType wrapCharType, bool trim)
         {
             return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
-        }
-
-        /// <summary>
-        /// 将数据表转换成实体链表
-        /// </summary>
-        /// <param name="dt"></param>
-        /// <returns></returns>
-        public static IList<Sys_msgRead> TransDataTableToEntityList(DataTable dt)
-        {
-            IList<Sys_msgRead> entityList = new List<Sys_msgRead>();
-            Sys_msgRead entity = null;
-            for (int i = 0; i < dt.Rows.Count; i++)
-            {
-                entity = new Sys_msgRead();
-                foreach (DataColumn dc in dt.Columns)
-                {
-                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
-                }
-                entityList.Add(entity);
-            }
-
-            return entityList;
         }
 
         #endregion

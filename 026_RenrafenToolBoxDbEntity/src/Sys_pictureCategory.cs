@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.DbEntity
@@ -52,16 +51,6 @@ namespace Renrafen.ToolBox.DbEntity
         }
         #endregion
 
-        #region Clone
-        public Sys_pictureCategory Clone()
-        {
-            Sys_pictureCategory newEntity = new Sys_pictureCategory();
-            newEntity.entityCus = this.entityCus.Clone();
-
-            return newEntity;
-        }
-        #endregion
-
         #region 工具方法
 
         /// <summary>
@@ -99,28 +88,6 @@ namespace Renrafen.ToolBox.DbEntity
         public static string ConnectValuesWithChar(IList<Sys_pictureCategory> list, string fieldName, WrapCharType wrapCharType, bool trim)
         {
             return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
-        }
-
-        /// <summary>
-        /// 将数据表转换成实体链表
-        /// </summary>
-        /// <param name="dt"></param>
-        /// <returns></returns>
-        public static IList<Sys_pictureCategory> TransDataTableToEntityList(DataTable dt)
-        {
-            IList<Sys_pictureCategory> entityList = new List<Sys_pictureCategory>();
-            Sys_pictureCategory entity = null;
-            for (int i = 0; i < dt.Rows.Count; i++)
-            {
-                entity = new Sys_pictureCategory();
-                foreach (DataColumn dc in dt.Columns)
-                {
-                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
-                }
-                entityList.Add(entity);
-            }
-
-            return entityList;
         }
 
         #endregion

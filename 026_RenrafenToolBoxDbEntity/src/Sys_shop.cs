@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Data;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.DbEntity
@@ -164,79 +162,6 @@ namespace Renrafen.ToolBox.DbEntity
             get { return DataConvert.ToDateTime(entityCus["w2_expires_in"]); }
             set { entityCus["w2_expires_in"] = value; }
         }
-        #endregion
-
-        #region Clone
-        public Sys_shop Clone()
-        {
-            Sys_shop newEntity = new Sys_shop();
-            newEntity.entityCus = this.entityCus.Clone();
-
-            return newEntity;
-        }
-        #endregion
-
-        #region 工具方法
-
-        /// <summary>
-        /// 将实体链表的指定字段使用连接符号连接起来
-        /// </summary>
-        /// <param name="list">实体链表</param>
-        /// <param name="fieldName">字段名称</param>
-        /// <param name="connectChar">连接字符</param>
-        /// <param name="wrapCharType">字段连接包装字符类型(无包装／双引号／单引号)</param>
-        /// <param name="trim">去掉字段前后的空格</param>
-        /// <returns></returns>
-        public static string ConnectValuesWithChar(IList<Sys_shop> list, string fieldName, char connectChar, WrapCharType wrapCharType, bool trim)
-        {
-            if (list == null || list.Count <= 0)
-            {
-                return null;
-            }
-
-            IList<EntityCustom> entityValuesList = new List<EntityCustom>();
-            for (int i = 0; i < list.Count; i++)
-            {
-                entityValuesList.Add(list[i].EntityCustom);
-            }
-            return ValuesConnectUtil.ConnectValuesWithChar(entityValuesList, fieldName, connectChar, wrapCharType, trim);
-        }
-
-        /// <summary>
-        /// 将实体链表的指定字段使用逗号连接起来
-        /// </summary>
-        /// <param name="list">实体链表</param>
-        /// <param name="fieldName">字段名称</param>
-        /// <param name="wrapCharType">字段连接包装字符类型(无包装／双引号／单引号)</param>
-        /// <param name="trim">去掉字段前后的空格</param>
-        /// <returns></returns>
-        public static string ConnectValuesWithChar(IList<Sys_shop> list, string fieldName, WrapCharType wrapCharType, bool trim)
-        {
-            return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
-        }
-
-        /// <summary>
-        /// 将数据表转换成实体链表
-        /// </summary>
-        /// <param name="dt"></param>
-        /// <returns></returns>
-        public static IList<Sys_shop> TransDataTableToEntityList(DataTable dt)
-        {
-            IList<Sys_shop> entityList = new List<Sys_shop>();
-            Sys_shop entity = null;
-            for (int i = 0; i < dt.Rows.Count; i++)
-            {
-                entity = new Sys_shop();
-                foreach (DataColumn dc in dt.Columns)
-                {
-                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
-                }
-                entityList.Add(entity);
-            }
-
-            return entityList;
-        }
-
         #endregion
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.DbEntity
@@ -94,16 +93,6 @@ namespace Renrafen.ToolBox.DbEntity
         }
         #endregion
 
-        #region Clone
-        public Sys_shopSort Clone()
-        {
-            Sys_shopSort newEntity = new Sys_shopSort();
-            newEntity.entityCus = this.entityCus.Clone();
-
-            return newEntity;
-        }
-        #endregion
-
         #region 工具方法
 
         /// <summary>
@@ -141,28 +130,6 @@ namespace Renrafen.ToolBox.DbEntity
         public static string ConnectValuesWithChar(IList<Sys_shopSort> list, string fieldName, WrapCharType wrapCharType, bool trim)
         {
             return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
-        }
-
-        /// <summary>
-        /// 将数据表转换成实体链表
-        /// </summary>
-        /// <param name="dt"></param>
-        /// <returns></returns>
-        public static IList<Sys_shopSort> TransDataTableToEntityList(DataTable dt)
-        {
-            IList<Sys_shopSort> entityList = new List<Sys_shopSort>();
-            Sys_shopSort entity = null;
-            for (int i = 0; i < dt.Rows.Count; i++)
-            {
-                entity = new Sys_shopSort();
-                foreach (DataColumn dc in dt.Columns)
-                {
-                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
-                }
-                entityList.Add(entity);
-            }
-
-            return entityList;
         }
 
         #endregion

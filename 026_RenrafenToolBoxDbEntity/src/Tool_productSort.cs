@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using Renrafen.CommonUtil;
 
 namespace Renrafen.ToolBox.DbEntity
@@ -58,16 +57,6 @@ namespace Renrafen.ToolBox.DbEntity
         }
         #endregion
 
-        #region Clone
-        public Tool_productSort Clone()
-        {
-            Tool_productSort newEntity = new Tool_productSort();
-            newEntity.entityCus = this.entityCus.Clone();
-
-            return newEntity;
-        }
-        #endregion
-
         #region 工具方法
 
         /// <summary>
@@ -105,28 +94,6 @@ namespace Renrafen.ToolBox.DbEntity
         public static string ConnectValuesWithChar(IList<Tool_productSort> list, string fieldName, WrapCharType wrapCharType, bool trim)
         {
             return ConnectValuesWithChar(list, fieldName, ',', wrapCharType, trim);
-        }
-
-        /// <summary>
-        /// 将数据表转换成实体链表
-        /// </summary>
-        /// <param name="dt"></param>
-        /// <returns></returns>
-        public static IList<Tool_productSort> TransDataTableToEntityList(DataTable dt)
-        {
-            IList<Tool_productSort> entityList = new List<Tool_productSort>();
-            Tool_productSort entity = null;
-            for (int i = 0; i < dt.Rows.Count; i++)
-            {
-                entity = new Tool_productSort();
-                foreach (DataColumn dc in dt.Columns)
-                {
-                    entity.EntityCustom.SetValue(dc.ColumnName, dt.Rows[i][dc]);
-                }
-                entityList.Add(entity);
-            }
-
-            return entityList;
         }
 
         #endregion

@@ -47,7 +47,7 @@ namespace Renrafen.ApiClient
 
         public string CrtDate { get; set; }
 
-        public string SendPoints { get; set; }
+        public int SendPoints { get; set; }
 
         public int IsCheck { get; set; }
 

@@ -145,7 +145,7 @@ namespace Renrafen.ToolBox.Service
             {
                 reContent = "已解决";
             }
-            if (DataConvert.ToInt(ask.SendPoints) > 0)
+            if (ask.SendPoints > 0)
             {
                 reContent = reContent + "(赠送" + ask.SendPoints + "积分)";
             }

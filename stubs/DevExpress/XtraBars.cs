@@ -1,5 +1,6 @@
 // Stands in for DevExpress.XtraBars: the bar manager builds a WinForms ToolStrip for each bar in its
-// dock controls, and a popup menu a ContextMenuStrip; clicking an item's button raises its ItemClick.
+// dock controls (in DevExpress's default font, as tall as its large items' MinSize), and a popup menu a
+// ContextMenuStrip; clicking an item's button raises its ItemClick.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -240,11 +241,17 @@ namespace DevExpress.XtraBars
                 ToolStrip strip = new ToolStrip();
                 strip.Text = bar.Text;
                 strip.GripStyle = ToolStripGripStyle.Hidden;
+                strip.Font = new Font("Tahoma", 8.25f);
                 strip.Dock = DockStyle.Top;
                 strip.ImageList = Images;
                 foreach (LinkPersistInfo link in bar.LinksPersistInfo)
                 {
                     strip.Items.Add(link.Item.CreateToolStripItem(false));
+                    BarLargeButtonItem large = link.Item as BarLargeButtonItem;
+                    if (large != null && large.MinSize.Height > strip.MinimumSize.Height)
+                    {
+                        strip.MinimumSize = new Size(0, large.MinSize.Height);
+                    }
                 }
                 BarDockControl dock = DockControls[edge];
                 dock.Controls.Add(strip);

@@ -155,6 +155,31 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void TheMainWindowShowsTheWholeToolbarAndTheTopRightPanelInsideItself()
+        {
+            // under Mono the form is scaled by its font (7/6): the panel and its buttons and links still lie in the window
+            Form main = (Form)ObjectGetter.Container.Resolve<IMainView>();
+            ((IMainView)main).Initial("1.02.12", "1.02", null, null, 0);
+            main.Show();
+            Application.DoEvents();
+            try
+            {
+                ToolStrip bar = Field<Control>(main, "barDockControlTop").Controls.OfType<ToolStrip>().First();
+                Control panel = Field<Control>(main, "panelSmallTool");
+                Assert.True(bar.Items[bar.Items.Count - 1].Bounds.Right <= panel.Left);
+                foreach (Control c in panel.Controls.Cast<Control>().Where(c => c.Visible))
+                {
+                    System.Drawing.Rectangle shown = main.RectangleToClient(c.RectangleToScreen(c.ClientRectangle));
+                    Assert.True(main.ClientRectangle.Contains(shown) && shown.Bottom <= Field<Control>(main, "panel2").Top, c.Text);
+                }
+            }
+            finally
+            {
+                main.Hide();
+            }
+        }
+
+        [Fact]
         public void AShopStaysUnorderedAndOrderingOnlyOpensTheOrderPage()
         {
             ShopViewEntity shop = new ShopViewEntity { Acount = "果园食品", ShopName = "果园食品", AuthCode = "guoyuan123", SysId = 26 };

@@ -195,7 +195,7 @@ namespace Renrafen.ToolBox.View
             }
             else
             {
-                panelSmallTool.Width = this.Width - 626;
+                panelSmallTool.Width = this.Width - panelSmallTool.Left;
             }
         }
 

@@ -63,7 +63,7 @@ namespace CyvoRix.GroupRemind.View
                 }
                 if ((GetDateTime(localGroup.expire_time) - GetDateTime(serverTime)).TotalHours < soundtime)
                 {
-                    string ls_path = Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + "TOOL\\DDKTTX\\";
+                    string ls_path = Renrafen.CommonUtil.AppConfig.CurrentDomainDirectory + "Tool\\DDKTTX\\";
                     string soundValue = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DDGJ", "DDGJInfo", "SoundValue", "");
                     if (soundValue == "提示音1")
                     {

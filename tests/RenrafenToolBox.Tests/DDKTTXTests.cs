@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,19 +9,19 @@ using System.Windows.Forms;
 using CyvoRix.GroupRemind.DbEntity;
 using CyvoRix.GroupRemind.IPresenter;
 using CyvoRix.GroupRemind.View;
-using Renrafen.ToolBox.Common;
+using Renrafen.CommonUtil;
+using Renrafen.DataUtil;
 using Renrafen.ToolBox.Tool;
 using Xunit;
 
 namespace RenrafenToolBox.Tests
 {
     // DDKTTX (group-buy reminder) opened as the host opens it, on the host's own services and a fresh copy of the platform data file.
-    public class DDKTTXTests : IDisposable
+    public class DDKTTXTests
     {
         static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
         static ToolView _tool;
-        readonly Form _form = new Form();
-        readonly OrderListView _view = new OrderListView();
+        static OrderListView _view;
 
         public DDKTTXTests()
         {
@@ -38,23 +40,21 @@ namespace RenrafenToolBox.Tests
                 tool.InitialTool(out list);
                 tool.OpenTool();
                 _tool = tool;
+                _view = ((OrderListAndDetailView)tool.GetCurrentDisplayView()).GetOrderListView();
             }
-            _view.OrderListPresenter = ObjectGetter.GetPresenter<IOrderListPresenter>();
-            _form.Controls.Add(_view);
-            _form.Show();
-        }
-
-        public void Dispose()
-        {
-            _form.Dispose();
+            // each test starts with nothing watched
+            Call(_view, "ClearFlp");
+            _view.showView();
+            Field<IList<string>>(_view, "RemindShopIdList").Clear();
         }
 
         [Fact]
         public void OpeningTheToolCreatesItsDbAndShowsTheMonitor()
         {
+            // the set-up opened the tool on a deleted database
             Assert.IsType<OrderListAndDetailView>(_tool.GetCurrentDisplayView());
-            Assert.NotNull(_view.OrderListPresenter.GetGroupTask());
-            Assert.NotNull(_view.OrderListPresenter.GetItemsByShopId(1));
+            DataTable tables = new Session(DbTypeEnum.SqlServerCe, CyvoRix.GroupRemind.Common.CommonData.ConnString).GetDataTable("select TABLE_NAME from INFORMATION_SCHEMA.TABLES");
+            Assert.Equal(new[] { "group_task", "sp_pddItem" }, tables.Rows.Cast<DataRow>().Select(r => (string)r[0]).OrderBy(t => t));
         }
 
         [Fact]
@@ -67,6 +67,31 @@ namespace RenrafenToolBox.Tests
             Assert.Equal("杭州", Field<Label>(person, "lblCity").Text);
             Assert.Equal("小鱼儿", Field<Label>(person, "lblNickName").Text);
             Assert.StartsWith("00:3", Field<Label>(person, "lblEndTime").Text);
+        }
+
+        [Fact]
+        public void AGroupUnderTheAlertHoursHandsTheChosenSoundToThePlayer()
+        {
+            SysSetView set = new SysSetView();
+            set.InitView();
+            Field<CheckBox>(set, "ckbSound").Checked = true;
+            Field<ComboBox>(set, "cmbSoundsList").SelectedIndex = 1;
+            Call(set, "btnOK_Click", null, EventArgs.Empty);
+            // the chosen sound is a pipe: its writer ends once the player has read it
+            string sound = Path.Combine(Dir, "Tool/DDKTTX/提示音2.wav");
+            File.Delete(sound);
+            Process.Start("mkfifo", "\"" + sound + "\"").WaitForExit();
+            Process writer = Process.Start("sh", "-c \"cat '" + Dir + "提示音1.wav' > '" + sound + "'\"");
+            try
+            {
+                AddItem("3100101");
+                Assert.True(writer.WaitForExit(5000));
+            }
+            finally
+            {
+                if (!writer.HasExited) writer.Kill();
+                File.Delete(sound);
+            }
         }
 
         [Fact]

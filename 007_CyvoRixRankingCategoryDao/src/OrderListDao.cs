@@ -70,7 +70,7 @@ namespace CyvoRix.RankingCategory.Dao
 
         public Sp_pddQueryRecord GetQueryRecordItemByWhere(Sp_pddQueryRecord item)
         {
-            return Session.GetFristEntityByWhere<Sp_pddQueryRecord>("ranking={0} and categoryId3={1}", item.ranking, item.categoryId3);
+            return Session.GetFristEntityByWhere<Sp_pddQueryRecord>("ranking={0} and categoryId3={1} and goods_id={2}", item.ranking, item.categoryId3, item.goods_id);
         }
 
         /// <summary>
@@ -132,6 +132,11 @@ namespace CyvoRix.RankingCategory.Dao
                        + "  and ranking like '%" + EscapeSqlString(ranking) + "%'";
             }
             orderCount = Session.ExecuteScalarToInt("select Count(id) from sp_pddQueryRecord where 1=1" + where);
+            if (ranking.IndexOf(',') > -1 || ranking.IndexOf('，') > -1)
+            {
+                // 多个关键词：与筛选查询一样拆开
+                orderCount = GetQueryRecordHistoryCondition(0, 0, ranking).Count;
+            }
 
             if (pageSize == 0)
             {

@@ -20,8 +20,8 @@ namespace CyvoRix.RankingCategory.Presenter
         private OrderListAndDetailView _orderListAndDetailView;
         private OrderListView _orderListView;
         private IOrderListService _service;
-        private int categorySort1;
-        private int categorySort2;
+        private Dictionary<string, int> categorySort1 = new Dictionary<string, int>();//每个商品的一级类目排名
+        private Dictionary<string, int> categorySort2 = new Dictionary<string, int>();
         public static object obj = new object();
         private static object _lockObj = new object();
         private static object _lockViewObj = new object();
@@ -246,8 +246,9 @@ namespace CyvoRix.RankingCategory.Presenter
                                     {
                                         queryrecord.market_price = Convert.ToDecimal(tempInt / 100 + "." + (tempInt % 100).ToString("00"));
                                     }
-                                    queryrecord.categorySort1 = categorySort1;
-                                    queryrecord.categorySort2 = categorySort2;
+                                    string goodsId = response.ShopItemData[k].goods_id;
+                                    queryrecord.categorySort1 = categorySort1.ContainsKey(goodsId) ? categorySort1[goodsId] : 0;
+                                    queryrecord.categorySort2 = categorySort2.ContainsKey(goodsId) ? categorySort2[goodsId] : 0;
                                     Sp_pddQueryRecord shopQueryItem = this._service.GetQueryRecordItemByWhere(queryrecord);
                                     if (shopQueryItem != null)
                                     {
@@ -275,8 +276,8 @@ namespace CyvoRix.RankingCategory.Presenter
                                 {
                                     switch (sort)
                                     {
-                                        case 1: lock (obj) categorySort1 = (i - 1) * request.Size + k + 1; break;
-                                        case 2: lock (obj) categorySort2 = (i - 1) * request.Size + k + 1; break;
+                                        case 1: lock (obj) categorySort1[response.ShopItemData[k].goods_id] = (i - 1) * request.Size + k + 1; break;
+                                        case 2: lock (obj) categorySort2[response.ShopItemData[k].goods_id] = (i - 1) * request.Size + k + 1; break;
                                     }
                                 }
                             }

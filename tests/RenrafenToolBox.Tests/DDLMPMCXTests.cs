@@ -103,6 +103,19 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void SearchingANameWithSeveralGoodsGivesEachItsOwnRanksAndTrend()
+        {
+            Search("T", 0, 0, true);
+            // 3100102 的销量升到第一
+            JObject data = JObject.Parse(File.ReadAllText(Path.Combine(Dir, "platform.json")));
+            data["goods"].First(g => (string)g["id"] == "3100102")["sales"] = 6000;
+            File.WriteAllText(Path.Combine(Dir, "platform.json"), data.ToString());
+
+            Assert.Equal(new[] { new object[] { 3100102, "1 ↑", "1 ↑", "1 ↑" }, new object[] { 3100101, "2 ↓", "2 ↓", "2 ↓" } },
+                Search("T", 0, 0, true).Select(r => Cells(r).Take(4).ToArray()));
+        }
+
+        [Fact]
         public void TheHistoryListsTheSearchesAndFiltersThemByKeywords()
         {
             Search("3100101", 0, 0);
@@ -110,6 +123,7 @@ namespace RenrafenToolBox.Tests
             Assert.Equal(new object[] { 3100105, 3100101 }, Filter(""));
             Assert.Equal(new object[] { 3100101 }, Filter("3100101"));
             Assert.Equal(new object[] { 3100105, 3100101 }, Filter("3100101，3100105"));
+            Assert.Equal("第1/1页，共2条", Field<Label>(_view, "lblPage").Text);
         }
 
         [Fact]

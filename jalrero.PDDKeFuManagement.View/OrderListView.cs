@@ -198,6 +198,11 @@ namespace jalrero.PDDKeFuManagement.View
                 return;
             }
             OrderListPresenter.DeleteUserById(user.Id.ToString());
+            //浏览器缓存目录一起删除：下一个添加的账号用同一个目录，不能带着这个账号的登录
+            if (Directory.Exists(user.Path))
+            {
+                Directory.Delete(user.Path, true);
+            }
             BindUser();
         }
 

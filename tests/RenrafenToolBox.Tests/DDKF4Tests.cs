@@ -142,9 +142,11 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
-        public void RemovingAnAccountRemovesIt()
+        public void RemovingAnAccountRemovesItAndItsBrowserFolder()
         {
             AddUser(1, "蓝山服饰", "6100001");
+            Directory.CreateDirectory(Path.Combine(Dir, "CEF", "1"));
+            File.WriteAllText(Path.Combine(Dir, "CEF", "1", "Cookies"), Lanshan);
             Call(_view, "BindUser");
             DataGridView dgv = Field<DataGridView>(_view, "dgvUser");
             dgv.CurrentCell = dgv.Rows[0].Cells[0];
@@ -153,6 +155,8 @@ namespace RenrafenToolBox.Tests
             Assert.Empty(Rows());
             Assert.Empty(_view.OrderListPresenter.GetAllUser());
             Assert.Equal(new[] { "确定要删除账号【蓝山服饰】吗？" }, _boxes);
+            // the next 添加账号 takes this folder: its browser shows the login box
+            Assert.False(Directory.Exists(Path.Combine(Dir, "CEF", "1")));
         }
 
         [Fact]

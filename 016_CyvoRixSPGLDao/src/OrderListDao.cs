@@ -49,10 +49,10 @@ using Renrafen.ToolBox.DbEntity;
             }
             if (checkSameName)
             {
-                where += " and goods_name in (select goods_name from sp_pddItem where shopId = " + shopid + " group by goods_name having count(goods_name) > 1)";
+                where += " and goods_name in (select goods_name from sp_pddItem where shopId = {0} group by goods_name having count(goods_name) > 1)";
             }
             where += " order by editStatus desc ";
-            return this.Session.GetEntityListByWhere<Sp_pddItem>(where, new object[0]);
+            return this.Session.GetEntityListByWhere<Sp_pddItem>(where, new object[] { shopid });
         }
         public Sp_pddItem UpdateItem(Sp_pddItem item)
         {

@@ -81,11 +81,11 @@ namespace RenrafenToolBox.Tests
             string sound = Path.Combine(Dir, "Tool/DDKTTX/提示音2.wav");
             File.Delete(sound);
             Process.Start("mkfifo", "\"" + sound + "\"").WaitForExit();
-            Process writer = Process.Start("sh", "-c \"cat '" + Dir + "提示音1.wav' > '" + sound + "'\"");
+            Process writer = Process.Start("sh", "-c \"cat '" + Path.Combine(Dir, "提示音1.wav") + "' > '" + sound + "'\"");
             try
             {
                 AddItem("3100101");
-                Assert.True(writer.WaitForExit(5000));
+                Assert.True(writer.WaitForExit(5000) && writer.ExitCode == 0);
             }
             finally
             {

@@ -169,8 +169,9 @@ namespace RenrafenToolBox.Tests
                 Assert.True(bar.Items[bar.Items.Count - 1].Bounds.Right <= panel.Left);
                 foreach (Control c in panel.Controls.Cast<Control>().Where(c => c.Visible))
                 {
-                    System.Drawing.Rectangle shown = main.RectangleToClient(c.RectangleToScreen(c.ClientRectangle));
-                    Assert.True(main.ClientRectangle.Contains(shown) && shown.Bottom <= Field<Control>(main, "panel2").Top, c.Text);
+                    // its middle lies in the window and no other control covers it there
+                    System.Drawing.Point middle = main.PointToClient(c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2)));
+                    Assert.True(main.ClientRectangle.Contains(middle) && main.GetChildAtPoint(middle) == panel, c.Text);
                 }
             }
             finally

@@ -155,6 +155,32 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void TheMainWindowShowsTheWholeToolbarAndTheTopRightPanelInsideItself()
+        {
+            // under Mono the form is scaled by its font (7/6): the panel and its buttons and links still lie in the window
+            Form main = (Form)ObjectGetter.Container.Resolve<IMainView>();
+            ((IMainView)main).Initial("1.02.12", "1.02", null, null, 0);
+            main.Show();
+            Application.DoEvents();
+            try
+            {
+                ToolStrip bar = Field<Control>(main, "barDockControlTop").Controls.OfType<ToolStrip>().First();
+                Control panel = Field<Control>(main, "panelSmallTool");
+                Assert.True(bar.Items[bar.Items.Count - 1].Bounds.Right <= panel.Left);
+                foreach (Control c in panel.Controls.Cast<Control>().Where(c => c.Visible))
+                {
+                    // its middle lies in the window and no other control covers it there
+                    System.Drawing.Point middle = main.PointToClient(c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2)));
+                    Assert.True(main.ClientRectangle.Contains(middle) && main.GetChildAtPoint(middle) == panel, c.Text);
+                }
+            }
+            finally
+            {
+                main.Hide();
+            }
+        }
+
+        [Fact]
         public void AShopStaysUnorderedAndOrderingOnlyOpensTheOrderPage()
         {
             ShopViewEntity shop = new ShopViewEntity { Acount = "果园食品", ShopName = "果园食品", AuthCode = "guoyuan123", SysId = 26 };

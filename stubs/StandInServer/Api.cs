@@ -15,6 +15,16 @@ namespace StandInServer
     {
         public static string DataDir;
         public static string ToolsDir;
+        public static string ToolBox;
+        public static string ToolBoxDir;
+
+        /// <summary>
+        /// 工具 code 的文件所在目录：ToolsDir/code/，工具箱本身为 ToolBoxDir
+        /// </summary>
+        public static string ToolDir(string code)
+        {
+            return code == ToolBox ? ToolBoxDir : Path.Combine(ToolsDir, code);
+        }
 
         public static JObject Answer(string method, JObject req)
         {
@@ -153,17 +163,19 @@ namespace StandInServer
         }
 
         /// <summary>
-        /// 工具 code 的全部文件，取自 ToolsDir/code/，MD5 按文件现在的内容计算
+        /// 工具 code 的全部文件，取自 ToolDir(code)，MD5 按文件现在的内容计算；工具箱只取目录顶层的程序文件
+        /// （子目录 DB、Tool、Update 和 sysLog.txt、platform.json 是它运行时所存）
         /// </summary>
         private static JArray Files(string code, string ver)
         {
             JArray files = new JArray();
-            string dir = Path.Combine(ToolsDir, code);
+            string dir = ToolDir(code);
             if (!Directory.Exists(dir))
             {
                 return files;
             }
-            string[] names = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
+            string[] names = code == ToolBox ? Directory.GetFiles(dir).Where(f => new[] { ".exe", ".dll", ".config", ".pdb" }.Contains(Path.GetExtension(f))).ToArray()
+                : Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
             Array.Sort(names, StringComparer.Ordinal);
             foreach (string file in names)
             {

@@ -1,7 +1,8 @@
 // Stand-in for the maker's web service: an HttpListener on 127.0.0.1 that answers Renrafen.ApiClient's calls
 // (/api/<name>, see Api.cs), the property service's SOAP calls (/PropertyService), serves the tools' files
-// (/tools/<CODE>/<file>, byte ranges too), the plain pages of the Url/* settings (/<page>, from data/pages.json)
-// and their pictures (data/files/); the platform's pages come through its proxy port (Platform.cs).
+// (/tools/<CODE>/<file>, byte ranges too; the toolbox's own from the host's build folder), the plain pages of the
+// Url/* settings (/<page>, from data/pages.json) and their pictures (data/files/); the platform's pages come through
+// its proxy port (Platform.cs).
 using System;
 using System.Configuration;
 using System.IO;
@@ -29,6 +30,8 @@ namespace StandInServer
             string port = args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["Port"];
             Api.DataDir = Path.Combine(baseDir, ConfigurationManager.AppSettings["DataFolder"]);
             Api.ToolsDir = Path.GetFullPath(Path.Combine(baseDir, args.Length > 1 ? args[1] : ConfigurationManager.AppSettings["ToolsFolder"]));
+            Api.ToolBox = ConfigurationManager.AppSettings["ToolBox"];
+            Api.ToolBoxDir = Path.GetFullPath(Path.Combine(baseDir, ConfigurationManager.AppSettings["ToolBoxFolder"]));
             Platform.DataFile = Path.Combine(baseDir, ConfigurationManager.AppSettings["PlatformDataFile"]);
             int proxyPort = int.Parse(args.Length > 2 ? args[2] : ConfigurationManager.AppSettings["ProxyPort"]);
             Platform.Listen(proxyPort);
@@ -66,7 +69,8 @@ namespace StandInServer
                 }
                 else if (path.StartsWith("/tools/"))
                 {
-                    SendFile(context, Path.Combine(Api.ToolsDir, path.Substring(7)));
+                    string code = path.Substring(7, path.IndexOf('/', 7) - 7);
+                    SendFile(context, Path.Combine(Api.ToolDir(code), path.Substring(8 + code.Length)));
                 }
                 else if (File.Exists(Path.Combine(Api.DataDir, "files", path.Trim('/'))))
                 {

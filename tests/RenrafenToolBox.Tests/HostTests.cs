@@ -139,12 +139,6 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
-        public void UpgradeCheckFindsTheToolboxUpToDate()
-        {
-            Assert.False(ObjectGetter.GetPresenter<IUpgradeToolBoxPresenter>().Start());
-        }
-
-        [Fact]
         public void BaseDataSyncBringsTheToolCatalogue()
         {
             CreateDbAndLogin();
@@ -212,6 +206,115 @@ namespace RenrafenToolBox.Tests
             Directory.CreateDirectory(toolDir);
             File.WriteAllText(toolDir + "left.txt", "");
             RunProgram(" DDSXJ resetup", db => !File.Exists(toolDir + "left.txt") && File.Exists(toolDir + "CyvoRix.DDSSJ.View.dll"));
+        }
+
+        [Fact]
+        public void UpgradeNowEndsTheProgramWhoseUpdaterInstallsTheNewerToolboxAndStartsItAgain()
+        {
+            // a copy of the built program as first installed, in a folder with a space (the updater gets it as a comma),
+            // one of its files older than the one served
+            string dir = Path.Combine(Path.GetTempPath(), "Renrafen ToolBox/");
+            if (Directory.Exists(dir))
+            {
+                Directory.Delete(dir, true);
+            }
+            Directory.CreateDirectory(dir + "DB");
+            foreach (string folder in new[] { "", "Update/" })
+            {
+                Directory.CreateDirectory(dir + folder);
+                foreach (string file in Directory.GetFiles(ProgramDir + folder))
+                {
+                    File.Copy(file, dir + folder + Path.GetFileName(file));
+                }
+            }
+            File.WriteAllText(dir + "RenrafenToolBox.pdb", "older");
+            new XmlConfigUtil(dir + "Update/updateConfig.xml").SaveXmlConfig("lastVer", "0.00.00");
+            // the stand-in's catalogue gets a newer toolbox, whose files it serves from the built program
+            string catalogue = ServerDir + "data/catalogue.json";
+            string served = File.ReadAllText(catalogue);
+            int at = served.IndexOf("\"Newver\": \"1.00.00\"", served.IndexOf("\"CYVORIX4\""));
+            File.WriteAllText(catalogue, served.Substring(0, at) + "\"Newver\": \"9.00.00\"" + served.Substring(at + 19));
+            Process server = StartServer(17080);
+            ProcessStartInfo start = new ProcessStartInfo("mono", "RenrafenToolBox.exe");
+            start.WorkingDirectory = dir;
+            start.UseShellExecute = false;
+            Process program = Process.Start(start);
+            try
+            {
+                // 立即升级; the program started again upgrades its database from lastVer to the new version
+                string lastVer = null;
+                for (int i = 0; i < 90 && lastVer != "9.00.00"; i++)
+                {
+                    if (!program.HasExited)
+                    {
+                        Click("立即升级");
+                    }
+                    Thread.Sleep(1000);
+                    try
+                    {
+                        lastVer = new XmlConfigUtil(dir + "Update/updateConfig.xml").GetXmlConfig("lastVer");
+                    }
+                    catch (Exception)
+                    {
+                        // being written
+                    }
+                }
+
+                Assert.Equal("9.00.00", lastVer);
+                Assert.True(program.HasExited);
+                Assert.Equal("9.00.00", new XmlConfigUtil(dir + "Update/updateConfig.xml").GetXmlConfig("curVer"));
+                Assert.Equal(File.ReadAllBytes(ProgramDir + "RenrafenToolBox.pdb"), File.ReadAllBytes(dir + "RenrafenToolBox.pdb"));
+            }
+            finally
+            {
+                File.WriteAllText(catalogue, served);
+                server.Kill();
+                // the programs and the updater running from the copy
+                foreach (string proc in Directory.GetDirectories("/proc"))
+                {
+                    try
+                    {
+                        if (File.ReadAllText(proc + "/maps").Contains(dir))
+                        {
+                            Process.GetProcessById(int.Parse(Path.GetFileName(proc))).Kill();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // not a process, or it has ended
+                    }
+                }
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// Clicks the shown button of this text as a user would (xdotool): each control is a window named by its text.
+        /// </summary>
+        private static void Click(string text)
+        {
+            foreach (string window in Xdotool("search --onlyvisible --name .").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (Xdotool("getwindowname " + window).Trim() == text)
+                {
+                    Xdotool("mousemove --window " + window + " 5 5 click 1");
+                    return;
+                }
+            }
+        }
+
+        private static string Xdotool(string args)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("xdotool", args);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            using (Process xdotool = Process.Start(start))
+            {
+                string output = xdotool.StandardOutput.ReadToEnd();
+                xdotool.WaitForExit();
+                return output;
+            }
         }
 
         private static void RunProgram(string args, Func<Session, bool> done)

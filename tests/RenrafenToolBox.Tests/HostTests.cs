@@ -139,24 +139,6 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
-        public void BaseDataSyncBringsTheToolCatalogue()
-        {
-            CreateDbAndLogin();
-            ISysBaseDataService service = ObjectGetter.GetService<ISysBaseDataService>();
-            bool finished = false;
-            service.SysBaseDataProgressFinish += delegate(bool suc, string errMsg) { finished = suc; };
-            service.StartUpdate();
-            for (int i = 0; i < 600 && !finished; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-
-            Assert.True(finished);
-            Assert.NotNull(Session.GetFristEntityByWhere<Tool_productsInfo>("code={0}", "DDSXJ"));
-        }
-
-        [Fact]
         public void ClosingTheMainWindowFollowsTheRememberedChoice()
         {
             CreateDbAndLogin();

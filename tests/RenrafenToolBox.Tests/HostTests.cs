@@ -168,11 +168,23 @@ namespace RenrafenToolBox.Tests
             CreateDbAndLogin();
             ISetService setService = ObjectGetter.GetService<ISetService>();
             IMainPresenter main = ObjectGetter.GetPresenter<IMainPresenter>();
-            setService.NoRemindNextTimeWhenExit = true;
-            setService.SelectOpeWhenExit = 2;
-            Assert.Equal(1, main.OnEixt(true));
-            setService.SelectOpeWhenExit = 1;
+            // 系统设置 saved with 退出多多管家 and 始终提示用户是否退出 unticked: closing exits (0)
+            SetViewEntity settings = setService.GetSetViewEntity();
+            settings.ExitApp.SelectOpe = 0;
+            settings.ExitApp.NoRemindNextTime = true;
+            ObjectGetter.GetPresenter<ISetPresenter>().OnSave(settings);
             Assert.Equal(0, main.OnEixt(true));
+
+            // the exit window's 最小化到系统托盘 with 下次不再提示 hides to the tray (above 0), and is remembered
+            setService.NoRemindNextTimeWhenExit = false;
+            HostJobsTests.OnDialog<Renrafen.ToolBox.View.ExitAppView>(view =>
+            {
+                HostJobsTests.Field<DevExpress.XtraEditors.RadioGroup>(view, "rdoSelectOpe").SelectedIndex = 1;
+                HostJobsTests.Field<DevExpress.XtraEditors.CheckEdit>(view, "chkNoRemind").Checked = true;
+                HostJobsTests.Field<DevExpress.XtraEditors.SimpleButton>(view, "btnOk").PerformClick();
+            });
+            Assert.Equal(1, main.OnEixt(true));
+            Assert.Equal(1, setService.SelectOpeWhenExit);
             setService.NoRemindNextTimeWhenExit = false;
         }
 

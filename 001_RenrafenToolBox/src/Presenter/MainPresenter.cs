@@ -176,12 +176,7 @@ namespace Renrafen.ToolBox.Presenter
             {
                 return 0;
             }
-            int selectOpe = ObjectGetter.GetPresenter<IExitAppPresenter>().Start();
-            if (selectOpe == 1)
-            {
-                return 0;
-            }
-            return selectOpe == 2 ? 1 : -1;
+            return ObjectGetter.GetPresenter<IExitAppPresenter>().Start();
         }
 
         public void OnSet()

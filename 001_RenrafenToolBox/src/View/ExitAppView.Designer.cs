@@ -35,8 +35,8 @@ namespace Renrafen.ToolBox.View
             this.rdoSelectOpe.Location = new System.Drawing.Point(28, 38);
             this.rdoSelectOpe.Name = "rdoSelectOpe";
             this.rdoSelectOpe.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "退出多多管家"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(2, "最小化到系统托盘")});
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "退出多多管家"),
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "最小化到系统托盘")});
             this.rdoSelectOpe.Size = new System.Drawing.Size(217, 52);
             // 
             // chkNoRemind

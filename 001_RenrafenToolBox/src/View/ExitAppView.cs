@@ -18,13 +18,13 @@ namespace Renrafen.ToolBox.View
 
         public ExitAppViewEntity ShowUseDialog(ExitAppViewEntity viewEntity)
         {
-            rdoSelectOpe.SelectedIndex = viewEntity.SelectOpe == 2 ? 1 : 0;
+            rdoSelectOpe.SelectedIndex = viewEntity.SelectOpe > 0 ? 1 : 0;
             chkNoRemind.Checked = viewEntity.NoRemindNextTime;
             if (this.ShowDialog() != DialogResult.OK)
             {
                 return null;
             }
-            viewEntity.SelectOpe = rdoSelectOpe.SelectedIndex + 1;
+            viewEntity.SelectOpe = rdoSelectOpe.SelectedIndex;
             viewEntity.NoRemindNextTime = chkNoRemind.Checked;
             return viewEntity;
         }

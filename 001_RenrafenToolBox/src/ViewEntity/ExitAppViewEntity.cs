@@ -19,12 +19,11 @@ namespace Renrafen.ToolBox.ViewEntity
 
         /// <summary>
         /// 选择的操作
-        /// 1-退出程序
-        /// 2-最小化程序
+        /// 0-退出程序
+        /// 1-最小化程序
         /// </summary>
         public int SelectOpe
         {
-            // Starts at 0, which is neither of the listed actions, until a choice is stored.
             get;
             set;
         }

@@ -174,6 +174,59 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void TheFindToolAndDetailTabsOpenAgainAfterTheyAreClosed()
+        {
+            IMainView mainView = ObjectGetter.Container.Resolve<IMainView>();
+            IMainPresenter main = ObjectGetter.GetPresenter<IMainPresenter>();
+            for (int i = 0; i < 2; i++)
+            {
+                main.OpenTool("Tool_FindTool", "工具中心", null);
+                Assert.NotEmpty(Find<OpenToolButton>(mainView.GetToolView("Tool_FindTool")));
+                mainView.CloseToolView("Tool_FindTool");
+                main.OpenTool("Tool_ViewTool", "查看工具", new string[] { "DDKTTX" });
+                Assert.Contains(Find<Control>(mainView.GetToolView("Tool_ViewTool", "DDKTTX")), c => c.Text == "开团提醒");
+                mainView.CloseToolView("Tool_ViewTool", "DDKTTX");
+            }
+        }
+
+        /// <summary>
+        /// 工具中心 with only the tools that match the keyword (all of them for "")
+        /// </summary>
+        private static Control FindTools(string keyword)
+        {
+            ObjectGetter.GetPresenter<IMainPresenter>().OpenTool("Tool_FindTool", "工具中心", null);
+            Control tab = ObjectGetter.Container.Resolve<IMainView>().GetToolView("Tool_FindTool");
+            Find<DevExpress.XtraEditors.TextEdit>(tab)[0].Text = keyword;
+            Click(Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "搜索"));
+            return tab;
+        }
+
+        /// <summary>
+        /// the texts of the only listed tool's second and open buttons
+        /// </summary>
+        private static string[] Buttons(Control tab)
+        {
+            return Find<DevExpress.XtraEditors.SimpleButton>(Find<OpenToolButton>(tab).Single()).Select(b => b.Text).ToArray();
+        }
+
+        [Fact]
+        public void AToolInstalledFromTheFindToolTabIsOfferedForUse()
+        {
+            string toolDir = AppConfig.CurrentDomainDirectory + "Tool/DDLMPMCX/";
+            if (Directory.Exists(toolDir))
+            {
+                Directory.Delete(toolDir, true);
+            }
+            Control tab = FindTools("类目");
+            Assert.Equal(new[] { "重装", "安装使用" }, Buttons(tab));
+
+            Click(Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "安装使用"));
+            Wait(() => !ObjectGetter.GetPresenter<IDownOrUpgradeToolPresenter>().InDownloadOrUpgrade("DDLMPMCX"));
+            Assert.Equal(new[] { "重装", "使用" }, Buttons(tab));
+            FindTools("");
+        }
+
+        [Fact]
         public void ClosingAToolTabRemovesItsPage()
         {
             IMainView mainView = ObjectGetter.Container.Resolve<IMainView>();

@@ -16,12 +16,15 @@ namespace Renrafen.ToolBox.Presenter
         private IFindToolView _findToolView = null;
         private IFindToolService _findToolService = null;
         private IList<ConditionViewEntity> _listCondition = new List<ConditionViewEntity>();
+        private int _page = 1;
 
         public FindToolPresenter(IFindToolView findToolView, IFindToolService findToolService)
         {
             _findToolView = findToolView;
             _findToolView.Presenter = this;
             _findToolService = findToolService;
+            //工具安装完成后刷新列表（安装使用→使用）
+            ObjectGetter.GetPresenter<IDownOrUpgradeToolPresenter>().DownloadOrUpgradeFinish += delegate { OnPageChanged(_page); };
         }
 
         public System.Windows.Forms.UserControl View
@@ -47,6 +50,7 @@ namespace Renrafen.ToolBox.Presenter
         public void OnPageChanged(int page)
         {
             int totalPage = 0;
+            _page = page;
             IList<ToolViewEntity> toolList = _findToolService.FindTool(_listCondition, ToolSortTypeEnum.ByDefault, page, out totalPage);
             _findToolView.DisplayTools(toolList, page, totalPage);
         }

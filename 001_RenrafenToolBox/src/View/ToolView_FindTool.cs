@@ -25,6 +25,8 @@ namespace Renrafen.ToolBox.View
         public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms)
         {
             cancelClose = false;
+            //查找工具界面是单例，关闭工具页时移出，不随工具页释放
+            this.Controls.Clear();
         }
     }
 }

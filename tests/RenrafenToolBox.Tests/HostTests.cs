@@ -4,6 +4,8 @@ using System.Collections.Specialized;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Autofac;
@@ -219,14 +221,38 @@ namespace RenrafenToolBox.Tests
         [Fact]
         public void ReinstallingAToolRestartsTheProgramWhichDeletesTheToolAndDownloadsItAgain()
         {
-            // 重装 starts the program again with the user, the tool's code and "resetup"
+            // 重装 in the program's 工具中心 (DDSXJ's the only one: no other tool installed) starts the program again with
+            // the user, the tool's code and "resetup", and ends itself
+            foreach (string dir in Directory.GetDirectories(ProgramDir + "Tool"))
+            {
+                Directory.Delete(dir, true);
+            }
             string toolDir = ProgramDir + "Tool/DDSXJ/";
             Directory.CreateDirectory(toolDir);
             File.WriteAllText(toolDir + "left.txt", "");
-            RunProgram(" DDSXJ resetup", db => !File.Exists(toolDir + "left.txt") && File.Exists(toolDir + "CyvoRix.DDSSJ.View.dll"));
+            RunProgram(" Tool_FindTool", db => !File.Exists(toolDir + "left.txt") && File.Exists(toolDir + "CyvoRix.DDSSJ.View.dll"), Reinstall);
         }
 
-        private static void RunProgram(string args, Func<Session, bool> done)
+        /// <summary>
+        /// 重装, then OK in its prompt, clicked through X with xdotool (Mono puts a control's text in its window's
+        /// WM_NAME as UTF-8 bytes, which xdotool reads as Latin-1); the program ends, the one it started runs on
+        /// </summary>
+        private static Process Reinstall(Process program)
+        {
+            foreach (string button in new[] { "重装", "OK" })
+            {
+                string name = new string(Encoding.UTF8.GetBytes(button).Select(b => (char)b).ToArray());
+                ProcessStartInfo click = new ProcessStartInfo("xdotool", "search --sync --onlyvisible --name ^" + name + "$ mousemove --window %1 5 5 click 1");
+                click.UseShellExecute = false;
+                Assert.True(Process.Start(click).WaitForExit(60000));
+            }
+            Assert.True(program.WaitForExit(30000));
+            string started = Directory.GetDirectories("/proc").Select(dir => dir + "/cmdline").First(cmdline =>
+                File.Exists(cmdline) && File.ReadAllText(cmdline).Contains(ProgramDir + "RenrafenToolBox.exe\0demo\0") && File.ReadAllText(cmdline).EndsWith("\0DDSXJ\0resetup\0"));
+            return Process.GetProcessById(int.Parse(Path.GetFileName(Path.GetDirectoryName(started))));
+        }
+
+        private static void RunProgram(string args, Func<Session, bool> done, Func<Process, Process> act = null)
         {
             Process server = StartServer(17080);
             Renrafen.ApiClient.Request.Login.LoginRequest login = new Renrafen.ApiClient.Request.Login.LoginRequest("http://127.0.0.1:17080");
@@ -238,6 +264,10 @@ namespace RenrafenToolBox.Tests
             Process program = Process.Start(start);
             try
             {
+                if (act != null)
+                {
+                    program = act(program);
+                }
                 Session dbSession = new Session(DbTypeEnum.SqlServerCe, "Data Source=" + ProgramDir + "DB/renrafen.sdf");
                 bool finished = false;
                 for (int i = 0; i < 60 && !finished && !program.HasExited; i++)

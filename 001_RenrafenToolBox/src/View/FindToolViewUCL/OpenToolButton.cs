@@ -5,7 +5,7 @@
  * fields that the click handlers read later. Clicking the open button only raises OpenToolClick
  * for the host to act on. Clicking the second button either opens the startup-file selection view
  * for custom tools or, after confirmation, starts a new process of the running executable with
- * reinstall arguments.
+ * reinstall arguments and ends this one.
  */
 using System;
 using System.Windows.Forms;
@@ -209,6 +209,7 @@ namespace Renrafen.ToolBox.View.FindToolViewUCL
             PCS.StartInfo.Arguments = process;
             PCS.StartInfo.UseShellExecute = true;
             PCS.Start();
+            System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
     }
 }

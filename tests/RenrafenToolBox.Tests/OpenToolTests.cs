@@ -165,7 +165,7 @@ namespace RenrafenToolBox.Tests
             IMainView mainView = ObjectGetter.Container.Resolve<IMainView>();
             ObjectGetter.GetPresenter<IMainPresenter>().OpenTool("Tool_FindTool", "工具中心", null);
             Control tab = mainView.GetToolView("Tool_FindTool");
-            Assert.Equal(6, Find<OpenToolButton>(tab).Count);
+            Assert.Equal(7, Find<OpenToolButton>(tab).Count);
 
             Find<DevExpress.XtraEditors.TextEdit>(tab)[0].Text = "排名";
             Click(Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "搜索"));
@@ -223,6 +223,60 @@ namespace RenrafenToolBox.Tests
             Click(Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "安装使用"));
             Wait(() => !ObjectGetter.GetPresenter<IDownOrUpgradeToolPresenter>().InDownloadOrUpgrade("DDLMPMCX"));
             Assert.Equal(new[] { "重装", "使用" }, Buttons(tab));
+            FindTools("");
+        }
+
+        [Fact]
+        public void ACustomToolAsksForItsStartFileTheFirstTimeThenStartsTheStoredOne()
+        {
+            // the start file the user chooses: a program that leaves a mark when it runs
+            string startFile = AppConfig.CurrentDomainDirectory + "Custom/CustomTool.exe";
+            Directory.CreateDirectory(Path.GetDirectoryName(startFile));
+            File.WriteAllText(startFile, "#!/bin/sh\ntouch \"$0.ran\"\n");
+            Process.Start("chmod", "+x " + startFile).WaitForExit();
+            File.Delete(startFile + ".ran");
+            ToolServer.ConfigData.SetUserConfig("AppConfig", "StartupFile", "DDZDY", "");
+            Control tab = FindTools("自定义");
+            int asked = 0;
+            using (System.Windows.Forms.Timer files = new System.Windows.Forms.Timer { Interval = 200 })
+            using (System.Windows.Forms.Timer views = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                // the start-file view: 选择启动文件 the first time; then the file in the file dialog it opens
+                views.Tick += delegate
+                {
+                    Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is Renrafen.ToolBox.Business.IView.ISelectStartupFileView && f.Visible);
+                    if (view != null && asked++ == 0)
+                    {
+                        Click(Find<DevExpress.XtraEditors.SimpleButton>(view).First(b => b.Text == "选择启动文件"));
+                    }
+                    else if (view != null)
+                    {
+                        view.Close();
+                    }
+                };
+                files.Tick += delegate
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                    if (dialog != null)
+                    {
+                        Find<ComboBox>(dialog).First(c => c.Text == "CustomTool.exe").Text = startFile;
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    }
+                };
+                views.Start();
+                files.Start();
+                Click(Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "立即使用"));
+                Wait(() => File.Exists(startFile + ".ran"));
+                Assert.True(File.Exists(startFile + ".ran"));
+                Assert.Equal(new[] { "重设", "使用" }, Buttons(tab));
+
+                // the next open starts the stored file without asking
+                File.Delete(startFile + ".ran");
+                Click(Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "使用"));
+                Wait(() => File.Exists(startFile + ".ran"));
+            }
+            Assert.True(File.Exists(startFile + ".ran"));
+            Assert.Equal(1, asked);
             FindTools("");
         }
 

@@ -58,6 +58,7 @@ namespace Renrafen.ToolBox.Presenter
         public void OnOpenTool(string toolCode, string toolName)
         {
             ObjectGetter.GetPresenter<IMainPresenter>().OpenTool(toolCode, toolName, null);
+            OnPageChanged(_page);
         }
 
         public void OnViewTool(string toolCode)

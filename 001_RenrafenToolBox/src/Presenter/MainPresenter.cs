@@ -5,6 +5,7 @@ using Autofac;
 using DevExpress.XtraEditors;
 using Renrafen.CommonUtil;
 using Renrafen.ToolBox.Business.IPresenter;
+using Renrafen.ToolBox.Business.IView;
 using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IPresenter;
@@ -124,6 +125,21 @@ namespace Renrafen.ToolBox.Presenter
                     if (Tool.ToolServer.RenrafenData.NeedSetupTool(toolCode, out startupFile))
                     {
                         Tool.ToolServer.RenrafenData.SetupTool(toolCode);
+                        return;
+                    }
+                    if (tool.Types == 1)
+                    {
+                        //自定义工具：启动文件未选过或已不存在时先选择，再启动
+                        bool needSetupOnline = false;
+                        startupFile = Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "StartupFile", toolCode, string.Empty);
+                        if (!File.Exists(startupFile))
+                        {
+                            ObjectGetter.GetView<ISelectStartupFileView>().ShowViewUseDialog(toolCode, tool.Name, tool.IndexUrl, false, out needSetupOnline, out startupFile);
+                        }
+                        if (File.Exists(startupFile))
+                        {
+                            System.Diagnostics.Process.Start(startupFile);
+                        }
                         return;
                     }
                     IDownOrUpgradeToolPresenter downOrUpgradeToolPresenter = ObjectGetter.GetPresenter<IDownOrUpgradeToolPresenter>();

@@ -4,6 +4,8 @@ using System.Collections.Specialized;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Autofac;
@@ -144,11 +146,23 @@ namespace RenrafenToolBox.Tests
             CreateDbAndLogin();
             ISetService setService = ObjectGetter.GetService<ISetService>();
             IMainPresenter main = ObjectGetter.GetPresenter<IMainPresenter>();
-            setService.NoRemindNextTimeWhenExit = true;
-            setService.SelectOpeWhenExit = 2;
-            Assert.Equal(1, main.OnEixt(true));
-            setService.SelectOpeWhenExit = 1;
+            // 系统设置 saved with 退出多多管家 and 始终提示用户是否退出 unticked: closing exits (0)
+            SetViewEntity settings = setService.GetSetViewEntity();
+            settings.ExitApp.SelectOpe = 0;
+            settings.ExitApp.NoRemindNextTime = true;
+            ObjectGetter.GetPresenter<ISetPresenter>().OnSave(settings);
             Assert.Equal(0, main.OnEixt(true));
+
+            // the exit window's 最小化到系统托盘 with 下次不再提示 hides to the tray (above 0), and is remembered
+            setService.NoRemindNextTimeWhenExit = false;
+            HostJobsTests.OnDialog<Renrafen.ToolBox.View.ExitAppView>(view =>
+            {
+                HostJobsTests.Field<DevExpress.XtraEditors.RadioGroup>(view, "rdoSelectOpe").SelectedIndex = 1;
+                HostJobsTests.Field<DevExpress.XtraEditors.CheckEdit>(view, "chkNoRemind").Checked = true;
+                HostJobsTests.Field<DevExpress.XtraEditors.SimpleButton>(view, "btnOk").PerformClick();
+            });
+            Assert.Equal(1, main.OnEixt(true));
+            Assert.Equal(1, setService.SelectOpeWhenExit);
             setService.NoRemindNextTimeWhenExit = false;
         }
 
@@ -183,11 +197,16 @@ namespace RenrafenToolBox.Tests
         [Fact]
         public void ReinstallingAToolRestartsTheProgramWhichDeletesTheToolAndDownloadsItAgain()
         {
-            // 重装 starts the program again with the user, the tool's code and "resetup"
+            // 重装 in the program's 工具中心 (DDSXJ's the only one: no other tool installed) starts the program again with
+            // the user, the tool's code and "resetup", and ends itself
+            foreach (string dir in Directory.GetDirectories(ProgramDir + "Tool"))
+            {
+                Directory.Delete(dir, true);
+            }
             string toolDir = ProgramDir + "Tool/DDSXJ/";
             Directory.CreateDirectory(toolDir);
             File.WriteAllText(toolDir + "left.txt", "");
-            RunProgram(" DDSXJ resetup", db => !File.Exists(toolDir + "left.txt") && File.Exists(toolDir + "CyvoRix.DDSSJ.View.dll"));
+            RunProgram(" Tool_FindTool", db => !File.Exists(toolDir + "left.txt") && File.Exists(toolDir + "CyvoRix.DDSSJ.View.dll"), Reinstall);
         }
 
         [Fact]
@@ -299,7 +318,26 @@ namespace RenrafenToolBox.Tests
             }
         }
 
-        private static void RunProgram(string args, Func<Session, bool> done)
+        /// <summary>
+        /// 重装, then OK in its prompt, clicked through X with xdotool (Mono puts a control's text in its window's
+        /// WM_NAME as UTF-8 bytes, which xdotool reads as Latin-1); the program ends, the one it started runs on
+        /// </summary>
+        private static Process Reinstall(Process program)
+        {
+            foreach (string button in new[] { "重装", "OK" })
+            {
+                string name = new string(Encoding.UTF8.GetBytes(button).Select(b => (char)b).ToArray());
+                ProcessStartInfo click = new ProcessStartInfo("xdotool", "search --sync --onlyvisible --name ^" + name + "$ mousemove --window %1 5 5 click 1");
+                click.UseShellExecute = false;
+                Assert.True(Process.Start(click).WaitForExit(60000));
+            }
+            Assert.True(program.WaitForExit(30000));
+            string started = Directory.GetDirectories("/proc").Select(dir => dir + "/cmdline").First(cmdline =>
+                File.Exists(cmdline) && File.ReadAllText(cmdline).Contains(ProgramDir + "RenrafenToolBox.exe\0demo\0") && File.ReadAllText(cmdline).EndsWith("\0DDSXJ\0resetup\0"));
+            return Process.GetProcessById(int.Parse(Path.GetFileName(Path.GetDirectoryName(started))));
+        }
+
+        private static void RunProgram(string args, Func<Session, bool> done, Func<Process, Process> act = null)
         {
             Process server = StartServer(17080);
             Renrafen.ApiClient.Request.Login.LoginRequest login = new Renrafen.ApiClient.Request.Login.LoginRequest("http://127.0.0.1:17080");
@@ -311,6 +349,10 @@ namespace RenrafenToolBox.Tests
             Process program = Process.Start(start);
             try
             {
+                if (act != null)
+                {
+                    program = act(program);
+                }
                 Session dbSession = new Session(DbTypeEnum.SqlServerCe, "Data Source=" + ProgramDir + "DB/renrafen.sdf");
                 bool finished = false;
                 for (int i = 0; i < 60 && !finished && !program.HasExited; i++)

@@ -23,6 +23,7 @@ namespace Renrafen.ToolBox.View
             this.ClientSize = new Size(520, 360);
             _lstMsg.SetBounds(5, 5, 200, 320);
             _lstMsg.SelectionMode = SelectionMode.MultiExtended;
+            _lstMsg.FormattingEnabled = true;
             _lstMsg.SelectedIndexChanged += delegate
             {
                 MsgViewEntity msg = _lstMsg.SelectedItem as MsgViewEntity;

@@ -199,9 +199,9 @@ namespace RenrafenToolBox.Tests
         {
             // 重装 in the program's 工具中心 (DDSXJ's the only one: no other tool installed) starts the program again with
             // the user, the tool's code and "resetup", and ends itself
-            foreach (string dir in Directory.GetDirectories(ProgramDir + "Tool"))
+            foreach (DirectoryInfo dir in Directory.CreateDirectory(ProgramDir + "Tool").GetDirectories())
             {
-                Directory.Delete(dir, true);
+                dir.Delete(true);
             }
             string toolDir = ProgramDir + "Tool/DDSXJ/";
             Directory.CreateDirectory(toolDir);

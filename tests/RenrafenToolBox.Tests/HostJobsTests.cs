@@ -132,6 +132,34 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void TheStartPagesNewShopOpensTheFormOfEachPlatformAndAnAlibabaShopsLinkOpensItsForm()
+        {
+            OpenToolTests.Sync();
+            IStartPagePresenter start = ObjectGetter.GetPresenter<IStartPagePresenter>();
+            bool pdd = false, alibaba = false;
+            OnDialog<Renrafen.ToolBox.View.ShopSelectSysView>(view => view.Controls.OfType<Button>().First(b => (string)b.Tag == "1").PerformClick());
+            OnDialog<Renrafen.ToolBox.View.ShopTaobaoView>(form => { pdd = true; form.DialogResult = DialogResult.Cancel; });
+            start.AddNewShop();
+            OnDialog<Renrafen.ToolBox.View.ShopSelectSysView>(view => view.Controls.OfType<Button>().First(b => (string)b.Tag == "7").PerformClick());
+            OnDialog<Renrafen.ToolBox.Business.View.Shop.ShopAlibabaView>(form => { alibaba = true; form.DialogResult = DialogResult.Cancel; });
+            start.AddNewShop();
+            Assert.True(pdd && alibaba);
+
+            ShopViewEntity shop = new ShopViewEntity { Acount = "阿里商铺", ShopName = "阿里商铺", AuthCode = "ali-auth" };
+            ObjectGetter.GetService<Renrafen.ToolBox.Business.IService.Shop.IShopAlibabaService>().InserOrUpdateShop(shop);
+            int shopId = StartPageShop("阿里商铺").ShopId;
+            string edited = null;
+            OnDialog<Renrafen.ToolBox.Business.View.Shop.ShopAlibabaView>(form =>
+            {
+                edited = Field<TextBox>(form, "txtUserName").Text;
+                form.DialogResult = DialogResult.Cancel;
+            });
+            start.OnViewShop(shopId);
+            ObjectGetter.GetPresenter<IShopSetPresenter>().OnDelShop(shopId);
+            Assert.Equal("阿里商铺", edited);
+        }
+
+        [Fact]
         public void LinksAndTheLogAreHandedToTheSystemOpener()
         {
             // no browser here: the opener refuses and UrlUtil logs the address it was given
@@ -192,7 +220,17 @@ namespace RenrafenToolBox.Tests
 
             ObjectGetter.GetPresenter<IStartPagePresenter>().InitialStartPageView();
             IStartPageView view = ObjectGetter.Container.Resolve<IStartPageView>();
-            Assert.Equal("http://127.0.0.1:17080/promotion.png", Field<PictureBox>(view, "picPromotion").ImageLocation);
+            PictureBox promotion = Field<PictureBox>(view, "picPromotion");
+            bool loaded = false;
+            promotion.LoadCompleted += delegate { loaded = true; };
+            Assert.Equal("http://127.0.0.1:17080/promotion.png", promotion.ImageLocation);
+            // the picture loads through the message loop; a load left running would hold up the test's end once the
+            // start page was made in an earlier test
+            for (int i = 0; i < 100 && !loaded; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
             Renrafen.ToolBox.Business.View.WaitOperateUCL.WaitOperateInfo tip = Field<Control>(view, "groupControl1").Controls.OfType<Renrafen.ToolBox.Business.View.WaitOperateUCL.WaitOperateInfo>().First();
             Assert.Equal(ObjectGetter.GetService<IStartPageService>().GetToolTips()[0].Tips, tip.Tips);
         }

@@ -16,6 +16,7 @@ using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.IView;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.View.FindToolViewUCL;
+using Renrafen.ToolBox.ViewEntity;
 using Xunit;
 
 namespace RenrafenToolBox.Tests
@@ -38,6 +39,14 @@ namespace RenrafenToolBox.Tests
             }
             HostTests.CreateDbAndLogin();
             ToolServer.UpgradeToolDb = ObjectGetter.Container.Resolve<IUpgradeToolDb>();
+            Sync();
+        }
+
+        /// <summary>
+        /// The base data and the tool catalogue synchronised from the stand-in server.
+        /// </summary>
+        internal static void Sync()
+        {
             ISysBaseDataService sync = ObjectGetter.GetService<ISysBaseDataService>();
             bool synced = false;
             sync.SysBaseDataProgressFinish += delegate(bool suc, string errMsg) { synced = true; };
@@ -171,6 +180,20 @@ namespace RenrafenToolBox.Tests
             Click(Find<DevExpress.XtraEditors.SimpleButton>(tab).First(b => b.Text == "搜索"));
             Assert.Equal(2, Find<OpenToolButton>(tab).Count);
             Assert.Contains(Find<LinkLabel>(tab), l => l.Text == "类目排名");
+        }
+
+        [Fact]
+        public void EachPlatformOfTheToolFilterListsItsTools()
+        {
+            // the platforms as a new database gets them
+            HostTests.FreshInstall();
+            HostTests.CreateDbAndLogin();
+            Sync();
+            IFindToolService find = ObjectGetter.GetService<IFindToolService>();
+            Bean all;
+            Bean pdd = find.GetToolSysList(out all).Single(p => p.Name == "拼多多");
+            ConditionViewEntity platform = new ConditionViewEntity { ConditionType = ConditionTypeEnum.SysType, ConditionValue = pdd.Value };
+            Assert.Equal(6, find.FindToolNoPage(new List<ConditionViewEntity> { platform }, ToolSortTypeEnum.None).Count);
         }
 
         [Fact]

@@ -240,6 +240,7 @@ namespace Renrafen.ToolBox.Presenter
                     sysId == (int)IPresenter.ShopPresenterTypeEnum.Jd_App || 
                     sysId == (int)IPresenter.ShopPresenterTypeEnum.Jd_App_Workbench||
                     sysId == (int)IPresenter.ShopPresenterTypeEnum.Jd_Jos ||
+                    sysId == (int)IPresenter.ShopPresenterTypeEnum.ShopPresenter_Taobao || sysId == (int)IPresenter.ShopPresenterTypeEnum.ShopPresenter_Alibaba ||
                     sysId == (int)IPresenter.ShopPresenterTypeEnum.Pdd)
                 {
                     return (IPresenter.ShopPresenterTypeEnum)sysId;

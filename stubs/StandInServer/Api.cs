@@ -49,7 +49,7 @@ namespace StandInServer
                     {
                         return Error(res, "003", "已是最新版本");
                     }
-                    res["FileList"] = Files(code, newVer);
+                    res["FileList"] = Files(code, newVer, CompareVer((string)req["Ver"], "0") > 0);
                     return res;
                 case "GetToolProduct":
                     foreach (JProperty list in catalogue.Properties())
@@ -153,9 +153,10 @@ namespace StandInServer
         }
 
         /// <summary>
-        /// 工具 code 的全部文件，取自 ToolsDir/code/，MD5 按文件现在的内容计算
+        /// 工具 code 的全部文件，取自 ToolsDir/code/，MD5 按文件现在的内容计算；已安装的工具（installed）升级时不含
+        /// DB/ 下的文件：工具的数据库属于它第一次安装
         /// </summary>
-        private static JArray Files(string code, string ver)
+        private static JArray Files(string code, string ver, bool installed)
         {
             JArray files = new JArray();
             string dir = Path.Combine(ToolsDir, code);
@@ -168,6 +169,10 @@ namespace StandInServer
             foreach (string file in names)
             {
                 string relative = file.Substring(dir.Length + 1).Replace('\\', '/');
+                if (installed && relative.StartsWith("DB/"))
+                {
+                    continue;
+                }
                 byte[] data = File.ReadAllBytes(file);
                 files.Add(new JObject
                 {

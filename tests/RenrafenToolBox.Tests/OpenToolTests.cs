@@ -105,6 +105,9 @@ namespace RenrafenToolBox.Tests
             IDownOrUpgradeToolPresenter download = ObjectGetter.GetPresenter<IDownOrUpgradeToolPresenter>();
             main.OpenTool("DDSPGL", null, null);
             Wait(() => !download.InDownloadOrUpgrade("DDSPGL"));
+            // the tool's database gets data of its own
+            Renrafen.DataUtil.Session toolDb = new Renrafen.DataUtil.Session(DbTypeEnum.SqlServerCe, "Data Source=" + toolDir + "DB/nsdata.sdf");
+            toolDb.ExecuteNonQuery("CREATE TABLE kept (id int)");
             // the stand-in's catalogue gets a newer version of the tool
             string catalogue = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/data/catalogue.json"));
             string served = File.ReadAllText(catalogue);
@@ -118,6 +121,7 @@ namespace RenrafenToolBox.Tests
                 System.Collections.Generic.IList<Renrafen.ApiClient.Upgrade.FileBean> files;
                 string startFile;
                 Assert.False(download.NeedDownloadOrUpgrade("DDSPGL", out files, out startFile));
+                Assert.Equal(0, toolDb.GetCount("select * from kept"));
             }
             finally
             {

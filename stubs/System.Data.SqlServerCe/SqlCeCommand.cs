@@ -1,6 +1,6 @@
 // Stand-in for SQL Server Compact's command over SQLite: the T-SQL the program uses is rewritten for
 // SQLite, INFORMATION_SCHEMA is answered from SQLite's schema, and table-direct access through an
-// index (IndexName, SetRange, ExecuteResultSet) is emulated with SQL.
+// index (IndexName, SetRange, ExecuteResultSet) is emulated with SQL. SQLite's errors are raised as SqlCeException.
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Text;
@@ -96,9 +96,9 @@ namespace System.Data.SqlServerCe
                     return cmd.ExecuteNonQuery();
                 }
             }
-            catch (SqliteException ex) when (IsLockTimeout(ex))
+            catch (SqliteException ex)
             {
-                throw new SqlCeLockTimeoutException(ex.Message, ex);
+                throw Error(ex);
             }
         }
 
@@ -111,9 +111,9 @@ namespace System.Data.SqlServerCe
                     return cmd.ExecuteScalar();
                 }
             }
-            catch (SqliteException ex) when (IsLockTimeout(ex))
+            catch (SqliteException ex)
             {
-                throw new SqlCeLockTimeoutException(ex.Message, ex);
+                throw Error(ex);
             }
         }
 
@@ -129,9 +129,9 @@ namespace System.Data.SqlServerCe
                 SqliteCommand cmd = CreateInner();
                 return new SqlCeDataReader(cmd.ExecuteReader(behavior), cmd);
             }
-            catch (SqliteException ex) when (IsLockTimeout(ex))
+            catch (SqliteException ex)
             {
-                throw new SqlCeLockTimeoutException(ex.Message, ex);
+                throw Error(ex);
             }
         }
 
@@ -162,9 +162,9 @@ namespace System.Data.SqlServerCe
                     }
                 }
             }
-            catch (SqliteException ex) when (IsLockTimeout(ex))
+            catch (SqliteException ex)
             {
-                throw new SqlCeLockTimeoutException(ex.Message, ex);
+                throw Error(ex);
             }
             return new SqlCeResultSet(this, CommandText.Trim(), rows.CreateDataReader(), rowIds);
         }
@@ -172,6 +172,23 @@ namespace System.Data.SqlServerCe
         internal static bool IsLockTimeout(SqliteException ex)
         {
             return ex.ErrorCode == SQLiteErrorCode.Busy || ex.ErrorCode == SQLiteErrorCode.Locked;
+        }
+
+        /// <summary>
+        /// SQL Server Compact's exception for SQLite's error: a lock timeout, or SQL Server Compact's messages for a
+        /// column or table the database does not have (the texts ExceptionPresenter.DBNeedRepair looks for); other
+        /// errors keep SQLite's message.
+        /// </summary>
+        internal static SqlCeException Error(SqliteException ex)
+        {
+            if (IsLockTimeout(ex))
+            {
+                return new SqlCeLockTimeoutException(ex.Message, ex);
+            }
+            Match column = Regex.Match(ex.Message, @"no such column: (\S+)|has no column named (\S+)");
+            Match table = Regex.Match(ex.Message, @"no such table: (\S+)");
+            return new SqlCeException(column.Success ? "列名无效。 [ Node name (if any) = ,Column name = " + column.Groups[1].Value + column.Groups[2].Value + " ]"
+                : table.Success ? "表或视图不存在。 [ " + table.Groups[1].Value + " ]" : ex.Message, ex);
         }
 
         private SqliteCommand CreateInner(string tableDirectColumns = "*")

@@ -161,9 +161,20 @@ namespace System.Data.SqlServerCe
     }
 
     /// <summary>
+    /// An error of the database engine.
+    /// </summary>
+    public class SqlCeException : DbException
+    {
+        public SqlCeException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+    }
+
+    /// <summary>
     /// The database file stayed locked by another connection longer than the lock timeout.
     /// </summary>
-    public class SqlCeLockTimeoutException : DbException
+    public class SqlCeLockTimeoutException : SqlCeException
     {
         public SqlCeLockTimeoutException(string message, Exception innerException)
             : base(message, innerException)

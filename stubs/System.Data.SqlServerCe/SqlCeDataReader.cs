@@ -164,9 +164,9 @@ namespace System.Data.SqlServerCe
                     cmd.ExecuteNonQuery();
                 }
             }
-            catch (SqliteException ex) when (SqlCeCommand.IsLockTimeout(ex))
+            catch (SqliteException ex)
             {
-                throw new SqlCeLockTimeoutException(ex.Message, ex);
+                throw SqlCeCommand.Error(ex);
             }
         }
     }

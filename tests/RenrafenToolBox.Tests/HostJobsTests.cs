@@ -263,6 +263,26 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void AMissingTableIsRepairedAfterTheActionThatReadsItFails()
+        {
+            HostTests.FreshInstall();
+            HostTests.CreateDbAndLogin();
+            Renrafen.ToolBox.Tool.ToolServer.UpgradeToolDb = ObjectGetter.Container.Resolve<Renrafen.ToolBox.Tool.IUpgradeToolDb>();
+            // the messages' table dropped, as with sqlite3 on the database file
+            new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).ExecuteNonQuery("DROP TABLE sys_msg");
+            IMsgService service = ObjectGetter.GetService<IMsgService>();
+            Exception failed = Record.Exception(() => service.GetHistotyMsg());
+
+            // the message loop hands the action's exception to the host's handler
+            string shown = null;
+            OnDialog<Form>(box => shown = box.GetType().Name == "MessageBoxForm" ? Field<string>(box, "msgbox_text") : box.Name);
+            typeof(Renrafen.ToolBox.Presenter.ExceptionPresenter).GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ObjectGetter.GetPresenter<IExceptionPresenter>(), new object[] { null, new ThreadExceptionEventArgs(failed) });
+            Assert.StartsWith("数据库结构不正确，系统已自动完成对数据库结构进行修复。", shown);
+            Assert.Empty(service.GetHistotyMsg());
+        }
+
+        [Fact]
         public void AboutShowsTheToolboxVersionAndWebSite()
         {
             string shown = null;

@@ -95,8 +95,8 @@ namespace StandInServer
                     res["MsgList"] = Since(List("msgs").Where(m => (string)m["Receiver"] == userName), start, "CrtDate");
                     return res;
                 case "GetUserService":
-                    // 没有订购的服务时答未订购
-                    res["LimitsName"] = (string)user["Limits"]?[(string)req["ServiceCode"]] ?? "未订购";
+                    // 订购在服务商处，这里一律答未订购
+                    res["LimitsName"] = "未订购";
                     return res;
                 case "OnlineConfirm":
                     return res;

@@ -190,6 +190,7 @@ namespace RenrafenToolBox.Tests
             int shopId = StartPageShop("果园食品").ShopId;
             Assert.Contains(ObjectGetter.GetService<IStartPageService>().GetToolTips(), t => t.ToolCode == "EDITSHOP" && t.Tips.Contains("[果园食品] 未订购或未授权"));
             Assert.False(ObjectGetter.GetService<IChargeService>().InWhiteList());
+            Assert.Equal("未订购", Renrafen.ToolBox.Tool.ToolServer.RenrafenData.LoginRENRAFEN("demo", "demo123"));
 
             File.Delete(Log.LogFile);
             string info = null;

@@ -59,7 +59,7 @@ namespace StandInServer
                     {
                         return Error(res, "003", "已是最新版本");
                     }
-                    res["FileList"] = Files(code, newVer);
+                    res["FileList"] = Files(code, newVer, CompareVer((string)req["Ver"], "0") > 0);
                     return res;
                 case "GetToolProduct":
                     foreach (JProperty list in catalogue.Properties())
@@ -105,8 +105,8 @@ namespace StandInServer
                     res["MsgList"] = Since(List("msgs").Where(m => (string)m["Receiver"] == userName), start, "CrtDate");
                     return res;
                 case "GetUserService":
-                    // 没有订购的服务时答未订购
-                    res["LimitsName"] = (string)user["Limits"]?[(string)req["ServiceCode"]] ?? "未订购";
+                    // 订购在服务商处，这里一律答未订购
+                    res["LimitsName"] = "未订购";
                     return res;
                 case "OnlineConfirm":
                     return res;
@@ -164,9 +164,10 @@ namespace StandInServer
 
         /// <summary>
         /// 工具 code 的全部文件，取自 ToolDir(code)，MD5 按文件现在的内容计算；工具箱只取目录顶层的程序文件
-        /// （子目录 DB、Tool、Update 和 sysLog.txt、platform.json 是它运行时所存）
+        /// （子目录 DB、Tool、Update 和 sysLog.txt、platform.json 是它运行时所存）；已安装的工具（installed）升级时不含
+        /// DB/ 下的文件：工具的数据库属于它第一次安装
         /// </summary>
-        private static JArray Files(string code, string ver)
+        private static JArray Files(string code, string ver, bool installed)
         {
             JArray files = new JArray();
             string dir = ToolDir(code);
@@ -180,6 +181,10 @@ namespace StandInServer
             foreach (string file in names)
             {
                 string relative = file.Substring(dir.Length + 1).Replace('\\', '/');
+                if (installed && relative.StartsWith("DB/"))
+                {
+                    continue;
+                }
                 byte[] data = File.ReadAllBytes(file);
                 files.Add(new JObject
                 {

@@ -132,6 +132,34 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void TheStartPagesNewShopOpensTheFormOfEachPlatformAndAnAlibabaShopsLinkOpensItsForm()
+        {
+            OpenToolTests.Sync();
+            IStartPagePresenter start = ObjectGetter.GetPresenter<IStartPagePresenter>();
+            bool pdd = false, alibaba = false;
+            OnDialog<Renrafen.ToolBox.View.ShopSelectSysView>(view => view.Controls.OfType<Button>().First(b => (string)b.Tag == "1").PerformClick());
+            OnDialog<Renrafen.ToolBox.View.ShopTaobaoView>(form => { pdd = true; form.DialogResult = DialogResult.Cancel; });
+            start.AddNewShop();
+            OnDialog<Renrafen.ToolBox.View.ShopSelectSysView>(view => view.Controls.OfType<Button>().First(b => (string)b.Tag == "7").PerformClick());
+            OnDialog<Renrafen.ToolBox.Business.View.Shop.ShopAlibabaView>(form => { alibaba = true; form.DialogResult = DialogResult.Cancel; });
+            start.AddNewShop();
+            Assert.True(pdd && alibaba);
+
+            ShopViewEntity shop = new ShopViewEntity { Acount = "阿里商铺", ShopName = "阿里商铺", AuthCode = "ali-auth" };
+            ObjectGetter.GetService<Renrafen.ToolBox.Business.IService.Shop.IShopAlibabaService>().InserOrUpdateShop(shop);
+            int shopId = StartPageShop("阿里商铺").ShopId;
+            string edited = null;
+            OnDialog<Renrafen.ToolBox.Business.View.Shop.ShopAlibabaView>(form =>
+            {
+                edited = Field<TextBox>(form, "txtUserName").Text;
+                form.DialogResult = DialogResult.Cancel;
+            });
+            start.OnViewShop(shopId);
+            ObjectGetter.GetPresenter<IShopSetPresenter>().OnDelShop(shopId);
+            Assert.Equal("阿里商铺", edited);
+        }
+
+        [Fact]
         public void LinksAndTheLogAreHandedToTheSystemOpener()
         {
             // no browser here: the opener refuses and UrlUtil logs the address it was given
@@ -188,6 +216,7 @@ namespace RenrafenToolBox.Tests
             int shopId = StartPageShop("果园食品").ShopId;
             Assert.Contains(ObjectGetter.GetService<IStartPageService>().GetToolTips(), t => t.ToolCode == "EDITSHOP" && t.Tips.Contains("[果园食品] 未订购或未授权"));
             Assert.False(ObjectGetter.GetService<IChargeService>().InWhiteList());
+            Assert.Equal("未订购", Renrafen.ToolBox.Tool.ToolServer.RenrafenData.LoginRENRAFEN("demo", "demo123"));
 
             File.Delete(Log.LogFile);
             string info = null;
@@ -218,7 +247,17 @@ namespace RenrafenToolBox.Tests
 
             ObjectGetter.GetPresenter<IStartPagePresenter>().InitialStartPageView();
             IStartPageView view = ObjectGetter.Container.Resolve<IStartPageView>();
-            Assert.Equal("http://127.0.0.1:17080/promotion.png", Field<PictureBox>(view, "picPromotion").ImageLocation);
+            PictureBox promotion = Field<PictureBox>(view, "picPromotion");
+            bool loaded = false;
+            promotion.LoadCompleted += delegate { loaded = true; };
+            Assert.Equal("http://127.0.0.1:17080/promotion.png", promotion.ImageLocation);
+            // the picture loads through the message loop; a load left running would hold up the test's end once the
+            // start page was made in an earlier test
+            for (int i = 0; i < 100 && !loaded; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
             Renrafen.ToolBox.Business.View.WaitOperateUCL.WaitOperateInfo tip = Field<Control>(view, "groupControl1").Controls.OfType<Renrafen.ToolBox.Business.View.WaitOperateUCL.WaitOperateInfo>().First();
             Assert.Equal(ObjectGetter.GetService<IStartPageService>().GetToolTips()[0].Tips, tip.Tips);
         }
@@ -252,6 +291,26 @@ namespace RenrafenToolBox.Tests
             });
             Assert.Equal(new[] { sort.Id }, Renrafen.ToolBox.Tool.ToolServer.ShopData.SelectShopSorts(90, new List<int>()));
             session.DeleteByKey(sort);
+        }
+
+        [Fact]
+        public void AMissingTableIsRepairedAfterTheActionThatReadsItFails()
+        {
+            HostTests.FreshInstall();
+            HostTests.CreateDbAndLogin();
+            Renrafen.ToolBox.Tool.ToolServer.UpgradeToolDb = ObjectGetter.Container.Resolve<Renrafen.ToolBox.Tool.IUpgradeToolDb>();
+            // the messages' table dropped, as with sqlite3 on the database file
+            new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).ExecuteNonQuery("DROP TABLE sys_msg");
+            IMsgService service = ObjectGetter.GetService<IMsgService>();
+            Exception failed = Record.Exception(() => service.GetHistotyMsg());
+
+            // the message loop hands the action's exception to the host's handler
+            string shown = null;
+            OnDialog<Form>(box => shown = box.GetType().Name == "MessageBoxForm" ? Field<string>(box, "msgbox_text") : box.Name);
+            typeof(Renrafen.ToolBox.Presenter.ExceptionPresenter).GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ObjectGetter.GetPresenter<IExceptionPresenter>(), new object[] { null, new ThreadExceptionEventArgs(failed) });
+            Assert.StartsWith("数据库结构不正确，系统已自动完成对数据库结构进行修复。", shown);
+            Assert.Empty(service.GetHistotyMsg());
         }
 
         [Fact]

@@ -16,6 +16,7 @@ using Renrafen.ToolBox.IService;
 using Renrafen.ToolBox.IView;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.View.FindToolViewUCL;
+using Renrafen.ToolBox.ViewEntity;
 using Xunit;
 
 namespace RenrafenToolBox.Tests
@@ -38,6 +39,14 @@ namespace RenrafenToolBox.Tests
             }
             HostTests.CreateDbAndLogin();
             ToolServer.UpgradeToolDb = ObjectGetter.Container.Resolve<IUpgradeToolDb>();
+            Sync();
+        }
+
+        /// <summary>
+        /// The base data and the tool catalogue synchronised from the stand-in server.
+        /// </summary>
+        internal static void Sync()
+        {
             ISysBaseDataService sync = ObjectGetter.GetService<ISysBaseDataService>();
             bool synced = false;
             sync.SysBaseDataProgressFinish += delegate(bool suc, string errMsg) { synced = true; };
@@ -96,6 +105,9 @@ namespace RenrafenToolBox.Tests
             IDownOrUpgradeToolPresenter download = ObjectGetter.GetPresenter<IDownOrUpgradeToolPresenter>();
             main.OpenTool("DDSPGL", null, null);
             Wait(() => !download.InDownloadOrUpgrade("DDSPGL"));
+            // the tool's database gets data of its own
+            Renrafen.DataUtil.Session toolDb = new Renrafen.DataUtil.Session(DbTypeEnum.SqlServerCe, "Data Source=" + toolDir + "DB/nsdata.sdf");
+            toolDb.ExecuteNonQuery("CREATE TABLE kept (id int)");
             // the stand-in's catalogue gets a newer version of the tool
             string catalogue = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/StandInServer/bin/Debug/net48/data/catalogue.json"));
             string served = File.ReadAllText(catalogue);
@@ -109,6 +121,7 @@ namespace RenrafenToolBox.Tests
                 System.Collections.Generic.IList<Renrafen.ApiClient.Upgrade.FileBean> files;
                 string startFile;
                 Assert.False(download.NeedDownloadOrUpgrade("DDSPGL", out files, out startFile));
+                Assert.Equal(0, toolDb.GetCount("select * from kept"));
             }
             finally
             {
@@ -278,6 +291,20 @@ namespace RenrafenToolBox.Tests
             Assert.True(File.Exists(startFile + ".ran"));
             Assert.Equal(1, asked);
             FindTools("");
+        }
+
+        [Fact]
+        public void EachPlatformOfTheToolFilterListsItsTools()
+        {
+            // the platforms as a new database gets them
+            HostTests.FreshInstall();
+            HostTests.CreateDbAndLogin();
+            Sync();
+            IFindToolService find = ObjectGetter.GetService<IFindToolService>();
+            Bean all;
+            Bean pdd = find.GetToolSysList(out all).Single(p => p.Name == "拼多多");
+            ConditionViewEntity platform = new ConditionViewEntity { ConditionType = ConditionTypeEnum.SysType, ConditionValue = pdd.Value };
+            Assert.Equal(6, find.FindToolNoPage(new List<ConditionViewEntity> { platform }, ToolSortTypeEnum.None).Count);
         }
 
         [Fact]

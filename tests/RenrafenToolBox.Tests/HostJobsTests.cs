@@ -365,16 +365,30 @@ namespace RenrafenToolBox.Tests
             IList<Sys_msg> got = null;
             getter.HaveGetMsg += delegate(IList<Sys_msg> msgList) { got = msgList; };
             getter.Start();
+            // the getter hands the messages over through the message loop
             for (int i = 0; i < 100 && got == null; i++)
             {
+                Application.DoEvents();
                 Thread.Sleep(200);
             }
             getter.Stop();
+            // the getter's round ends by clearing the reads it has handled; the read below comes after it
+            Thread.Sleep(1000);
             IMsgService service = ObjectGetter.GetService<IMsgService>();
             Sys_msg msg = service.GetLatestMsg().Concat(service.GetHistotyMsg()).First(m => m.Msg.Id == 1).Msg;
+            // the pop-up's link opens 消息 with the message selected: the list shows the titles, one read is recorded
+            string[] shown = null;
+            OnDialog<Renrafen.ToolBox.View.MsgView>(view =>
+            {
+                ListBox list = Field<ListBox>(view, "_lstMsg");
+                shown = list.Items.Cast<object>().Select(list.GetItemText).ToArray();
+            });
+            ObjectGetter.GetPresenter<IMsgRemindPresenter>().ShowMsg(new List<Sys_msg> { msg });
+            LinkLabel link = Field<FlowLayoutPanel>(ObjectGetter.Container.Resolve<IMsgRemindView>(), "_panel").Controls.OfType<LinkLabel>().Single();
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+            Assert.Contains("欢迎使用多多管家", shown);
+            Assert.Equal(1, new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).GetCount<Sys_msgRead>("msgid={0}", 1));
             IMsgPresenter presenter = ObjectGetter.GetPresenter<IMsgPresenter>();
-            presenter.OnReadMsg(msg);
-            Assert.Contains(service.GetHistotyMsg(), m => m.Msg.Id == 1);
             presenter.OnDelMsg(new List<Sys_msg> { msg });
             Assert.DoesNotContain(service.GetLatestMsg().Concat(service.GetHistotyMsg()), m => m.Msg.Id == 1);
         }

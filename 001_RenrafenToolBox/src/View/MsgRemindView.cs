@@ -46,7 +46,6 @@ namespace Renrafen.ToolBox.View
                 Sys_msg m = msg;
                 lnk.LinkClicked += delegate
                 {
-                    Presenter.OnReadMsg(m);
                     this.Hide();
                     Presenter.OnViewMsgDetail(m.Id.ToString());
                 };

@@ -199,6 +199,13 @@ namespace RenrafenToolBox.Tests
                     Application.DoEvents();
                 }
             }
+            // the run's browsers are disposed on this thread some seconds later: pumped until then, so that the disposer's
+            // timer does not hold thread-pool threads waiting for this thread through the tests that follow
+            System.Collections.IDictionary queued = (System.Collections.IDictionary)typeof(WebBrowserDisposer).GetField("dirWb", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            for (DateTime end = DateTime.Now.AddSeconds(20); queued.Count > 0 && DateTime.Now < end; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+            }
             return opened;
         }
 

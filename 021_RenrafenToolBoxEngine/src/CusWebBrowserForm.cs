@@ -390,8 +390,12 @@ namespace Renrafen.ToolBox.Engine
         public override void Refresh()
         {
             // This overrides Control.Refresh, so any call to the form's Refresh, including from
-            // picRefresh, reloads the page instead of repainting the form.
-            this.myWebBrowser.Refresh();
+            // picRefresh, reloads the page instead of repainting the form. Mono's Hide calls it too,
+            // also while the form closes, after the closing has released the browser.
+            if (this.myWebBrowser != null)
+            {
+                this.myWebBrowser.Refresh();
+            }
         }
 
         private void CusWebBrowserForm_SizeChanged(object sender, EventArgs e)

@@ -198,7 +198,7 @@ namespace RenrafenToolBox.Tests
         }
 
         // Acts on the next modal dialog of type T (or of the named type) once it shows (the caller then opens it).
-        static void OnDialog<T>(Action<T> act, string typeName = null) where T : Form
+        internal static void OnDialog<T>(Action<T> act, string typeName = null) where T : Form
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -248,7 +248,9 @@ namespace RenrafenToolBox.Tests
             {
                 string password = (string)platform["shops"].First(s => (string)s["user_name"] == name)["password"];
                 ShopViewEntity shop = new ShopViewEntity { Acount = name, ShopName = name, AuthCode = password, SysId = 26 };
-                ObjectGetter.GetPresenter<IShopTaobaoPresenter>().OnSave(shop);
+                Renrafen.ToolBox.IService.IShopTaobaoService service = ObjectGetter.GetService<Renrafen.ToolBox.IService.IShopTaobaoService>();
+                service.CheckShop(shop);
+                service.InserOrUpdateShop(shop);
             }
             return server;
         }

@@ -81,11 +81,15 @@ namespace RenrafenToolBox.Tests
         [Fact]
         public void AShopIsAddedWithThePlatformAccountShownOnTheStartPageAndDeleted()
         {
-            ShopViewEntity shop = new ShopViewEntity();
-            shop.Acount = shop.ShopName = "果园食品";
-            shop.AuthCode = "guoyuan123";
-            shop.SysId = 26;
-            ObjectGetter.GetPresenter<IShopTaobaoPresenter>().OnSave(shop);
+            OnDialog<Renrafen.ToolBox.View.ShopTaobaoView>(form =>
+            {
+                Field<TextBox>(form, "txtUserName").Text = "果园食品";
+                Field<TextBox>(form, "txtPassword").Text = "guoyuan123";
+                // the captcha's digits, as the user reads them off its picture
+                Field<TextBox>(form, "txbCode").Text = (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(AppConfig.CurrentDomainDirectory + "platform.json"))["captchas"].First.First;
+                Field<DevExpress.XtraEditors.SimpleButton>(form, "btnSave").PerformClick();
+            });
+            Assert.True(ObjectGetter.GetPresenter<IShopTaobaoPresenter>().AddShop());
 
             ShopViewEntity shown = StartPageShop("果园食品");
             Assert.Equal("PDDAccessToken=2C8D4E6F1A3B5970B2", shown.Remark);
@@ -211,8 +215,11 @@ namespace RenrafenToolBox.Tests
         [Fact]
         public void AShopStaysUnorderedAndOrderingOnlyOpensTheOrderPage()
         {
+            // saved as the shop form's presenter saves it (its OnSave closes the form, which only a shown form survives)
             ShopViewEntity shop = new ShopViewEntity { Acount = "果园食品", ShopName = "果园食品", AuthCode = "guoyuan123", SysId = 26 };
-            ObjectGetter.GetPresenter<IShopTaobaoPresenter>().OnSave(shop);
+            IShopTaobaoService shops = ObjectGetter.GetService<IShopTaobaoService>();
+            shops.CheckShop(shop);
+            shops.InserOrUpdateShop(shop);
             int shopId = StartPageShop("果园食品").ShopId;
             Assert.Contains(ObjectGetter.GetService<IStartPageService>().GetToolTips(), t => t.ToolCode == "EDITSHOP" && t.Tips.Contains("[果园食品] 未订购或未授权"));
             Assert.False(ObjectGetter.GetService<IChargeService>().InWhiteList());
@@ -306,7 +313,8 @@ namespace RenrafenToolBox.Tests
 
             // the message loop hands the action's exception to the host's handler
             string shown = null;
-            OnDialog<Form>(box => shown = box.GetType().Name == "MessageBoxForm" ? Field<string>(box, "msgbox_text") : box.Name);
+            // (the message box itself: forms other tests left open are shown too)
+            DDPMCXTests.OnDialog<Form>(box => { shown = Field<string>(box, "msgbox_text"); box.Close(); }, "MessageBoxForm");
             typeof(Renrafen.ToolBox.Presenter.ExceptionPresenter).GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(ObjectGetter.GetPresenter<IExceptionPresenter>(), new object[] { null, new ThreadExceptionEventArgs(failed) });
             Assert.StartsWith("数据库结构不正确，系统已自动完成对数据库结构进行修复。", shown);

@@ -324,14 +324,19 @@ namespace RenrafenToolBox.Tests
         /// </summary>
         private static Process Reinstall(Process program)
         {
-            foreach (string button in new[] { "重装", "OK" })
+            // 重装 is clicked until its prompt shows (a click as the list is built again can be lost), then OK until the
+            // program ends
+            string reinstall = new string(Encoding.UTF8.GetBytes("重装").Select(b => (char)b).ToArray());
+            for (int i = 0; i < 60 && Xdotool("search --onlyvisible --name ^OK$") == ""; i++)
             {
-                string name = new string(Encoding.UTF8.GetBytes(button).Select(b => (char)b).ToArray());
-                ProcessStartInfo click = new ProcessStartInfo("xdotool", "search --sync --onlyvisible --name ^" + name + "$ mousemove --window %1 5 5 click 1");
-                click.UseShellExecute = false;
-                Assert.True(Process.Start(click).WaitForExit(60000));
+                Xdotool("search --onlyvisible --name ^" + reinstall + "$ mousemove --window %1 5 5 click 1");
+                Thread.Sleep(1000);
             }
-            Assert.True(program.WaitForExit(30000));
+            for (int i = 0; i < 30 && !program.WaitForExit(1000); i++)
+            {
+                Xdotool("search --onlyvisible --name ^OK$ mousemove --window %1 5 5 click 1");
+            }
+            Assert.True(program.HasExited);
             string started = Directory.GetDirectories("/proc").Select(dir => dir + "/cmdline").First(cmdline =>
                 File.Exists(cmdline) && File.ReadAllText(cmdline).Contains(ProgramDir + "RenrafenToolBox.exe\0demo\0") && File.ReadAllText(cmdline).EndsWith("\0DDSXJ\0resetup\0"));
             return Process.GetProcessById(int.Parse(Path.GetFileName(Path.GetDirectoryName(started))));

@@ -290,18 +290,13 @@ namespace RenrafenToolBox.Tests
         }
 
         /// <summary>
-        /// Clicks the shown button of this text as a user would (xdotool): each control is a window named by its text.
+        /// Clicks the shown button of this text as a user would (xdotool): each control is a window named by its text
+        /// (Mono puts it in the window's WM_NAME as UTF-8 bytes, which xdotool's search reads as Latin-1).
         /// </summary>
         private static void Click(string text)
         {
-            foreach (string window in Xdotool("search --onlyvisible --name .").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                if (Xdotool("getwindowname " + window).Trim() == text)
-                {
-                    Xdotool("mousemove --window " + window + " 5 5 click 1");
-                    return;
-                }
-            }
+            string name = new string(Encoding.UTF8.GetBytes(text).Select(b => (char)b).ToArray());
+            Xdotool("search --onlyvisible --name ^" + name + "$ mousemove --window %1 5 5 click 1");
         }
 
         private static string Xdotool(string args)
@@ -319,22 +314,20 @@ namespace RenrafenToolBox.Tests
         }
 
         /// <summary>
-        /// 重装, then OK in its prompt, clicked through X with xdotool (Mono puts a control's text in its window's
-        /// WM_NAME as UTF-8 bytes, which xdotool reads as Latin-1); the program ends, the one it started runs on
+        /// 重装, then OK in its prompt, clicked through X; the program ends, the one it started runs on
         /// </summary>
         private static Process Reinstall(Process program)
         {
             // 重装 is clicked until its prompt shows (a click as the list is built again can be lost), then OK until the
             // program ends
-            string reinstall = new string(Encoding.UTF8.GetBytes("重装").Select(b => (char)b).ToArray());
             for (int i = 0; i < 60 && Xdotool("search --onlyvisible --name ^OK$") == ""; i++)
             {
-                Xdotool("search --onlyvisible --name ^" + reinstall + "$ mousemove --window %1 5 5 click 1");
+                Click("重装");
                 Thread.Sleep(1000);
             }
             for (int i = 0; i < 30 && !program.WaitForExit(1000); i++)
             {
-                Xdotool("search --onlyvisible --name ^OK$ mousemove --window %1 5 5 click 1");
+                Click("OK");
             }
             Assert.True(program.HasExited);
             string started = Directory.GetDirectories("/proc").Select(dir => dir + "/cmdline").First(cmdline =>

@@ -400,5 +400,33 @@ namespace RenrafenToolBox.Tests
             presenter.OnDelMsg(new List<Sys_msg> { msg });
             Assert.DoesNotContain(service.GetLatestMsg().Concat(service.GetHistotyMsg()), m => m.Msg.Id == 1);
         }
+
+        [Fact]
+        public void DeletingSelectedMessagesRemovesJustThoseAndRecordsNoRead()
+        {
+            Renrafen.DataUtil.Session session = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+            session.ExecuteNonQuery("DELETE FROM sys_msg");
+            session.ExecuteNonQuery("DELETE FROM sys_msgRead");
+            for (int id = 101; id <= 105; id++)
+            {
+                session.InsertOrUpdateByKey(new Sys_msg { Id = id, Title = "消息" + id, Content = "", Receiver = CurrentLoginUser.UserName, Crtdate = DateTime.Now.AddMinutes(-id) });
+            }
+            // 消息 opens with 101; the user selects 102 and 104 alone and deletes them
+            int[] left = null;
+            OnDialog<Renrafen.ToolBox.View.MsgView>(view =>
+            {
+                ListBox list = Field<ListBox>(view, "_lstMsg");
+                list.ClearSelected();
+                list.SetSelected(1, true);
+                list.SetSelected(3, true);
+                session.ExecuteNonQuery("DELETE FROM sys_msgRead");
+                view.Controls.OfType<Button>().First(b => b.Text == "删除").PerformClick();
+                left = list.Items.Cast<MsgViewEntity>().Select(m => m.Msg.Id).ToArray();
+            });
+            ObjectGetter.GetPresenter<IMsgPresenter>().Start("101");
+            Assert.Equal(new[] { 101, 103, 105 }, left);
+            Assert.Equal(new[] { 101, 103, 105 }, session.GetAllEntity<Sys_msg>().Select(m => m.Id).OrderBy(i => i).ToArray());
+            Assert.Equal(0, session.GetCount<Sys_msgRead>("1=1"));
+        }
     }
 }

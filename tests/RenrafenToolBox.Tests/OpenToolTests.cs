@@ -173,6 +173,24 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void TwoToolsDetailTabsEachShowTheirOwnTool()
+        {
+            IMainView mainView = ObjectGetter.Container.Resolve<IMainView>();
+            string[] codes = { "DDKTTX", "DDSXJ" };
+            foreach (string code in codes)
+            {
+                ObjectGetter.GetPresenter<IMainPresenter>().OpenTool("Tool_ViewTool", "查看工具", new string[] { code });
+            }
+            foreach (string code in codes)
+            {
+                Renrafen.ToolBox.DbEntity.Tool_productsInfo tool = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).GetFristEntityByWhere<Renrafen.ToolBox.DbEntity.Tool_productsInfo>("code={0}", code);
+                Assert.Contains(Find<Control>(mainView.GetToolView("Tool_ViewTool", code)), c => c.Text.Contains("版本：" + tool.Newver) && c.Text.Contains(tool.Summary));
+                Assert.Contains(Find<Control>(mainView.GetToolView("Tool_ViewTool", code)), c => c.Text == tool.Name);
+                mainView.CloseToolView("Tool_ViewTool", code);
+            }
+        }
+
+        [Fact]
         public void TheFindToolTabListsTheCatalogueAndFiltersItByKeyword()
         {
             IMainView mainView = ObjectGetter.Container.Resolve<IMainView>();

@@ -44,7 +44,7 @@ namespace Renrafen.ToolBox.Register {
 
             builder.RegisterType<SelectPrdSortPresenter>().As<IPre.ISelectPrdSortPresenter>().SingleInstance();
             builder.RegisterType<SelectShopSortsPresenter>().As<IPre.ISelectShopSortsPresenter>().SingleInstance();
-            builder.RegisterType<ViewToolPresenter>().As<IPre.IViewToolPresenter>().SingleInstance();
+            builder.RegisterType<ViewToolPresenter>().As<IPre.IViewToolPresenter>();
             builder.RegisterType<FindToolPresenter>().As<IPre.IFindToolPresenter>().SingleInstance();
             builder.RegisterType<ExitAppPresenter>().As<IPre.IExitAppPresenter>().SingleInstance();
             builder.RegisterType<SetPresenter>().As<IPre.ISetPresenter>().SingleInstance();

@@ -30,7 +30,7 @@ namespace Renrafen.ToolBox.Register {
             builder.RegisterType<ShopSelectSysView>().As<IShopSelectSysView>().SingleInstance();
             builder.RegisterType<SelectStartupFileView>().As<ISelectStartupFileView>().SingleInstance();
             builder.RegisterType<ToolBaseDataView>().As<IToolBaseDataView>().SingleInstance();
-            builder.RegisterType<ViewToolView>().As<IViewToolView>().SingleInstance();
+            builder.RegisterType<ViewToolView>().As<IViewToolView>();
             builder.RegisterType<FindToolView>().As<IFindToolView>().SingleInstance();
             builder.RegisterType<Renrafen.ToolBox.Business.View.Shop.ShopAlibabaView>().As<Renrafen.ToolBox.Business.IView.Shop.IShopAlibabaView>().SingleInstance();
         }

@@ -41,12 +41,17 @@ namespace Renrafen.ToolBox.View
             btnDel.SetBounds(5, 330, 75, 25);
             btnDel.Click += delegate
             {
+                List<MsgViewEntity> selected = new List<MsgViewEntity>();
                 List<Sys_msg> msgList = new List<Sys_msg>();
                 foreach (MsgViewEntity msg in _lstMsg.SelectedItems)
+                {
+                    selected.Add(msg);
                     msgList.Add(msg.Msg);
+                }
                 Presenter.OnDelMsg(msgList);
-                while (_lstMsg.SelectedItems.Count > 0)
-                    _lstMsg.Items.Remove(_lstMsg.SelectedItems[0]);
+                _lstMsg.ClearSelected();
+                foreach (MsgViewEntity msg in selected)
+                    _lstMsg.Items.Remove(msg);
                 _txtContent.Text = "";
             };
             this.Controls.AddRange(new Control[] { _lstMsg, _txtContent, btnDel });

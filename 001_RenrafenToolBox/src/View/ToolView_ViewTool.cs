@@ -30,8 +30,6 @@ namespace Renrafen.ToolBox.View
         public override void CloseTool(bool beforeAppExit, out bool cancelClose, params string[] parms)
         {
             _toolPresenter.OnCloseTool(out cancelClose);
-            //查看工具界面是单例，关闭工具页时移出，不随工具页释放
-            this.Controls.Clear();
         }
     }
 }

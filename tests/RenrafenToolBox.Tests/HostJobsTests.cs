@@ -213,6 +213,52 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void TheMainWindowShownAgainFromTheTrayOpensTheSettingsFromItsTopRightPanel()
+        {
+            // the main presenter takes the window's closing
+            ObjectGetter.GetPresenter<IMainPresenter>();
+            Form main = (Form)ObjectGetter.Container.Resolve<IMainView>();
+            ((IMainView)main).Initial("1.02.12", "1.02", null, null, 0);
+            main.Show();
+            ISetService setService = ObjectGetter.GetService<ISetService>();
+            setService.SelectOpeWhenExit = 1;
+            setService.NoRemindNextTimeWhenExit = true;
+            try
+            {
+                // closed to the tray, then 显示主界面 in the tray's menu
+                main.Close();
+                typeof(Renrafen.ToolBox.View.MainView).GetMethod("tsMenuOpen_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+                // 设置 and its menu's 系统设置 clicked where they are seen, through X
+                bool opened = false;
+                OnDialog<Renrafen.ToolBox.View.SetView>(view => opened = true);
+                Control set = Field<Control>(main, "ddButtonSet");
+                ClickOnScreen(set.PointToScreen(new System.Drawing.Point(set.Width / 2, set.Height / 2)));
+                ContextMenuStrip menu = Field<ContextMenuStrip>(Field<object>(main, "popupMenuForSet"), "_menu");
+                ToolStripItem item = menu.Items.Cast<ToolStripItem>().First(i => i.Text == "系统设置");
+                ClickOnScreen(menu.PointToScreen(new System.Drawing.Point(item.Bounds.X + 10, item.Bounds.Y + item.Height / 2)));
+                Assert.True(opened);
+            }
+            finally
+            {
+                setService.NoRemindNextTimeWhenExit = false;
+                main.Hide();
+            }
+        }
+
+        /// <summary>
+        /// A click at this point of the screen as a user's (xdotool), while this thread's windows take it
+        /// </summary>
+        private static void ClickOnScreen(System.Drawing.Point point)
+        {
+            Process xdotool = Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1");
+            for (int i = 0; i < 20 || !xdotool.HasExited; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        [Fact]
         public void AShopStaysUnorderedAndOrderingOnlyOpensTheOrderPage()
         {
             // saved as the shop form's presenter saves it (its OnSave closes the form, which only a shown form survives)

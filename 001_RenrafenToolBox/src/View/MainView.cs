@@ -432,6 +432,8 @@ namespace Renrafen.ToolBox.View
             if (visible)
             {
                 this.ShowInTaskbar = true;
+                //Mono重建窗口时按控件顺序叠放子窗口，右上角面板会被工具栏盖住
+                panelSmallTool.BringToFront();
                 WindowsApi.ShowWinow(this.Handle, WindowsApi.ShowWindowFlags.SW_SHOW);
             }
             else

@@ -15,11 +15,6 @@ using Newtonsoft.Json.Linq;
 
 namespace CefSharp
 {
-    public class FrameLoadEndEventArgs : EventArgs
-    {
-        public string Url { get; set; }
-    }
-
     public class JavascriptMessageReceivedEventArgs : EventArgs
     {
         public object Message { get; set; }
@@ -56,8 +51,6 @@ namespace CefSharp.WinForms
         }
 
         public string Address { get; private set; }
-
-        public event EventHandler<FrameLoadEndEventArgs> FrameLoadEnd;
 
         public event EventHandler<JavascriptMessageReceivedEventArgs> JavascriptMessageReceived;
 
@@ -174,7 +167,6 @@ namespace CefSharp.WinForms
                 // a signed-in shop's login page goes on to the back office
                 _loaded = Address = IndexUrl;
             }
-            FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs { Url = Address });
             if (shop != null)
             {
                 JObject data = JObject.Parse(File.ReadAllText(DataFile));

@@ -16,7 +16,6 @@ namespace DevExpress.XtraEditors
 
     public class XtraForm : Form
     {
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
     }
 
     public class XtraUserControl : UserControl

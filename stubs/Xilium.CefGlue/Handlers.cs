@@ -43,11 +43,6 @@ namespace Xilium.CefGlue
         {
             return OnPreKeyEvent(browser, keyEvent, os_event, out isKeyboardShortcut);
         }
-
-        public bool CallOnKeyEvent(CefBrowser browser, CefKeyEvent keyEvent, IntPtr osEvent)
-        {
-            return OnKeyEvent(browser, keyEvent, osEvent);
-        }
     }
 
     public abstract class CefDownloadHandler
@@ -63,11 +58,6 @@ namespace Xilium.CefGlue
         public void CallOnBeforeDownload(CefBrowser browser, CefDownloadItem downloadItem, string suggestedName, CefBeforeDownloadCallback callback)
         {
             OnBeforeDownload(browser, downloadItem, suggestedName, callback);
-        }
-
-        public void CallOnDownloadUpdated(CefBrowser browser, CefDownloadItem downloadItem, CefDownloadItemCallback callback)
-        {
-            OnDownloadUpdated(browser, downloadItem, callback);
         }
     }
 

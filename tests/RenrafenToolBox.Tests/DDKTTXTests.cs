@@ -208,6 +208,16 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void AGoodsRowsNameLinkHandsOnTheGoodsPage()
+        {
+            GroupItemView item = AddItem("3100101");
+            // no browser here: UrlUtil logs the address it was handed
+            File.Delete(Log.LogFile);
+            Call(item, "linkName_LinkClicked", Field<LinkLabel>(item, "linkName"), null);
+            Assert.Contains("打开地址失败:http://mobile.yangkeduo.com/goods.html?goods_id=3100101", File.ReadAllText(Log.LogFile));
+        }
+
+        [Fact]
         public void SettingsAreKeptAfterReopening()
         {
             SysSetView set = new SysSetView();

@@ -85,9 +85,7 @@ namespace RenrafenToolBox.Tests
             {
                 Field<TextBox>(form, "txtUserName").Text = "果园食品";
                 Field<TextBox>(form, "txtPassword").Text = "guoyuan123";
-                // the captcha's digits, as the user reads them off its picture
-                Field<TextBox>(form, "txbCode").Text = (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(AppConfig.CurrentDomainDirectory + "platform.json"))["captchas"].First.First;
-                Field<DevExpress.XtraEditors.SimpleButton>(form, "btnSave").PerformClick();
+                SaveWithTheCaptcha(form);
             });
             Assert.True(ObjectGetter.GetPresenter<IShopTaobaoPresenter>().AddShop());
 
@@ -96,6 +94,33 @@ namespace RenrafenToolBox.Tests
             Assert.Equal(100002, Renrafen.ToolBox.Tool.ToolServer.ShopData.GetShopById(shown.ShopId).UserId);
             ObjectGetter.GetPresenter<IShopSetPresenter>().OnDelShop(shown.ShopId);
             Assert.Null(StartPageShop("果园食品"));
+        }
+
+        /// <summary>
+        /// 保存 in the shop form, with the captcha's digits as the user reads them off its picture
+        /// </summary>
+        private static void SaveWithTheCaptcha(Form form)
+        {
+            Field<TextBox>(form, "txbCode").Text = (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(AppConfig.CurrentDomainDirectory + "platform.json"))["captchas"].First.First;
+            Field<DevExpress.XtraEditors.SimpleButton>(form, "btnSave").PerformClick();
+        }
+
+        [Fact]
+        public void AShopsNewPasswordIsSavedFromTheShopSettingsTab()
+        {
+            // saved before the shop's password changed on the platform
+            ObjectGetter.GetService<IShopTaobaoService>().InserOrUpdateShop(new ShopViewEntity { Acount = "果园食品", ShopName = "果园食品", AuthCode = "guoyuan000", SysId = 26 });
+            int shopId = StartPageShop("果园食品").ShopId;
+            OnDialog<Renrafen.ToolBox.View.ShopTaobaoView>(form =>
+            {
+                Field<TextBox>(form, "txtPassword").Text = "guoyuan123";
+                SaveWithTheCaptcha(form);
+            });
+            // 修改 in 店铺配置
+            ObjectGetter.GetPresenter<IShopSetPresenter>().OnViewShop(shopId);
+            Sys_shop saved = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).GetEntityByKey<Sys_shop>(shopId);
+            ObjectGetter.GetPresenter<IShopSetPresenter>().OnDelShop(shopId);
+            Assert.Equal("guoyuan123", RijndaelCrypt.DecryptTo(saved.Authcode));
         }
 
         [Fact]

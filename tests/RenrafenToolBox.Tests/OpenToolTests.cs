@@ -184,8 +184,9 @@ namespace RenrafenToolBox.Tests
             foreach (string code in codes)
             {
                 Renrafen.ToolBox.DbEntity.Tool_productsInfo tool = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).GetFristEntityByWhere<Renrafen.ToolBox.DbEntity.Tool_productsInfo>("code={0}", code);
-                Assert.Contains(Find<Control>(mainView.GetToolView("Tool_ViewTool", code)), c => c.Text.Contains("版本：" + tool.Newver) && c.Text.Contains(tool.Summary));
-                Assert.Contains(Find<Control>(mainView.GetToolView("Tool_ViewTool", code)), c => c.Text == tool.Name);
+                IList<Control> shown = Find<Control>(mainView.GetToolView("Tool_ViewTool", code));
+                Assert.Contains(shown, c => c.Text.Contains("版本：" + tool.Newver) && c.Text.Contains(tool.Summary));
+                Assert.Contains(shown, c => c.Text == tool.Name);
                 mainView.CloseToolView("Tool_ViewTool", code);
             }
         }

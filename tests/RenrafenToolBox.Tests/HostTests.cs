@@ -295,8 +295,12 @@ namespace RenrafenToolBox.Tests
         /// </summary>
         private static void Click(string text)
         {
-            string name = new string(Encoding.UTF8.GetBytes(text).Select(b => (char)b).ToArray());
-            Xdotool("search --onlyvisible --name ^" + name + "$ mousemove --window %1 5 5 click 1");
+            Xdotool(Search(text) + " mousemove --window %1 5 5 click 1");
+        }
+
+        private static string Search(string text)
+        {
+            return "search --onlyvisible --name ^" + new string(Encoding.UTF8.GetBytes(text).Select(b => (char)b).ToArray()) + "$";
         }
 
         private static string Xdotool(string args)
@@ -318,18 +322,21 @@ namespace RenrafenToolBox.Tests
         /// </summary>
         private static Process Reinstall(Process program)
         {
-            // 重装 is clicked until its prompt shows (a click as the list is built again can be lost), then OK until the
-            // program ends
-            for (int i = 0; i < 60 && Xdotool("search --onlyvisible --name ^OK$") == ""; i++)
+            // 重装 is clicked until its prompt (重装提示) shows (a click as the list is built again can be lost), then the
+            // prompt's OK until the program ends: the prompt is raised over any other window, so that its OK is the last found
+            string prompt = Search("重装提示");
+            for (int i = 0; i < 60 && Xdotool(prompt) == ""; i++)
             {
                 Click("重装");
                 Thread.Sleep(1000);
             }
+            Assert.True(Xdotool(prompt) != "", "重装 shows no prompt");
             for (int i = 0; i < 30 && !program.WaitForExit(1000); i++)
             {
-                Click("OK");
+                Xdotool(prompt + " windowraise %1");
+                Xdotool("mousemove --window " + Xdotool(Search("OK")).Trim().Split('\n').Last() + " 5 5 click 1");
             }
-            Assert.True(program.HasExited);
+            Assert.True(program.HasExited, "OK in 重装's prompt does not end the program");
             string started = Directory.GetDirectories("/proc").Select(dir => dir + "/cmdline").First(cmdline =>
                 File.Exists(cmdline) && File.ReadAllText(cmdline).Contains(ProgramDir + "RenrafenToolBox.exe\0demo\0") && File.ReadAllText(cmdline).EndsWith("\0DDSXJ\0resetup\0"));
             return Process.GetProcessById(int.Parse(Path.GetFileName(Path.GetDirectoryName(started))));

@@ -181,9 +181,10 @@ namespace RenrafenToolBox.Tests
             {
                 ObjectGetter.GetPresenter<IMainPresenter>().OpenTool("Tool_ViewTool", "查看工具", new string[] { code });
             }
+            Renrafen.DataUtil.Session session = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
             foreach (string code in codes)
             {
-                Renrafen.ToolBox.DbEntity.Tool_productsInfo tool = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn).GetFristEntityByWhere<Renrafen.ToolBox.DbEntity.Tool_productsInfo>("code={0}", code);
+                Renrafen.ToolBox.DbEntity.Tool_productsInfo tool = session.GetFristEntityByWhere<Renrafen.ToolBox.DbEntity.Tool_productsInfo>("code={0}", code);
                 IList<Control> shown = Find<Control>(mainView.GetToolView("Tool_ViewTool", code));
                 Assert.Contains(shown, c => c.Text.Contains("版本：" + tool.Newver) && c.Text.Contains(tool.Summary));
                 Assert.Contains(shown, c => c.Text == tool.Name);

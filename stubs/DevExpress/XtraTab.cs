@@ -56,6 +56,12 @@ namespace DevExpress.XtraTab
 
         public void Remove(XtraTabPage page)
         {
+            // the page after a removed selected page is selected first: Mono's TabControl would leave it selected but hidden
+            int index = _owner.BaseTabPages.IndexOf(page);
+            if (_owner.SelectedTab == page && index + 1 < _owner.BaseTabPages.Count)
+            {
+                _owner.SelectedIndex = index + 1;
+            }
             _pages.Remove(page);
             page.TabControl = null;
             _owner.BaseTabPages.Remove(page);

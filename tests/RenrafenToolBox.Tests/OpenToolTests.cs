@@ -222,6 +222,33 @@ namespace RenrafenToolBox.Tests
             }
         }
 
+        [Fact]
+        public void ClosingTheSelectedMiddleTabShowsTheTabAfterIt()
+        {
+            Form shownMain = (Form)ObjectGetter.Container.Resolve<IMainView>();
+            IMainView mainView = (IMainView)shownMain;
+            IMainPresenter main = ObjectGetter.GetPresenter<IMainPresenter>();
+            shownMain.Show();
+            try
+            {
+                main.OpenTool("Tool_FindTool", "工具中心", null);
+                main.OpenTool("Tool_ViewTool", "查看工具", new string[] { "DDKTTX" });
+                main.OpenTool("Tool_ViewTool", "查看工具", new string[] { "DDSXJ" });
+                mainView.DisplayPage("Tool_ViewTool", "DDKTTX");
+                mainView.CloseToolView("Tool_ViewTool", "DDKTTX");
+
+                Control after = mainView.GetToolView("Tool_ViewTool", "DDSXJ");
+                Assert.Same(after.Parent, HostJobsTests.Field<DevExpress.XtraTab.XtraTabControl>(shownMain, "xtraTabCtl").SelectedTabPage);
+                Assert.True(after.Visible);
+            }
+            finally
+            {
+                mainView.CloseToolView("Tool_ViewTool", "DDSXJ");
+                mainView.CloseToolView("Tool_FindTool");
+                shownMain.Hide();
+            }
+        }
+
         /// <summary>
         /// 工具中心 with only the tools that match the keyword (all of them for "")
         /// </summary>

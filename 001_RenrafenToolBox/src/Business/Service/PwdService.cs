@@ -40,7 +40,8 @@ namespace Renrafen.ToolBox.Business.Service
             Sys_user user = _dao.GetLastLoginUser();
             if (user == null)
             {
-                user = new Sys_user();
+                msg = "未找到当前登录用户";
+                return false;
             }
             else
             {

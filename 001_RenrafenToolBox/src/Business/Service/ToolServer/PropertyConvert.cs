@@ -188,7 +188,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                 if (otherProParentId > 0)
                 {
                     otherPropRows = otherSortPropDt.Select("parentid=" + otherProParentId +
-                         " and parentPropertyValue='" + otherProParentValue + "'");
+                         " and parentPropertyValue='" + DataUtil.DbUtil.OerateSpecialChar(otherProParentValue) + "'");
                 }
                 else
                 {
@@ -278,7 +278,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
             {
                 //先从父类中找匹配参数//目前的设计还是假设一个属性不会超过2层
                 otherPropRows = otherSortPropDt.Select("parentid=" + otherProParentId +
-                    " and parentPropertyValue='" + otherProParentValue + "'");
+                    " and parentPropertyValue='" + DataUtil.DbUtil.OerateSpecialChar(otherProParentValue) + "'");
                 if (otherPropRows.Length > 0)
                 {
                     matchProList = ConvertPropertyToOtherSortByProName(null, curPropertyName, proValueList,

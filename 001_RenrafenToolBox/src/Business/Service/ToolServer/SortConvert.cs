@@ -187,7 +187,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                                                       .Replace("女", "")
                                                       .Replace("童", "");
                         tmpStr = tmpStr.TrimEnd('子');
-                        if (tmpStr.IndexOf(curSortName, StringComparison.OrdinalIgnoreCase) >= 0 || curSortName.IndexOf(tmpStr) >= 0)
+                        if (!string.IsNullOrEmpty(curSortName) && !string.IsNullOrEmpty(tmpStr) && (tmpStr.IndexOf(curSortName, StringComparison.OrdinalIgnoreCase) >= 0 || curSortName.IndexOf(tmpStr) >= 0))
                         {
                             curMatchSortList.Add(childSortList[i]);
                         }
@@ -339,6 +339,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                     {
                         return parentSort;
                     }
+                    Sys_sysSort prevSort = parentSort;
                     //完全相同
                     for (int j = 0; j < childSortList.Count; j++)
                     {
@@ -360,7 +361,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                         }
                     }
                     //分割名称相似的
-                    if (parentSort == null)
+                    if (parentSort == prevSort)
                     {
                         for (int j = 0; j < childSortList.Count; j++)
                         {

@@ -212,7 +212,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
             foreach(KeyValuePair<Sys_sysSort,string> item in _dicLastSysSortOfConvertByItemName)
             {
                 tmpSort = item.Key;
-                if(tmpSort!=null && tmpSort.Name==curSortName && tmpSort.Sysid==sysId)
+                if(tmpSort!=null && item.Value==curSortName && tmpSort.Sysid==sysId)
                 {
                     return tmpSort;
                 }
@@ -939,6 +939,7 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
                 {
                     if (!string.IsNullOrEmpty(tmpAry[j]))
                     {
+                        tmpRetTime = 1;
                         if (dicWordToTimes.ContainsKey(tmpAry[j]))
                         {
                             tmpRetTime = dicWordToTimes[tmpAry[j]];

@@ -68,7 +68,7 @@ namespace Renrafen.ToolBox.Business.View.SetUcl
             this.Controls.Add(this.labelControl1);
             this.Controls.Add(this.chkKeepHighQuality);
             this.Name = "PicSetUcl";
-            this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+            this.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.Size = new System.Drawing.Size(260, 285);
             ((System.ComponentModel.ISupportInitialize)(this.chkKeepHighQuality.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.chkSaveInOneDirectory.Properties)).EndInit();

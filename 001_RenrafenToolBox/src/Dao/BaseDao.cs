@@ -179,7 +179,7 @@ namespace Renrafen.ToolBox.Dao
         {
             Session session = Session;
             string loginUsername = CurrentLoginUser.UserName;
-            Sys_userConfig config = session.GetFristEntityByWhere<Sys_userConfig>("sectionGroup={0} and sectionName={1} and configKey={2}", sectionGroup, section, configKey);
+            Sys_userConfig config = session.GetFristEntityByWhere<Sys_userConfig>("sectionGroup={0} and sectionName={1} and configKey={2} and sszgUsername={3}", sectionGroup, section, configKey, loginUsername);
             if (config == null)
             {
                 config = new Sys_userConfig();
@@ -203,7 +203,7 @@ namespace Renrafen.ToolBox.Dao
                 return;
             Session session = Session;
             string loginUsername = CurrentLoginUser.UserName;
-            Sys_userConfig config = session.GetFristEntityByWhere<Sys_userConfig>("sectionGroup={0} and sectionName={1} and configKey={2}", sectionGroup, section, configKey);
+            Sys_userConfig config = session.GetFristEntityByWhere<Sys_userConfig>("sectionGroup={0} and sectionName={1} and configKey={2} and sszgUsername={3}", sectionGroup, section, configKey, loginUsername);
             if (config == null)
             {
                 config = new Sys_userConfig();

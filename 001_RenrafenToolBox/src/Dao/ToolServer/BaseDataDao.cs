@@ -104,7 +104,7 @@ namespace Renrafen.ToolBox.Dao.ToolServer
                     inner join sys_enumitemRel r1 on r1.sysEnumItemId=e.id and r1.del=0
                     inner join sys_enumitemRel r2 on r1.enumItemId=r2.enumItemId and r2.del=0
                     inner join sys_sysEnumItem e1 on r2.sysEnumItemId=e1.id and e1.del=0
-                    where e.sysid={0} and e1.enumTypeCode={1} and e1.[value]={2} and e1.sysId={3}";
+                    where e.sysid={0} and e.del=0 and e1.enumTypeCode={1} and e1.[value]={2} and e1.sysId={3}";
             DataTable dt = Session.GetDataTable(sql, otherSysId,enumCode, enumItemValue, sysId);
             return Sys_sysEnumItem.TransDataTableToEntityList(dt);
         }
@@ -383,7 +383,7 @@ namespace Renrafen.ToolBox.Dao.ToolServer
                         inner join sys_addressRel r1 on r1.sysAddrId=a.id and r1.del=0
                         inner join sys_addressRel r2 on r1.addrId=r2.addrId and r2.del=0
                         inner join sys_sysAddress a1 on a1.id=r2.sysAddrId and a1.del=0
-                        where a1.sysid={0} and a1.addrCode={1} and a.sysid={2} and a1.levels={3} and a.levels={4}";
+                        where a1.sysid={0} and a1.addrCode={1} and a.sysid={2} and a1.levels={3} and a.levels={4} and a.del=0";
             DataTable dt = Session.GetDataTable(sql, sysId,addressCode,otherSysId,levels,levels);
             IList<Sys_sysAddress> list= Sys_sysAddress.TransDataTableToEntityList(dt);
             if (list.Count > 0)
@@ -467,8 +467,8 @@ namespace Renrafen.ToolBox.Dao.ToolServer
         public Sys_sysShipCompany ConvertShipCompanyBySysId(int shipCompanyId, int sysId)
         {
             string sql = @"select s.* from sys_sysShipCompany s
-                            inner join sys_shipCompanyRel r on s.id=r.sysShipCompanyId
-                            where r.shipCompanyId={0} and s.sysId={1}";
+                            inner join sys_shipCompanyRel r on s.id=r.sysShipCompanyId and r.del=0
+                            where r.shipCompanyId={0} and s.sysId={1} and s.del=0";
             DataTable dt = Session.GetDataTable(sql, shipCompanyId, sysId);
             IList<Sys_sysShipCompany> list = Sys_sysShipCompany.TransDataTableToEntityList(dt);
             if (list.Count <= 0)

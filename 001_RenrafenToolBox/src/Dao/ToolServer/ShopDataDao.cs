@@ -255,7 +255,9 @@ namespace Renrafen.ToolBox.Dao.ToolServer
                 {
                     addSort = sysSortDic[userSortList[i].SortKey];
                     if (addSort.Del == 0)
-                    {//不需要更新 直接跳过
+                    {//仅刷新修改时间
+                        addSort.Modifytime = DateTime.Now;
+                        session.UpdateByKey<Sys_sysSort>(addSort);
                         continue;
                     }
                     addSort.Del = 0;

@@ -21,6 +21,7 @@ namespace Renrafen.ToolBox.Service
         private static Dictionary<string,IList<FileBean>> _waitDownOrUpdateToolFiles = new Dictionary<string, IList<FileBean>>();
         private static Dictionary<string, DownOrUpgradeTool> _inDownOrUpdateTool = new Dictionary<string, DownOrUpgradeTool>();
         private static bool _run = false;
+        private static readonly object _lock = new object();
         private IDownOrUpgradeToolDao _downOrUpgradeToolDao = null;
 
         public DownOrUpgradeToolService(IDownOrUpgradeToolDao downOrUpgradeToolDao)
@@ -203,7 +204,7 @@ namespace Renrafen.ToolBox.Service
             try
             {
                 //文件流
-                FS = new FileStream(fileName, FileMode.Open);
+                FS = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 //用一个字节数组来存储文件（length是文件流的总字节数）
                 int length = (int)FS.Length;
                 Buffer = new byte[length];
@@ -297,16 +298,19 @@ namespace Renrafen.ToolBox.Service
             {
                 return;
             }
-            _waitDownOrUpdateTool[toolCode] = toolName;
-
-            _waitDownOrUpdateToolFiles[toolCode] = files;
-
-            if (!_run)
+            lock (_lock)
             {
-                _run = true;
-                Thread th = new Thread(DownOrUpdate);
-                th.IsBackground = true;
-                th.Start();
+                _waitDownOrUpdateTool[toolCode] = toolName;
+
+                _waitDownOrUpdateToolFiles[toolCode] = files;
+
+                if (!_run)
+                {
+                    _run = true;
+                    Thread th = new Thread(DownOrUpdate);
+                    th.IsBackground = true;
+                    th.Start();
+                }
             }
         }
 
@@ -326,22 +330,28 @@ namespace Renrafen.ToolBox.Service
                     if (_inDownOrUpdateTool.Count < 2 && _waitDownOrUpdateTool.Count > 0)
                     {
                         #region
-                        string[] keys = new string[_waitDownOrUpdateTool.Count];
-                        _waitDownOrUpdateTool.Keys.CopyTo(keys, 0);
-                        string toolcode = keys[0];
-                        string toolName = _waitDownOrUpdateTool[toolcode];
+                        string toolcode;
+                        string toolName;
+                        IList<FileBean> files = null;
+                        lock (_lock)
+                        {
+                            string[] keys = new string[_waitDownOrUpdateTool.Count];
+                            _waitDownOrUpdateTool.Keys.CopyTo(keys, 0);
+                            toolcode = keys[0];
+                            toolName = _waitDownOrUpdateTool[toolcode];
+
+                            if (_waitDownOrUpdateToolFiles.ContainsKey(toolcode))
+                            {
+                                files = _waitDownOrUpdateToolFiles[toolcode];
+                            }
+                            _waitDownOrUpdateTool.Remove(toolcode);
+                            if (_waitDownOrUpdateToolFiles.ContainsKey(toolcode))
+                            {
+                                _waitDownOrUpdateToolFiles.Remove(toolcode);
+                            }
+                        }
 
                         DownOrUpgradeTool loadTool = new DownOrUpgradeTool(_downOrUpgradeToolDao);
-                        IList<FileBean> files = null;
-                        if (_waitDownOrUpdateToolFiles.ContainsKey(toolcode))
-                        {
-                            files = _waitDownOrUpdateToolFiles[toolcode];
-                        }
-                        _waitDownOrUpdateTool.Remove(toolcode);
-                        if (_waitDownOrUpdateToolFiles.ContainsKey(toolcode))
-                        {
-                            _waitDownOrUpdateToolFiles.Remove(toolcode);
-                        }
 
                         _inDownOrUpdateTool[toolcode] = loadTool;
                         loadTool.Start(toolcode, toolName, files);
@@ -378,7 +388,12 @@ namespace Renrafen.ToolBox.Service
                             }
                         }
                     }
-                    foreach (KeyValuePair<string, string> pair in _waitDownOrUpdateTool)
+                    List<KeyValuePair<string, string>> waiting;
+                    lock (_lock)
+                    {
+                        waiting = new List<KeyValuePair<string, string>>(_waitDownOrUpdateTool);
+                    }
+                    foreach (KeyValuePair<string, string> pair in waiting)
                     {
                         FireDownOrUpgradeProgressChangedSafe(pair.Key, 100, 0, "等待下载并升级[" + pair.Value + "]，请稍候......", "");
                     }
@@ -391,7 +406,17 @@ namespace Renrafen.ToolBox.Service
             }
             finally
             {
-                _run = false;
+                lock (_lock)
+                {
+                    _run = false;
+                    if (_waitDownOrUpdateTool.Count > 0)
+                    {
+                        _run = true;
+                        Thread th = new Thread(DownOrUpdate);
+                        th.IsBackground = true;
+                        th.Start();
+                    }
+                }
                 Thread.CurrentThread.Abort();
             }
         }

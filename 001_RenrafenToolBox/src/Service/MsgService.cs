@@ -121,7 +121,7 @@ namespace Renrafen.ToolBox.Service
                             </tr>
                             <tr>
                                 <td  style=""width:5px""></td>
-                                <td width=""100%"">&nbsp;&nbsp;" + msg.Content + @"</td>
+                                <td width=""100%"">&nbsp;&nbsp;" + WebUtility.HtmlEncode(msg.Content) + @"</td>
                                 <td  style=""width:5px""></td>
                             </tr>";
             return startTag + content + endTag;

@@ -60,7 +60,7 @@ namespace Renrafen.ToolBox.Service
 
         private bool GetComRegisterState(string regKeyName)
         {
-            RegistryKey regKey = Registry.ClassesRoot.OpenSubKey(regKeyName);
+            using (RegistryKey regKey = Registry.ClassesRoot.OpenSubKey(regKeyName))
             if (regKey != null)
             {
                 object value = regKey.GetValue(null);

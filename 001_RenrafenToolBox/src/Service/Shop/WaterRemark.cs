@@ -12,6 +12,9 @@ namespace Renrafen.ToolBox.Service.Shop
         {
             Image srcImg = null;
             Graphics graphic = null;
+            Bitmap bitmap = null;
+            Font fontText = null;
+            Brush rp = null;
             try
             {
                 using (System.IO.FileStream srcStream = new System.IO.FileStream(srcImgAddr, System.IO.FileMode.Open))
@@ -19,7 +22,7 @@ namespace Renrafen.ToolBox.Service.Shop
                     srcImg = Image.FromStream(srcStream);
                     int width = srcImg.Width;
                     int height = srcImg.Height;
-                    Bitmap bitmap = new Bitmap(width, height);
+                    bitmap = new Bitmap(width, height);
                     graphic = Graphics.FromImage(bitmap);
                     graphic.DrawImage(srcImg, 0, 0, width, height);
 
@@ -34,14 +37,14 @@ namespace Renrafen.ToolBox.Service.Shop
                         ftStyle |= FontStyle.Underline;
 
                     int ddlCSAlpha = Convert.ToInt32(255f * (100f - opacity) / 100f);
-                    Font fontText = new Font(fName, fSize, ftStyle, GraphicsUnit.Pixel);
-                    Brush rp = new SolidBrush(Color.FromArgb(ddlCSAlpha, fColor));
+                    fontText = new Font(fName, fSize, ftStyle, GraphicsUnit.Pixel);
+                    rp = new SolidBrush(Color.FromArgb(ddlCSAlpha, fColor));
                     SizeF sizeString = graphic.MeasureString(text, fontText);
-                    if (sizeString.Width + marleft > srcImg.Width)
-                        marleft = srcImg.Width - sizeString.Width;
+                    if (sizeString.Width + marleft * srcImg.Width > srcImg.Width)
+                        marleft = (srcImg.Width - sizeString.Width) / srcImg.Width;
 
-                    if (sizeString.Height + marTop > srcImg.Height)
-                        marTop = srcImg.Height - sizeString.Height;
+                    if (sizeString.Height + marTop * srcImg.Height > srcImg.Height)
+                        marTop = (srcImg.Height - sizeString.Height) / srcImg.Height;
 
                     PointF pf = new PointF(width * marleft, height * marTop);
 
@@ -91,6 +94,15 @@ namespace Renrafen.ToolBox.Service.Shop
 
                 if (graphic != null)
                     graphic.Dispose();
+
+                if (bitmap != null)
+                    bitmap.Dispose();
+
+                if (fontText != null)
+                    fontText.Dispose();
+
+                if (rp != null)
+                    rp.Dispose();
             }
         }
 

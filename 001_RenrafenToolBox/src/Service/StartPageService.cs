@@ -284,18 +284,21 @@ namespace Renrafen.ToolBox.Service
             { 
                 return false;
             }
-            newVer = newVer.Replace(".", "");
-            int newVerInt = DataConvert.ToInt(newVer);
+            string[] newParts = newVer.Split('.');
             Tool_version tVer = _startPageDao.GetToolVer(toolCode);
             if (tVer == null || string.IsNullOrEmpty(tVer.Curver)) 
             {
                 return false;
             }
-            string curverStr = tVer.Curver.Replace(".", "");
-            int curverInt = DataConvert.ToInt(curverStr);
-            if (newVerInt > curverInt)
+            string[] curParts = tVer.Curver.Split('.');
+            for (int i = 0; i < Math.Max(newParts.Length, curParts.Length); i++)
             {
-                return true;
+                int newVerInt = i < newParts.Length ? DataConvert.ToInt(newParts[i]) : 0;
+                int curverInt = i < curParts.Length ? DataConvert.ToInt(curParts[i]) : 0;
+                if (newVerInt != curverInt)
+                {
+                    return newVerInt > curverInt;
+                }
             }
             return false;
         }

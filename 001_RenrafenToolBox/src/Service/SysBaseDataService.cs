@@ -760,7 +760,7 @@ namespace Renrafen.ToolBox.Service
 
                 //先修改属性名称
                 //修改主进度
-                _mainMaxValue = 3;
+                _mainMaxValue = typeEnumArray.Length;
                 _mainCurValue = 0;
 
                 //修改进度

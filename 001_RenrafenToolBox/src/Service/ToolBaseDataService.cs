@@ -251,7 +251,10 @@ namespace Renrafen.ToolBox.Service
 
                 DateTime downloadDataTime = this.OperateDownloadData(sResult);
 
-                this._sysBaseDataDao.UpdateLastUpdateTime(tableName, downloadDataTime);
+                if (downloadDataTime != DateTime.MinValue)
+                {
+                    this._sysBaseDataDao.UpdateLastUpdateTime(tableName, downloadDataTime);
+                }
             }
             catch (Exception exc)
             {
@@ -274,7 +277,7 @@ namespace Renrafen.ToolBox.Service
             XmlNode[] rootChildrenNodes = getter.GetSelectedNodeChildren("root");
             if (rootChildrenNodes == null || rootChildrenNodes.Length <= 0)
             {
-                return DateTime.Now;
+                return DateTime.MinValue;
             }
 
             string tableName = null;

@@ -56,9 +56,12 @@ namespace Renrafen.ToolBox.Service.ToolServer
         /// <param name="sysSortId">系统类目id</param>
         public void DownloadOrUpdateSysProperty(int sysSortId)
         {
-            if (sortListWhichUpdateProperty.Contains(sysSortId))
+            lock (_lockObj1)
             {
-                return;
+                if (sortListWhichUpdateProperty.Contains(sysSortId))
+                {
+                    return;
+                }
             }
 
             lock (_lockObj1)
@@ -85,9 +88,12 @@ namespace Renrafen.ToolBox.Service.ToolServer
         /// <param name="sysSortId">系统类目id</param>
         public void DownloadOrUpdatePropertyDefaultValue(int sysSortId)
         {
-            if (sortListWhichUpdateDefaultValue.Contains(sysSortId))
+            lock (_lockObj2)
             {
-                return;
+                if (sortListWhichUpdateDefaultValue.Contains(sysSortId))
+                {
+                    return;
+                }
             }
 
             lock (_lockObj2)
@@ -119,6 +125,7 @@ namespace Renrafen.ToolBox.Service.ToolServer
             {
                 try
                 {
+                    sortListWhichUpdateProperty.Remove(sortId);
                     if (ToolBox.Tool.ToolServer.InvokeLabel.InvokeRequired)
                     {
                         DownloadOrUpdateSysPropertyInternal(sortId, true);
@@ -128,7 +135,7 @@ namespace Renrafen.ToolBox.Service.ToolServer
                         Renrafen.ToolBox.Common.ExcuteUseProgessBar.Excute("重新下载类目的属性", this.DownloadOrUpdateSysPropertyInternal, sortId, true);
                     }
 
-                    return true;
+                    return sortListWhichUpdateProperty.Contains(sortId);
                 }
                 catch (Exception ex)
                 {
@@ -199,7 +206,8 @@ namespace Renrafen.ToolBox.Service.ToolServer
                 else
                 {
                     dInfo.Downloadstate = 1;
-                    dInfo.Latestupdatetime = thisUpdateTime;
+                    if (thisUpdateTime != DateTime.MinValue)
+                        dInfo.Latestupdatetime = thisUpdateTime;
                     dInfo.Modifytime = DateTime.Now;
                     dInfo.Updatestate = 1;
                 } 
@@ -277,7 +285,8 @@ namespace Renrafen.ToolBox.Service.ToolServer
                 else
                 {
                     dInfo.Downloadstate = 1;
-                    dInfo.Latestupdatetime = thisUpdateTime;
+                    if (thisUpdateTime != DateTime.MinValue)
+                        dInfo.Latestupdatetime = thisUpdateTime;
                     dInfo.Modifytime = DateTime.Now;
                     dInfo.Updatestate = 1;
                 }
@@ -570,7 +579,7 @@ namespace Renrafen.ToolBox.Service.ToolServer
                 XmlNode[] blockList = xGetter.GetSelectedNodeChildren("root");
                 if (blockList == null || blockList.Length <= 0)
                 {
-                    return DateTime.Now;
+                    return DateTime.MinValue;
                 }
 
                 string tableName = null;//表名

@@ -649,6 +649,8 @@ namespace Renrafen.ToolBox.Service.ToolServer
                 //强制更新
                 DataTable dt = _productDataDao.GetPropertyDtBySortId(sortId);
                 SetPropertyToCache(sortId, dt);
+                SetPropertyValueToCache(sortId, _productDataDao.GetPropertyValueDtBySortId(sortId));
+                SetPropertyWithHasChildProToCache(sortId, _productDataDao.GetPropertyDtWithHasChildProperty(sortId));
             }
         }
         #endregion
@@ -1199,13 +1201,14 @@ namespace Renrafen.ToolBox.Service.ToolServer
         /// <returns></returns>
         public DataTable GetSizeDetailTableByTypeCode(string typeCode,int sysId)
         {
-            if (_sizeDetailDataCache.ContainsKey(typeCode))
+            string cacheKey = sysId + "|" + typeCode;
+            if (_sizeDetailDataCache.ContainsKey(cacheKey))
             {
-                return _sizeDetailDataCache[typeCode];
+                return _sizeDetailDataCache[cacheKey];
             }
             DataTable dt = _productDataDao.GetSizeDetailTableByTypeCode(typeCode,sysId);
-            _sizeDetailDataCache[typeCode] = dt;
-            return _sizeDetailDataCache[typeCode];
+            _sizeDetailDataCache[cacheKey] = dt;
+            return _sizeDetailDataCache[cacheKey];
         }
     }
 }

@@ -136,7 +136,7 @@ namespace Renrafen.ToolBox.Service.Upgrade
                     System.Threading.Thread.Sleep(1000);
                 }
 
-                _threadCount++;
+                System.Threading.Interlocked.Increment(ref _threadCount);
 
                 DownloadUseMultiThreadDelegate dd = new DownloadUseMultiThreadDelegate(DownloadUseMultiThreadFact);
                 dd.BeginInvoke(file, url, from, to, i + 1,true, DownloadUseMultiThreadCallBack, dd); 
@@ -320,7 +320,7 @@ namespace Renrafen.ToolBox.Service.Upgrade
                 }
                 catch { }
             }
-            _threadCount--;
+            System.Threading.Interlocked.Decrement(ref _threadCount);
         }
 
         /// <summary>
@@ -366,13 +366,14 @@ namespace Renrafen.ToolBox.Service.Upgrade
                     }
                     if (count <= 0) break;
                     curOffset += count;
-                    _curSize+=count;
+                    System.Threading.Interlocked.Add(ref _curSize, count);
                 }
                 return allBuffer;
             }
             catch (Exception e)
             {
                 Log.WriteLog(e);
+                throw;
             }
             finally
             {

@@ -210,9 +210,12 @@ namespace Renrafen.ToolBox.Service.Upgrade
             string regPath = @"SOFTWARE\" + companyName + @"\" + fileName;
             RegistryKey key = null;
             //判断注册表中是否已经存在此项
-            if (isHaveSubKey(software.GetSubKeyNames(), fileName))
+            RegistryKey vendorKey = software.OpenSubKey(@"SOFTWARE\" + companyName);
+            string[] vendorSubKeyNames = vendorKey != null ? vendorKey.GetSubKeyNames() : null;
+            if (vendorKey != null) vendorKey.Close();
+            if (isHaveSubKey(vendorSubKeyNames, fileName))
             {
-                key = software.OpenSubKey(regPath);
+                key = software.OpenSubKey(regPath, true);
             }
             else
             {      //如果没有此项则 创建
@@ -223,8 +226,8 @@ namespace Renrafen.ToolBox.Service.Upgrade
             {
                 key.SetValue("FileVersion", version);
                 key.SetValue("FilePath", fileFullName);
+                key.Close();
             }
-            key.Close();
         }
 
         /// <summary>
@@ -240,7 +243,7 @@ namespace Renrafen.ToolBox.Service.Upgrade
             {
                 for (int i = 0; i < strAllKeyName.Length; i++)
                 {
-                    if (strAllKeyName[i].ToLower() == strFindKey)
+                    if (strAllKeyName[i].ToLower() == strFindKey.ToLower())
                     {
                         bl = true;
                         break;

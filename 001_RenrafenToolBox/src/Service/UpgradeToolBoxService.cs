@@ -78,11 +78,13 @@ namespace Renrafen.ToolBox.Service
             // Spaces become commas, so the executable path reaches the updater as one token after
             // "/c".
             string exeFilePath = execFileInfo.FullName.Replace(" ", ",");
-            Process myProcess = new Process();
-            myProcess.StartInfo.FileName = updateAppFile;
-            myProcess.StartInfo.Arguments = "/c " + exeFilePath;
-            myProcess.StartInfo.UseShellExecute = true;
-            myProcess.Start();
+            using (Process myProcess = new Process())
+            {
+                myProcess.StartInfo.FileName = updateAppFile;
+                myProcess.StartInfo.Arguments = "/c " + exeFilePath;
+                myProcess.StartInfo.UseShellExecute = true;
+                myProcess.Start();
+            }
         }
 
         /// <summary>

@@ -76,7 +76,10 @@ namespace Renrafen.ToolBox.View.FindToolViewUCL
         {
             // Every old option is removed first, so each call replaces the whole row rather than
             // adding to it.
+            Control[] oldControls = Controls.Cast<Control>().ToArray();
             Controls.Clear();
+            foreach (Control oldControl in oldControls)
+                oldControl.Dispose();
 
             if (itemList == null || itemList.Count < 1)
                 return;

@@ -98,7 +98,9 @@ namespace Renrafen.ToolBox.View.FindToolViewUCL
             {
                 if (this.Controls[i] is ConditionUCL)
                 {
-                    this.Controls.Remove(this.Controls[i]);
+                    Control removed = this.Controls[i];
+                    this.Controls.Remove(removed);
+                    removed.Dispose();
                     i--;
                 }
             }
@@ -133,6 +135,7 @@ namespace Renrafen.ToolBox.View.FindToolViewUCL
             if(ucl != null)
             {
                 this.Controls.Remove(ucl);
+                ucl.Dispose();
                 SortCondition();
 
                 FireConditionChanged();

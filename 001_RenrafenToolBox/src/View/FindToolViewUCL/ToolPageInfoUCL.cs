@@ -150,7 +150,13 @@ namespace Renrafen.ToolBox.View.FindToolViewUCL
         /// </summary>
         public void Initial(int totalPage, int curPage)
         {
+            Control[] oldControls = new Control[this.Controls.Count];
+            this.Controls.CopyTo(oldControls, 0);
             this.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
 
             // A current page beyond the last is clamped to the last page, so 7 of 5 becomes 5,
             // which also disables the next link.

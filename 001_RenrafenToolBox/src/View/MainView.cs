@@ -326,6 +326,7 @@ namespace Renrafen.ToolBox.View
         {
             TestForm test = new TestForm();
             test.ShowDialog();
+            test.Dispose();
         }
         private void MainView_Load(object sender, EventArgs e)
         {
@@ -427,6 +428,8 @@ namespace Renrafen.ToolBox.View
             ShowOrHide(true);
         }
 
+        private FormWindowState _windowStateBeforeHide = FormWindowState.Maximized;
+
         private void ShowOrHide(bool visible)
         {
             if (visible)
@@ -435,9 +438,13 @@ namespace Renrafen.ToolBox.View
                 //Mono重建窗口时按控件顺序叠放子窗口，右上角面板会被工具栏盖住
                 panelSmallTool.BringToFront();
                 WindowsApi.ShowWinow(this.Handle, WindowsApi.ShowWindowFlags.SW_SHOW);
+                if (this.WindowState == FormWindowState.Minimized)
+                    this.WindowState = _windowStateBeforeHide;
             }
             else
             {
+                if (this.WindowState != FormWindowState.Minimized)
+                    _windowStateBeforeHide = this.WindowState;
                 this.WindowState = FormWindowState.Minimized; 
                 this.ShowInTaskbar = false;
             }
@@ -664,9 +671,11 @@ namespace Renrafen.ToolBox.View
             string logFile = AppConfig.CurrentDomainDirectory + "sysLog.txt";
             if (!File.Exists(logFile))
                 File.Create(logFile).Close();
-            Process proc = new Process();
-            proc.StartInfo.FileName = logFile;
-            proc.Start();
+            using (Process proc = new Process())
+            {
+                proc.StartInfo.FileName = logFile;
+                proc.Start();
+            }
         }
 
         /// <summary>
@@ -699,6 +708,7 @@ namespace Renrafen.ToolBox.View
             view.ActiveUrl = activeUrl;
             view.OrderUrl = orderUrl;
             view.ShowDialog();
+            view.Dispose();
         }
 
 

@@ -199,7 +199,7 @@ namespace Renrafen.ToolBox.View
                             nodeId = DataConvert.ToInt(stateNodeChild.Tag);
                             if (nodeId == 0)
                             {
-                                notSortNode = stateNode;
+                                notSortNode = stateNodeChild;
                             }
                             if (stateNodeChild.Tag != null)
                             {

@@ -133,7 +133,9 @@ namespace Renrafen.ToolBox.View
             {
                 _token = ret.CaptchaCodeData.token;
                 var bmp = Base64StringToImage(ret.CaptchaCodeData.image.Replace("data:image/png;base64,", ""));
+                var oldImage = this.pictureBox1.Image;
                 this.pictureBox1.Image = bmp;
+                if (oldImage != null) oldImage.Dispose();
             }
             this.ShowDialog();
             if (this.DialogResult == System.Windows.Forms.DialogResult.OK)
@@ -159,7 +161,9 @@ namespace Renrafen.ToolBox.View
             {
                 _token = ret.CaptchaCodeData.token;
                 var bmp = Base64StringToImage(ret.CaptchaCodeData.image.Replace("data:image/png;base64,", "").Replace("data:image/jpg;base64,", "").Replace("data:image/bmp;base64,", ""));
+                var oldImage = this.pictureBox1.Image;
                 this.pictureBox1.Image = bmp;
+                if (oldImage != null) oldImage.Dispose();
 
             }
             else
@@ -176,7 +180,9 @@ namespace Renrafen.ToolBox.View
                 {
                     _token = ret.CaptchaCodeData.token;
                     var bmp = Base64StringToImage(ret.CaptchaCodeData.image.Replace("data:image/png;base64,", "").Replace("data:image/jpg;base64,", "").Replace("data:image/bmp;base64,", ""));
+                    var oldImage = this.pictureBox1.Image;
                     this.pictureBox1.Image = bmp;
+                    if (oldImage != null) oldImage.Dispose();
                 }
                 else
                 {
@@ -188,7 +194,9 @@ namespace Renrafen.ToolBox.View
                     {
                         _token = ret.CaptchaCodeData.token;
                         var bmp = Base64StringToImage(ret.CaptchaCodeData.image.Replace("data:image/png;base64,", "").Replace("data:image/jpg;base64,", "").Replace("data:image/bmp;base64,", ""));
+                        var oldImage = this.pictureBox1.Image;
                         this.pictureBox1.Image = bmp;
+                        if (oldImage != null) oldImage.Dispose();
                     }
                     else
                     {
@@ -222,7 +230,11 @@ namespace Renrafen.ToolBox.View
             {
                 byte[] arr = Convert.FromBase64String(strbase64);
                 System.IO.MemoryStream ms = new System.IO.MemoryStream(arr);
-                System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(ms);
+                System.Drawing.Bitmap bmp;
+                using (System.Drawing.Bitmap src = new System.Drawing.Bitmap(ms))
+                {
+                    bmp = new System.Drawing.Bitmap(src);
+                }
                 ms.Close();
                 return bmp;
             }

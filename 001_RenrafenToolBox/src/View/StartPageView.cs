@@ -75,14 +75,14 @@ namespace Renrafen.ToolBox.View
             }
 
             // Only WaitOperateInfo children count; a tip matches when its text contains "未授权" and,
-            // ignoring case, the shop account.
+            // ignoring case, the shop account in brackets.
             for (int i = 0; i < this.groupControl1.Controls.Count; i++)
             {
                 WaitOperateInfo waitinfo = this.groupControl1.Controls[i] as WaitOperateInfo;
                 if ((waitinfo != null)
                     && (!string.IsNullOrEmpty(waitinfo.Tips))
                     && (waitinfo.Tips.IndexOf("未授权") >= 0)
-                    && (waitinfo.Tips.IndexOf(shopAccount, StringComparison.OrdinalIgnoreCase) >= 0))
+                    && (waitinfo.Tips.IndexOf("[" + shopAccount + "]", StringComparison.OrdinalIgnoreCase) >= 0))
                 {
                     return true;
                 }

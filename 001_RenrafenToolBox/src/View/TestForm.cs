@@ -313,7 +313,11 @@ namespace Renrafen.ToolBox.View
             {
                 this.txtNewPwd.Text = Renrafen.CommonUtil.Base64.FromBase64(this.txtOrdPwd.Text.Trim());
             }
-            catch { }
+            catch (Exception ex)
+            {
+                this.txtNewPwd.Text = string.Empty;
+                MessageBox.Show("解密失败：" + ex.Message);
+            }
         }
 
         private void btnGetQQCK_Click(object sender, EventArgs e)

@@ -252,7 +252,7 @@ namespace CyvoRix.DDSSJ.Presenter
                                     getItemOnshopDetailRequest.cookie = sysShop.Remark;
                                     getItemOnshopDetailRequest.goodSn = goodinfo.goods_sn;
                                     TELBEVEL.GetItemOnshopDetailResponse getItemOnshopDetailResponse = getItemOnshopDetailRequest.GetItemOnshopDetail();
-                                    if (DataConvert.ToBoolean(getItemOnshopDetailResponse.success))
+                                    if (getItemOnshopDetailResponse != null && DataConvert.ToBoolean(getItemOnshopDetailResponse.success) && getItemOnshopDetailResponse.result != null)
                                     {
                                         itemComm.creatTime = GetDateTime(getItemOnshopDetailResponse.result.created_at);
                                     }

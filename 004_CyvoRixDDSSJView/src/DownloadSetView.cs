@@ -70,6 +70,7 @@ namespace CyvoRix.DDSSJ.View
 
             bool isDownloadDetailInfo = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "DownloadDetail", string.Empty));
             ckbDownloadDetail.Checked = isDownloadDetailInfo;
+            ckbDownloadDetail_CheckedChanged(ckbDownloadDetail, EventArgs.Empty);
 
             // The time range is stored as a day-count string under "DownloadInfoTime"; an empty
             // value is treated as "1", so with no stored value rdb1 is selected.

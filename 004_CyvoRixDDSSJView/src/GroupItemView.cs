@@ -133,7 +133,7 @@ namespace CyvoRix.DDSSJ.View
             }
             // Old entries are removed before new ones are added, whether or not the header was
             // updated.
-            flpGroupInfo.Controls.Clear();
+            ClearGroupInfo();
 
 
             if (groupListRes != null && groupListRes.local_groupList != null && groupListRes.local_groupList.Count > 0)
@@ -207,11 +207,10 @@ namespace CyvoRix.DDSSJ.View
                 {
                     for (int i = 0; i < groupListRes.local_groupList.Count; i++)
                     {
-                        // Existing entries are reused by index while the new list is at least as
-                        // long as the stored one; with 3 stored entries and 4 groups, entries 0 to
-                        // 2 are refreshed and group 3 takes the other branch, and if the new list
-                        // is shorter, every group takes the other branch.
-                        if (i < GroupPersonViewList.Count && groupListRes.local_groupList.Count >= GroupPersonViewList.Count)
+                        // Existing entries are reused by index; with 3 stored entries and 4 groups,
+                        // entries 0 to 2 are refreshed and group 3 takes the other branch, and
+                        // stored entries beyond the new list are removed after the loop.
+                        if (i < GroupPersonViewList.Count)
                         {
                             GroupPersonView person = GroupPersonViewList[i];
                             if (!this.GroupOrderIdList.Contains(groupListRes.local_groupList[i].group_order_id))
@@ -222,7 +221,10 @@ namespace CyvoRix.DDSSJ.View
                         }
                         else
                         {
-                            flpGroupInfo.Controls.Clear();
+                            if (i == 0)
+                            {
+                                ClearGroupInfo();
+                            }
                             //若个数比集合多那么说明这个方法调用过了 但是集合没有数据 这边后个人的时候应该刷不出来数据的 关了重新开才行 进行添加处理
                             GroupPersonView person = new GroupPersonView();
                             if (!this.GroupOrderIdList.Contains(groupListRes.local_groupList[i].group_order_id))
@@ -231,7 +233,14 @@ namespace CyvoRix.DDSSJ.View
                             }
                             person.InitBuyerInfo(groupListRes.local_groupList[i], groupListRes.server_time);
                             flpGroupInfo.Controls.Add(person);
+                            this.GroupPersonViewList.Add(person);
                         }
+                    }
+                    while (GroupPersonViewList.Count > groupListRes.local_groupList.Count)
+                    {
+                        GroupPersonView extra = GroupPersonViewList[GroupPersonViewList.Count - 1];
+                        GroupPersonViewList.RemoveAt(GroupPersonViewList.Count - 1);
+                        extra.Dispose();
                     }
 
                     // Returns true only when the list had groups; false covers an empty list, a
@@ -241,7 +250,8 @@ namespace CyvoRix.DDSSJ.View
                 else
                 {
                     // With no groups, all entries are replaced by a single notice label.
-                    flpGroupInfo.Controls.Clear();
+                    ClearGroupInfo();
+                    GroupPersonViewList.Clear();
                     Label lb = new Label();
                     lb.Text = "该商品暂无团购信息。";
                     if (groupListRes != null)
@@ -259,6 +269,15 @@ namespace CyvoRix.DDSSJ.View
             return false;
         }
 
+
+        private void ClearGroupInfo()
+        {
+            for (int i = flpGroupInfo.Controls.Count - 1; i >= 0; i--)
+            {
+                flpGroupInfo.Controls[i].Dispose();
+            }
+            flpGroupInfo.Controls.Clear();
+        }
 
         /// <summary>
         /// 点击相应方法打开相应商品页面

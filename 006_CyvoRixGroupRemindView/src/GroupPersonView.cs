@@ -127,9 +127,12 @@ namespace CyvoRix.GroupRemind.View
                 Bitmap bit = createQrCode(webURL);
                 if (bit != null)
                 {
-                    QrCodeView frmView = new QrCodeView();
-                    frmView.initView(bit, webURL);
-                    frmView.ShowDialog();
+                    using (QrCodeView frmView = new QrCodeView())
+                    {
+                        frmView.initView(bit, webURL);
+                        frmView.ShowDialog();
+                    }
+                    bit.Dispose();
                 }
             }
         }

@@ -25,7 +25,8 @@ namespace CyvoRix.GroupRemind.View
         /// </summary>
         private static object _lockObj = new object();
         /// <summary>
-        /// Guards the rowIndex increments made in the workers' finally blocks.
+        /// Guards the rowIndex increments made in the workers' finally blocks, and the workers'
+        /// additions to DicItemidAndColDic.
         /// </summary>
         private static object _lockViewObj = new object();
 
@@ -248,7 +249,7 @@ namespace CyvoRix.GroupRemind.View
 
             IntialThread();
             int threadCount = 5; //设置5个线程
-            foreach (string itemid in RemindItemIdList)
+            foreach (string itemid in new List<string>(RemindItemIdList))
             {
                 // Throttle: while five workers run, pump messages and sleep a second so the window
                 // keeps painting. For example, with 12 ids the sixth thread is not started until
@@ -263,12 +264,12 @@ namespace CyvoRix.GroupRemind.View
 
                 System.Threading.Thread task = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(ReflushItemThread));
                 task.IsBackground = true;
+                AddThread();//线程数增加
                 task.Start(itemid);
             }
 
-            // AddThread runs inside each new thread. This pause gives the last threads time to
-            // count themselves; otherwise the count could still read zero and the wait below would
-            // end before the work does.
+            // AddThread runs before each new thread starts, so the count already covers every
+            // worker when the wait below begins.
             System.Threading.Thread.Sleep(1000);
             //等线程队列为0后继续执行
             while (ThreadCount > 0)
@@ -335,9 +336,7 @@ namespace CyvoRix.GroupRemind.View
 
             try
             {
-                // The count is taken inside the thread, which is why the dispatcher sleeps before
-                // it starts waiting.
-                AddThread();//线程数增加
+                // The count is taken by the dispatcher before the thread starts.
                 string itemid = Renrafen.CommonUtil.DataConvert.ToString(itemidobj);
                 IList<CyvoRix.GroupRemind.DbEntity.Group_task> list = new List<CyvoRix.GroupRemind.DbEntity.Group_task>();
 
@@ -369,22 +368,26 @@ namespace CyvoRix.GroupRemind.View
 
                     // The view is created off the UI thread and only stored here. The UI thread
                     // adds it to flpInfo when it applies the Add task.
-                    if (!DicItemidAndColDic.ContainsKey(itemid))
+                    lock (_lockViewObj)
                     {
-                        GroupItemView itemView = new GroupItemView();
-                        itemView._orderListView = this;
-                        itemView.initView(itemid);
-                        itemView.SetWidth(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - 30);
-                        itemView.linkDelClicked += itemView_linkDelClicked;
-                        DicItemidAndColDic[itemid] = itemView;
+                        if (!DicItemidAndColDic.ContainsKey(itemid))
+                        {
+                            GroupItemView itemView = new GroupItemView();
+                            itemView._orderListView = this;
+                            itemView.initView(itemid);
+                            itemView.SetWidth(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - 30);
+                            itemView.linkDelClicked += itemView_linkDelClicked;
+                            DicItemidAndColDic[itemid] = itemView;
+                        }
                     }
 
                 }
 
                 OrderListPresenter.InsertGroupTask(list);
                 }
-            catch
+            catch (System.Exception ex)
             {
+                Log.WriteLog(ex);
                 
             }
             finally
@@ -471,6 +474,7 @@ namespace CyvoRix.GroupRemind.View
                 Renrafen.ToolBox.Common.ExcuteUseProgessBar.Excute("添加商品", this.AddItemView, list);
                 ReflushItem();
             }
+            view.Dispose();
         }
 
         /// <summary>
@@ -519,6 +523,7 @@ namespace CyvoRix.GroupRemind.View
                 }
 
             }
+            view.Dispose();
             // When no ids remain, checking is switched off so the countdown stops.
             if (RemindItemIdList == null || RemindItemIdList.Count == 0)
             {
@@ -541,10 +546,12 @@ namespace CyvoRix.GroupRemind.View
                 foreach (string itemid in DicItemidAndColDic.Keys)
                 {
                     flpInfo.Controls.Remove(DicItemidAndColDic[itemid]);
+                    DicItemidAndColDic[itemid].Dispose();
                 }
                 DicItemidAndColDic.Clear();
                 RemindShopIdList = view._ShopIdList;
             }
+            view.Dispose();
             ReflushShop();
         }
 
@@ -557,6 +564,7 @@ namespace CyvoRix.GroupRemind.View
             foreach (string itemid in DicItemidAndColDic.Keys)
             {
                 flpInfo.Controls.Remove(DicItemidAndColDic[itemid]);
+                DicItemidAndColDic[itemid].Dispose();
             }
             DicItemidAndColDic.Clear();
         }
@@ -590,11 +598,11 @@ namespace CyvoRix.GroupRemind.View
 
                 System.Threading.Thread task = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(ReflushShopThread));
                 task.IsBackground = true;
+                AddThread();//线程数增加
                 task.Start(shopid);
             }
 
-            // Same reason as in ReflushItem: workers count themselves only after they start
-            // running.
+            // Same as in ReflushItem: each worker is counted before it starts running.
             System.Threading.Thread.Sleep(1000);
             //等线程队列为0后继续执行
             while (ThreadCount > 0)
@@ -698,7 +706,6 @@ namespace CyvoRix.GroupRemind.View
         {
             try
             {
-                AddThread();//线程数增加
                 string shopid = Renrafen.CommonUtil.DataConvert.ToString(shopidobj);
                 IList<CyvoRix.GroupRemind.DbEntity.Group_task> list = new List<CyvoRix.GroupRemind.DbEntity.Group_task>();
 
@@ -749,14 +756,17 @@ namespace CyvoRix.GroupRemind.View
 
                         // The row control is made here but shown later by the UI thread, when the
                         // task is applied.
-                        if (!DicItemidAndColDic.ContainsKey(itemid))
+                        lock (_lockViewObj)
                         {
-                            GroupItemView itemView = new GroupItemView();
-                            itemView._orderListView = this;
-                            itemView.initView(itemid);
-                            itemView.SetWidth(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - 30);
-                            itemView.linkDelClicked += itemView_linkDelClicked;
-                            DicItemidAndColDic[itemid] = itemView;
+                            if (!DicItemidAndColDic.ContainsKey(itemid))
+                            {
+                                GroupItemView itemView = new GroupItemView();
+                                itemView._orderListView = this;
+                                itemView.initView(itemid);
+                                itemView.SetWidth(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - 30);
+                                itemView.linkDelClicked += itemView_linkDelClicked;
+                                DicItemidAndColDic[itemid] = itemView;
+                            }
                         }
                     }
 
@@ -812,6 +822,7 @@ namespace CyvoRix.GroupRemind.View
             SysSetView view = new SysSetView();
             view.InitView();
             view.ShowDialog();
+            view.Dispose();
         }
 
         #endregion

@@ -91,7 +91,7 @@ namespace CyvoRix.RankingSearch.Dao
         public int GetTotalPageCount(string productId, string ranking, int pageSize, out int orderCount)
         {
             string sqlwhere = string.Empty;
-            if (!productId.Contains("like") && !string.IsNullOrEmpty(productId))
+            if (productId != "shopId" && !productId.Contains("like") && !string.IsNullOrEmpty(productId))
             {
                 sqlwhere += " and productId = '" + EscapeSql(productId) + "'";
             }
@@ -114,6 +114,10 @@ namespace CyvoRix.RankingSearch.Dao
                 {
                     sqlwhere += " and (productId like '%" + EscapeSql(ranking) + "%' or ranking like '%" + EscapeSql(ranking) + "%')";
                 }
+            }
+            else if (productId == "shopId")
+            {
+                sqlwhere += " and shopId = '" + EscapeSql(ranking) + "'";
             }
             else if (!string.IsNullOrEmpty(ranking))
             {

@@ -308,16 +308,18 @@ namespace jalrero.PDDZhuliItem.Common
 
         private static string ImgToBase64String(string Imagefilename)
         {
+            FileStream fs = null;
             try
             {
                 Bitmap bmp = new Bitmap(Imagefilename);
-                FileStream fs = new FileStream(Imagefilename + ".txt", FileMode.Create);
+                fs = new FileStream(Imagefilename + ".txt", FileMode.Create);
 
                 MemoryStream ms = new MemoryStream();
 
                 Bitmap bmp1 = new Bitmap((Image)bmp);
                 bmp.Dispose();
                 bmp1.Save(ms, ImageFormat.Jpeg);
+                bmp1.Dispose();
                 byte[] arr = new byte[ms.Length];
                 ms.Position = 0;
                 ms.Read(arr, 0, (int)ms.Length);
@@ -329,6 +331,10 @@ namespace jalrero.PDDZhuliItem.Common
             catch (Exception)
             {
                 return "";
+            }
+            finally
+            {
+                if (fs != null) fs.Close();
             }
         }
         public static UploadSpecResponse uploadSpec(int shopId, string parentId, string name)
@@ -453,7 +459,7 @@ namespace jalrero.PDDZhuliItem.Common
                 {
                     System.Threading.Thread.Sleep(1100);
                     result = request.CountryListGet();
-                    if (result != null && result.result != null && !string.IsNullOrEmpty(result.error_msg))
+                    if (result != null && result.result != null && string.IsNullOrEmpty(result.error_msg))
                     {
                         break;
                     }
@@ -648,6 +654,10 @@ namespace jalrero.PDDZhuliItem.Common
                         result.Add(item);
                     }
                     startIndex++;
+                }
+                else
+                {
+                    break;
                 }
             } while (hasNum > result.Count);
             return result;

@@ -69,7 +69,7 @@ namespace CyvoRix.SPGL.DbEntity.Enum
                     return 1;
                 case "ALIPAY":
                     return 2;
-                case "PBANKCARDPAY":
+                case "BANKCARDPAY":
                     return 3;
                 case "PEERPAY":
                     return 4;

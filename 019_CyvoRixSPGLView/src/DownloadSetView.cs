@@ -53,6 +53,7 @@ namespace CyvoRix.SPGL.View
 			// from the current one, which enables or disables the detail options.
 			bool flag4 = Renrafen.CommonUtil.DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "DownloadDetail", ""));
 			this.ckbDownloadDetail.Checked = flag4;
+			this.ckbDownloadDetail_CheckedChanged(this.ckbDownloadDetail, EventArgs.Empty);
 			string userConfig = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfoTime", "GoodsInfoTime", "");
 			// A missing period falls back to "1". Any other unknown value also selects yesterday
 			// through the default branch, e.g. a stored "14" checks rdb1.

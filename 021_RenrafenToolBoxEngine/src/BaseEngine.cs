@@ -170,7 +170,10 @@ namespace Renrafen.ToolBox.Engine
                     if (autoExc)
                     {
                         inExcManulOpe = false;
-                        beginTrans = false;
+                        if (!oldValue)
+                        {
+                            beginTrans = false;
+                        }
                         beginTransDt = DateTime.Now;
                     }
                     else
@@ -320,6 +323,7 @@ namespace Renrafen.ToolBox.Engine
                         WebBrowserDisposer.AddWebBrowserNeedDispose(wb);
                     }
                 }
+                SysLogin.LoginFinish -= new LoginFinishEventHandler(SysLogin_LoginFinish);
                 timer.Dispose();
                 VtDispose();
             }
@@ -360,8 +364,7 @@ namespace Renrafen.ToolBox.Engine
         }
 
         /// <summary>
-        /// Subscribes to the static SysLogin.LoginFinish. Dispose does not remove that handler, so
-        /// the engine stays referenced by it.
+        /// Subscribes to the static SysLogin.LoginFinish. Dispose removes that handler.
         /// </summary>
         protected BaseEngine(BaseOperater baseOperater)
         {

@@ -105,7 +105,15 @@ namespace Renrafen.ToolBox.Engine
         private void OperateCallBack(IAsyncResult ar)
         {
             OperateFactDelegate ofd = (OperateFactDelegate)ar.AsyncState;
-            Exception exc = ofd.EndInvoke(ar);
+            Exception exc;
+            try
+            {
+                exc = ofd.EndInvoke(ar);
+            }
+            catch (Exception factExc)
+            {
+                exc = factExc;
+            }
             // A failure after the operation was stopped and the browser released ends quietly: no
             // after hook and no finish event.
             if (exc != null && !InOperate && this.WB == null)
@@ -113,7 +121,15 @@ namespace Renrafen.ToolBox.Engine
                 SetTimerEnabledSafe(false);
                 return;
             }
-            VtAfterExcOperate();
+            try
+            {
+                VtAfterExcOperate();
+            }
+            catch (Exception afterExc)
+            {
+                if (exc == null)
+                    exc = afterExc;
+            }
             SetTimerEnabledSafe(false);
             // Raised from the callback thread, so handlers may need to marshal to the UI
             // themselves.

@@ -77,6 +77,8 @@ namespace Renrafen.ToolBox.Engine
 					return "数值";
 				case CompareDataTypeEnum.DateTime:
 					return "日期时间";
+				case CompareDataTypeEnum.File:
+					return "文件";
 				default:
 					// Any enum member added later must get a case here, or asking for its name
 					// throws.

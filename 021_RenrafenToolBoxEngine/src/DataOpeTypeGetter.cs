@@ -41,6 +41,7 @@ namespace Renrafen.ToolBox.Engine
 					if (listDataOpeType.Count <= 0)
 					{
 						DataOpeType item = null;
+						IList<DataOpeType> loaded = new List<DataOpeType>();
 						for (int i = 0; i < listDataOpeTypeEntity.Count; i++)
 						{
 							item = new DataOpeType(listDataOpeTypeEntity[i].GetInt("id")
@@ -50,8 +51,9 @@ namespace Renrafen.ToolBox.Engine
 								, listDataOpeTypeEntity[i].GetInt("value")
 								, listDataOpeTypeEntity[i].GetInt("operateType"));
 
-							listDataOpeType.Add(item);
+							loaded.Add(item);
 						}
+						listDataOpeType = loaded;
 					}
 				}
 			}

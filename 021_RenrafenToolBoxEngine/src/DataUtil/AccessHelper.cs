@@ -69,7 +69,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
         public int GetLastInsertId(string tableName, string idFieldName) {
             //Access不支持Scope_Identity()
             string safeField = idFieldName == null ? idFieldName : idFieldName.Replace("]", "]]");
-            string sql = "select max([" + safeField + "]) from " + tableName;
+            string sql = "select max([" + safeField + "]) from [" + tableName + "]";
             return DataConvert.ToInt(this.ExecuteScalar(sql));
         }
 
@@ -196,9 +196,14 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
                 val = " null ";
             }
             else {
-                // A value that Convert.ToInt32 cannot handle, or one outside Int32 range, throws
-                // here. Int64 and the unsigned types are cut down to Int32 text.
-                val = Convert.ToInt32(param.Value).ToString();
+                // A value that cannot be converted to a whole number, or one outside Int64 range,
+                // throws here. A UInt64 value is written out over its own full range.
+                if (param.Value is ulong) {
+                    val = Convert.ToUInt64(param.Value).ToString();
+                }
+                else {
+                    val = Convert.ToInt64(param.Value).ToString();
+                }
             }
 
             // A name match that is not a whole word is masked with this marker so the next IndexOf
@@ -499,6 +504,15 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
             }
             finally {
                 if (reTry) {
+                    if (reader != null) {
+                        reader.Close();
+                        reader.Dispose();
+                        reader = null;
+                    }
+                    if (oleCmd != null) {
+                        oleCmd.Dispose();
+                        oleCmd = null;
+                    }
                     tryCount++;
                     retTable = GetDataTable(sql, cmdType, listParameter, pageIndex, pageSize, ref tryCount);
                 }
@@ -531,11 +545,16 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
                     // The thread polls every 50 ms until every other instance has committed or
                     // rolled back. Nested calls on this instance skip the wait and only raise
                     // beginNum.
-                    while (oleTransList.Count > 0) {
+                    while (true) {
+                        lock (oleTransList) {
+                            if (oleTransList.Count == 0) {
+                                oleTrans = oleConn.BeginTransaction(level);
+                                oleTransList.Add(oleTrans);
+                                break;
+                            }
+                        }
                         Thread.Sleep(50);
                     }
-                    oleTrans = oleConn.BeginTransaction(level);
-                    oleTransList.Add(oleTrans);
                     useTrans = true;
                 }
                 else {
@@ -557,7 +576,9 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
                     if (oleConn != null) {
                         if (oleTrans != null) {
                             oleTrans.Commit();
-                            oleTransList.Remove(oleTrans);
+                            lock (oleTransList) {
+                                oleTransList.Remove(oleTrans);
+                            }
                         }
                     }
                 }
@@ -573,6 +594,9 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
                         useTrans = false;
                         isBusying = false;
                         if (oleTrans != null) {
+                            lock (oleTransList) {
+                                oleTransList.Remove(oleTrans);
+                            }
                             oleTrans.Dispose();
                         }
                         oleTrans = null;
@@ -593,7 +617,9 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
                             oleTrans.Rollback();
                             // The transaction is removed from the shared list so that instances
                             // waiting in BeginTransaction can go on.
-                            oleTransList.Remove(oleTrans);
+                            lock (oleTransList) {
+                                oleTransList.Remove(oleTrans);
+                            }
                         }
                     }
                 }
@@ -607,6 +633,9 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
                         useTrans = false;
                         isBusying = false;
                         if (oleTrans != null) {
+                            lock (oleTransList) {
+                                oleTransList.Remove(oleTrans);
+                            }
                             oleTrans.Dispose();
                         }
                         oleTrans = null;
@@ -628,7 +657,8 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
         }
 
         /// <summary>
-        /// Only the connection is disposed here. The transaction reference is simply dropped.
+        /// Only the connection is disposed here. The transaction is taken out of the shared list
+        /// and its reference dropped.
         /// </summary>
         private void Dispose(bool disposing) {
             if (!disposed) {
@@ -636,6 +666,11 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
                     if (oleConn != null) {
                         oleConn.Dispose();
                         oleConn = null;
+                    }
+                    if (oleTrans != null) {
+                        lock (oleTransList) {
+                            oleTransList.Remove(oleTrans);
+                        }
                     }
                     oleTrans = null;
                 }
@@ -653,7 +688,9 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
         public void ReloadDbSchema() {
             tables.Clear();
             views.Clear();
-            tableColumns.Clear();
+            lock (tableColumns) {
+                tableColumns.Clear();
+            }
             tablePrimaryKeys.Clear();
             tableForeign_Keys.Clear();
             GetTablesAndViews();
@@ -671,16 +708,18 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
             }
             GetColumns();
             tableName = tableName.Trim().ToLower();
-            if (!tableColumns.ContainsKey(tableName)) {
-                return null;
+            lock (tableColumns) {
+                if (!tableColumns.ContainsKey(tableName)) {
+                    return null;
+                }
+                IList<Field> retList = new List<Field>();
+                // A cache entry that exists but holds no columns gives an empty list rather than null.
+                IList<Field> tList = (IList<Field>)tableColumns[tableName];
+                foreach (Field field in tList) {
+                    retList.Add(field.Clone());
+                }
+                return retList;
             }
-            IList<Field> retList = new List<Field>();
-            // A cache entry that exists but holds no columns gives an empty list rather than null.
-            IList<Field> tList = (IList<Field>)tableColumns[tableName];
-            foreach (Field field in tList) {
-                retList.Add(field.Clone());
-            }
-            return retList;
         }
 
         public Field GetField(string tableName, string columnName) {
@@ -689,19 +728,21 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
             }
             GetColumns();
             tableName = tableName.Trim().ToLower();
-            if (!tableColumns.ContainsKey(tableName)) {
+            lock (tableColumns) {
+                if (!tableColumns.ContainsKey(tableName)) {
+                    return null;
+                }
+                columnName = columnName.ToLower().Trim();
+                IList<Field> tList = (IList<Field>)tableColumns[tableName];
+                foreach (Field field in tList) {
+                    // The cached field names are already lowercased and trimmed, so the column name is
+                    // normalised the same way before this comparison.
+                    if (field.FieldName == columnName) {
+                        return field.Clone();
+                    }
+                }
                 return null;
             }
-            columnName = columnName.ToLower().Trim();
-            IList<Field> tList = (IList<Field>)tableColumns[tableName];
-            foreach (Field field in tList) {
-                // The cached field names are already lowercased and trimmed, so the column name is
-                // normalised the same way before this comparison.
-                if (field.FieldName == columnName) {
-                    return field.Clone();
-                }
-            }
-            return null;
         }
 
         public bool IfExistTable(string tableName) {
@@ -732,11 +773,14 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
 
         /// <summary>
         /// The check is repeated under the lock. Two threads can both fetch the schema, but only
-        /// the first one fills the lists. The lists are still read without the lock.
+        /// the first one fills the lists. The first check is also made under the lock, so it never
+        /// sees lists that another thread is still filling.
         /// </summary>
         private void GetTablesAndViews() {
-            if (views.Count > 0 || tables.Count > 0) {
-                return;
+            lock (lockObj) {
+                if (views.Count > 0 || tables.Count > 0) {
+                    return;
+                }
             }
             DataTable schemaTable = GetSchemaTable(OleDbSchemaGuid.Tables, null);
             lock (lockObj) {
@@ -788,19 +832,21 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
             }
             DataTable schemaTable = GetSchemaTable(OleDbSchemaGuid.Primary_Keys, null);
             int count = schemaTable.Rows.Count;
-            if (count > 0) {
-                string tName = null;
-                IList<string> list = null;
-                for (int i = 0; i < count; i++) {
-                    tName = schemaTable.Rows[i]["TABLE_NAME"].ToString().Trim().ToLower();
-                    if (!tablePrimaryKeys.ContainsKey(tName)) {
-                        list = new List<string>();
-                        list.Add(schemaTable.Rows[i]["COLUMN_NAME"].ToString().ToLower().Trim());
-                        tablePrimaryKeys.Add(tName, list);
-                    }
-                    else {
-                        list = (IList<string>)tablePrimaryKeys[tName];
-                        list.Add(schemaTable.Rows[i]["COLUMN_NAME"].ToString().ToLower().Trim());
+            lock (tablePrimaryKeys) {
+                if (count > 0 && tablePrimaryKeys.Count <= 0) {
+                    string tName = null;
+                    IList<string> list = null;
+                    for (int i = 0; i < count; i++) {
+                        tName = schemaTable.Rows[i]["TABLE_NAME"].ToString().Trim().ToLower();
+                        if (!tablePrimaryKeys.ContainsKey(tName)) {
+                            list = new List<string>();
+                            list.Add(schemaTable.Rows[i]["COLUMN_NAME"].ToString().ToLower().Trim());
+                            tablePrimaryKeys.Add(tName, list);
+                        }
+                        else {
+                            list = (IList<string>)tablePrimaryKeys[tName];
+                            list.Add(schemaTable.Rows[i]["COLUMN_NAME"].ToString().ToLower().Trim());
+                        }
                     }
                 }
             }
@@ -829,8 +875,12 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
         /// </summary>
         private DbType GetDataType(int dataType) {
             switch (dataType) {
+                case 2:
+                    return DbType.Int16;
                 case 3:
                     return DbType.Int32;
+                case 4:
+                    return DbType.Single;
                 case 5:
                     return DbType.Double;
                 case 6:
@@ -839,6 +889,8 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
                     return DbType.DateTime;
                 case 11:
                     return DbType.Boolean;
+                case 17:
+                    return DbType.Byte;
                 case 128:
                     return DbType.Object;
                 case 130:
@@ -876,7 +928,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
 
         /// <summary>
         /// This runs SELECT * with KeyInfo only to read the column metadata. The table name is put
-        /// into the SQL as given.
+        /// into the SQL in square brackets.
         /// </summary>
         private DataTable GetSchemaTable(string tableName) {
             OleDbCommand oleCmd = new OleDbCommand();
@@ -890,7 +942,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
                     oleCmd.Transaction = oleTrans;
                 }
                 oleCmd.Connection = oleConn;
-                oleCmd.CommandText = "SELECT * FROM " + tableName;
+                oleCmd.CommandText = "SELECT * FROM [" + tableName + "]";
                 reader = oleCmd.ExecuteReader(CommandBehavior.KeyInfo);
                 retTable = reader.GetSchemaTable();
             }
@@ -982,15 +1034,19 @@ namespace Renrafen.ToolBox.Engine.DataUtil {
         private void GetColumnsIntenal() {
             try {
                 BeginTransaction();
-                GetTablesAndViews();
-                string tableName = null;
-                for (int i = 0; i < tables.Count; i++) {
-                    tableName = tables[i];
-                    GetColumnsIntenal(tableName);
-                }
-                for (int i = 0; i < views.Count; i++) {
-                    tableName = views[i];
-                    GetColumnsIntenal(tableName);
+                lock (tableColumns) {
+                    if (tableColumns.Count == 0) {
+                        GetTablesAndViews();
+                        string tableName = null;
+                        for (int i = 0; i < tables.Count; i++) {
+                            tableName = tables[i];
+                            GetColumnsIntenal(tableName);
+                        }
+                        for (int i = 0; i < views.Count; i++) {
+                            tableName = views[i];
+                            GetColumnsIntenal(tableName);
+                        }
+                    }
                 }
                 Commit();
             }

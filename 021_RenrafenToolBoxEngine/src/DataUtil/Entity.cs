@@ -1800,7 +1800,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                 pm = DbParameterFactory.GetDbParameter();
                 pm.Direction = ParameterDirection.Input;
                 pm.DbType = field.FieldType;
-                pm.ParameterName = "@" + field.FieldName;
+                pm.ParameterName = "@" + field.FieldName.Replace(" ", "");
                 pm.Value = field.FieldValue;
                 pm.SourceColumn = field.FieldTypeString;
                 pms.Add(pm);
@@ -1817,7 +1817,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
             DbParameter pm = DbParameterFactory.GetDbParameter();
             pm.Direction = ParameterDirection.Input;
             pm.DbType = field.FieldType;
-            pm.ParameterName = "@" + field.FieldName;
+            pm.ParameterName = "@" + field.FieldName.Replace(" ", "");
             pm.Value = field.FieldValue;
             pm.SourceColumn = field.FieldTypeString;
             return pm;
@@ -1839,7 +1839,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     pm = DbParameterFactory.GetDbParameter();
                     pm.Direction = ParameterDirection.Input;
                     pm.DbType = field.FieldType;
-                    pm.ParameterName = "@" + field.FieldName;
+                    pm.ParameterName = "@" + field.FieldName.Replace(" ", "");
                     pm.Value = field.FieldValue;
                     pm.SourceColumn = field.FieldTypeString;
                     pms.Add(pm);

@@ -153,7 +153,10 @@ namespace Renrafen.ToolBox.Engine.DataUtil
 
                 //只保留最新的20条命令对象
                 if (listSqlCmd.Count >= MAX_COUNT)//如果大于20，顺序移除
+                {
+                    listSqlCmd[0].Dispose();
                     listSqlCmd.RemoveAt(0);
+                }
 
                 listSqlCmd.Add(cmd);
             }

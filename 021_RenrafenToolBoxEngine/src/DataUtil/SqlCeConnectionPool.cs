@@ -32,6 +32,9 @@ namespace Renrafen.ToolBox.Engine.DataUtil
         //存放所有打开的连接
         static IList<SqlCeConnectionDecorate> connList = new List<SqlCeConnectionDecorate>();
 
+        // Guards dicConnectionPool and connList, which are shared with the timer thread.
+        static readonly object syncRoot = new object();
+
         /// <summary>
         /// 回收已结束线程在连接池中的Sql Ce 连接
         /// </summary>
@@ -44,6 +47,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
             IList<SqlCeConnectionDecorate> toDispose = new List<SqlCeConnectionDecorate>();
             IList<SqlCeConnectionDecorate> toRemove = new List<SqlCeConnectionDecorate>();
             IList<Thread> toRemoveKey = new List<Thread>();
+            lock (syncRoot)
             try
             {
                 foreach (KeyValuePair<Thread, IList<SqlCeConnectionDecorate>> dic in dicConnectionPool)
@@ -128,6 +132,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
         public static void CloseAllConnection()
         {
             //关闭所有链接
+            lock (syncRoot)
             for (int i = 0; i < connList.Count; i++)
             {
                 // Closes but neither disposes nor removes, so the entries stay counted and can be
@@ -151,12 +156,15 @@ namespace Renrafen.ToolBox.Engine.DataUtil
         /// <param name="conn">数据库连接</param>
         internal static void OpenConnection(SqlCeConnectionDecorate conn)
         {
-            // A connection that is already open or executing is left as is.
-            if (conn.State != ConnectionState.Open && (conn.State != ConnectionState.Executing))
-                conn.Open();
+            lock (syncRoot)
+            {
+                // A connection that is already open or executing is left as is.
+                if (conn.State != ConnectionState.Open && (conn.State != ConnectionState.Executing))
+                    conn.Open();
 
-            if (!connList.Contains(conn))
-                connList.Add(conn);
+                if (!connList.Contains(conn))
+                    connList.Add(conn);
+            }
         }
 
         /// <summary>
@@ -166,39 +174,42 @@ namespace Renrafen.ToolBox.Engine.DataUtil
         /// </summary>
         internal static SqlCeConnectionDecorate OpenConnection(string connString)
         {
-            SqlCeConnectionDecorate conn = null;
-            int c = Thread.CurrentThread.ManagedThreadId;
-            foreach (KeyValuePair<Thread, IList<SqlCeConnectionDecorate>> connPool in dicConnectionPool)
+            lock (syncRoot)
             {
-                // Matches on the managed thread id, because a Thread object is not looked up
-                // directly here.
-                if (connPool.Key.ManagedThreadId == c)
+                SqlCeConnectionDecorate conn = null;
+                int c = Thread.CurrentThread.ManagedThreadId;
+                foreach (KeyValuePair<Thread, IList<SqlCeConnectionDecorate>> connPool in dicConnectionPool)
                 {
-                    foreach (SqlCeConnectionDecorate conn2 in connPool.Value)
+                    // Matches on the managed thread id, because a Thread object is not looked up
+                    // directly here.
+                    if (connPool.Key.ManagedThreadId == c)
                     {
-                        conn = conn2;
+                        foreach (SqlCeConnectionDecorate conn2 in connPool.Value)
+                        {
+                            conn = conn2;
 
-                        if (!connList.Contains(conn))
-                            connList.Add(conn);
+                            if (!connList.Contains(conn))
+                                connList.Add(conn);
 
-                        if (connPool.Value.Contains(conn))
-                            connPool.Value.Remove(conn);
-                        if (conn.State != ConnectionState.Open && (conn.State != ConnectionState.Executing))
-                            conn.Open();
+                            if (connPool.Value.Contains(conn))
+                                connPool.Value.Remove(conn);
+                            if (conn.State != ConnectionState.Open && (conn.State != ConnectionState.Executing))
+                                conn.Open();
 
-                        // Returns inside the loop, so only the first parked connection is taken.
-                        return conn;
+                            // Returns inside the loop, so only the first parked connection is taken.
+                            return conn;
+                        }
                     }
                 }
+
+                // No connection is parked for this thread, so a new connection is opened.
+                conn = new SqlCeConnectionDecorate(connString);
+                conn.Open();
+                if (!connList.Contains(conn))
+                    connList.Add(conn);
+
+                return conn;
             }
-
-            // No connection is parked for this thread, so a new connection is opened.
-            conn = new SqlCeConnectionDecorate(connString);
-            conn.Open();
-            if (!connList.Contains(conn))
-                connList.Add(conn);
-
-            return conn;
         }
 
         /// <summary>
@@ -212,49 +223,52 @@ namespace Renrafen.ToolBox.Engine.DataUtil
             if (conn == null)
                 return;
 
-            int c = Thread.CurrentThread.ManagedThreadId;
-            foreach (KeyValuePair<Thread, IList<SqlCeConnectionDecorate>> connPool in dicConnectionPool)
+            lock (syncRoot)
             {
-                if (connPool.Key.ManagedThreadId == c)
+                int c = Thread.CurrentThread.ManagedThreadId;
+                foreach (KeyValuePair<Thread, IList<SqlCeConnectionDecorate>> connPool in dicConnectionPool)
                 {
-                    if (connPool.Value.Contains(conn))
+                    if (connPool.Key.ManagedThreadId == c)
+                    {
+                        if (connPool.Value.Contains(conn))
+                            return;
+
+                        // The connection is closed, removed from the tracking list and disposed, so
+                        // the caller must not use it afterwards.
+                        if (connPool.Value.Count > 1)
+                        {
+                            if(conn.State != ConnectionState.Closed)
+                                conn.Close();
+
+                            if (connList.Contains(conn))
+                                connList.Remove(conn);
+
+                            conn.Dispose();
+                        }
+                        else
+                        {
+                            // The connection stays open while parked; it is closed only when its
+                            // thread ends or CloseAllConnection runs.
+                            connPool.Value.Add(conn);
+
+                            if (!connList.Contains(conn))
+                                connList.Add(conn);
+                        }
+
                         return;
-
-                    // The connection is closed, removed from the tracking list and disposed, so
-                    // the caller must not use it afterwards.
-                    if (connPool.Value.Count > 1)
-                    {
-                        if(conn.State != ConnectionState.Closed)
-                            conn.Close();
-
-                        if (connList.Contains(conn))
-                            connList.Remove(conn);
-
-                        conn.Dispose();
                     }
-                    else
-                    {
-                        // The connection stays open while parked; it is closed only when its
-                        // thread ends or CloseAllConnection runs.
-                        connPool.Value.Add(conn);
-
-                        if (!connList.Contains(conn))
-                            connList.Add(conn);
-                    }
-
-                    return;
                 }
+
+                // This is the calling thread's first time here, so a new pool entry is created for it
+                // holding this connection.
+                IList<SqlCeConnectionDecorate> list = new List<SqlCeConnectionDecorate>();
+                list.Add(conn);
+                if (!dicConnectionPool.ContainsKey(Thread.CurrentThread))
+                    dicConnectionPool.Add(Thread.CurrentThread, list);
+
+                if (!connList.Contains(conn))
+                    connList.Add(conn);
             }
-
-            // This is the calling thread's first time here, so a new pool entry is created for it
-            // holding this connection.
-            IList<SqlCeConnectionDecorate> list = new List<SqlCeConnectionDecorate>();
-            list.Add(conn);
-            if (!dicConnectionPool.ContainsKey(Thread.CurrentThread))
-                dicConnectionPool.Add(Thread.CurrentThread, list);
-
-            if (!connList.Contains(conn))
-                connList.Add(conn);
         }
     }
 }

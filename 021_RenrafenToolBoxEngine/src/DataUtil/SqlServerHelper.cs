@@ -347,17 +347,17 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                 case "bit": return DbType.Boolean;
                 case "datetime": return DbType.DateTime;
                 case "decimal": return DbType.Decimal;
-                case "float": return DbType.Single;
+                case "float": return DbType.Double;
                 case "image": return DbType.Binary;
                 case "int": return DbType.Int32;
                 case "money": return DbType.Decimal;
                 case "numeric": return DbType.Decimal;
-                case "real": return DbType.Double;
+                case "real": return DbType.Single;
                 case "smalldatetime": return DbType.DateTime;
                 case "smallint": return DbType.Int16;
                 case "smallmoney": return DbType.Decimal;
                 case "sql_variant": return DbType.Object;
-                case "timestamp": return DbType.DateTime;
+                case "timestamp": return DbType.Binary;
                 case "tinyint": return DbType.Byte;
                 case "varbinary": return DbType.Binary;
                 default: return DbType.String;
@@ -443,10 +443,13 @@ namespace Renrafen.ToolBox.Engine.DataUtil
 
         private void GetTablesAndViews()
         {
-            // The check before the lock is a fast path; the check repeated inside the lock stops
-            // two threads from both filling the lists. Reads outside the lock are not
-            // synchronized.
-            if (views.Count > 0 || tables.Count > 0) return;
+            // The first check is also made under the lock, so it never sees lists that another
+            // thread is still filling; the check repeated inside the second lock stops two threads
+            // from both filling the lists.
+            lock (SqlServerHelper.lockObj)
+            {
+                if (views.Count > 0 || tables.Count > 0) return;
+            }
 
             lock (SqlServerHelper.lockObj)
             {
@@ -839,7 +842,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     oleTable.Dispose();
                     oleTable = null;
                 }
-                if (this.useTrans == false)
+                if (this.useTrans == false && this.oleConn != null)
                 {
                     this.CloseConnection();
                 }

@@ -58,7 +58,10 @@ namespace Renrafen.ToolBox.Engine
                 {
                     // Tasks run one at a time in the order they were added. A task stays at the
                     // head of the queue until EndSelectFile removes it.
-                    curTask = listTask[0];
+                    lock (listTask)
+                    {
+                        curTask = listTask[0];
+                    }
                     SelectFileFact(curTask.HE);
                     return;
                 }
@@ -103,7 +106,10 @@ namespace Renrafen.ToolBox.Engine
             {
                 return;
             }
-            listTask.Add(new FileSelectTask(wb, he, fileName));
+            lock (listTask)
+            {
+                listTask.Add(new FileSelectTask(wb, he, fileName));
+            }
             if (listTask.Count > 0)
             {
                 SetTimerEnabledSafe(wb, true);
@@ -269,9 +275,12 @@ namespace Renrafen.ToolBox.Engine
             // 选择结束/重试选择文件次数超限
             if (selectFinish || curTask.RetryCount >= 3)
             {
-                if (listTask.Contains(curTask))
+                lock (listTask)
                 {
-                    listTask.Remove(curTask);
+                    if (listTask.Contains(curTask))
+                    {
+                        listTask.Remove(curTask);
+                    }
                 }
                 curTask = null;
             }

@@ -13,9 +13,11 @@ namespace Renrafen.ToolBox.Engine
 		/// </summary>
 		private static IList<GatherCondition> listGatherCondition = new List<GatherCondition>();
 
+		private static volatile bool loaded = false;
+
 		private static void LoadGatherCondition()
 		{
-			if (listGatherCondition.Count>0)
+			if (loaded)
 			{
 				return ;
 			}
@@ -26,7 +28,7 @@ namespace Renrafen.ToolBox.Engine
 			// one fills the list.
 			IList<Entity> listGatherConditionEntity = entity.FindByWhere("del=0 order by contentType asc");
 
-			if (listGatherCondition.Count <= 0)
+			if (!loaded)
 			{
 				lock (listGatherCondition)
 				{
@@ -47,6 +49,7 @@ namespace Renrafen.ToolBox.Engine
 
 							listGatherCondition.Add(item);
 						}
+						loaded = listGatherCondition.Count > 0;
 					}
 				}
 			}

@@ -134,7 +134,7 @@ namespace Renrafen.ToolBox.Engine
         }
         /// <summary>
         /// Always writes JPEG data whatever the file extension, and disposes the source image even
-        /// when it was saved directly. Errors are logged, not thrown.
+        /// when it was saved directly. Errors are logged and rethrown.
         /// </summary>
         private static void Save(Image image, string fileName)
         {
@@ -162,7 +162,7 @@ namespace Renrafen.ToolBox.Engine
                 image.Dispose();
             }
             catch (Exception e)
-            { ExceptionLog.WriteLog(e); }
+            { ExceptionLog.WriteLog(e); throw; }
         }
         /// <summary>
         /// 获取新的文件名
@@ -241,6 +241,12 @@ namespace Renrafen.ToolBox.Engine
                 if (url == null)
                 {
                     url = colls[0].Groups[colls[0].Groups.Count - 1].Value;
+                    Uri absUri;
+                    IHTMLDocument2 doc = he.document as IHTMLDocument2;
+                    if (doc != null && doc.url != null && Uri.TryCreate(new Uri(doc.url), url, out absUri))
+                    {
+                        url = absUri.AbsoluteUri;
+                    }
                 }
                 return DownLoadPicture(url);
             }
@@ -280,6 +286,29 @@ namespace Renrafen.ToolBox.Engine
             { 
             }
         }
+        private static IDataObject CopyDataObject(IDataObject source)
+        {
+            if (source == null)
+            {
+                return null;
+            }
+            DataObject copy = new DataObject();
+            foreach (string format in source.GetFormats(false))
+            {
+                try
+                {
+                    object data = source.GetData(format, false);
+                    if (data != null)
+                    {
+                        copy.SetData(format, false, data);
+                    }
+                }
+                catch
+                {
+                }
+            }
+            return copy;
+        }
         private static void SetClipboardDataSafe(MyWebBrowser wb, IDataObject ordiData)
         {
             // Clipboard calls run on the thread that owns CommonLabel, marshalled through Invoke
@@ -306,7 +335,7 @@ namespace Renrafen.ToolBox.Engine
             try
             {
                 //先保存原剪贴板的内容
-                IDataObject savedClipboardData = System.Windows.Forms.Clipboard.GetDataObject();
+                IDataObject savedClipboardData = CopyDataObject(System.Windows.Forms.Clipboard.GetDataObject());
                 //将图片生成选定内容，再将其压入剪贴板
                 IHTMLDocument2 doc2 = he.document as IHTMLDocument2;
                 IHTMLControlElement control2 = (object)he as IHTMLControlElement;

@@ -763,10 +763,10 @@ namespace Renrafen.ToolBox.Engine
             {
                 return str;
             }
-            // Puts a backslash before each single quote, double quote, line feed and carriage
-            // return, so it's becomes it\'s. The line feed and carriage return characters
-            // themselves are kept after their backslash.
-            return str.Replace("'", "\\'").Replace("\"", "\\\"").Replace("\n", "\\\n").Replace("\r", "\\\r");
+            // Doubles each backslash and puts a backslash before each single quote and double
+            // quote, so it's becomes it\'s. Line feed and carriage return characters are written
+            // as the escape sequences \n and \r.
+            return str.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r");
         }
 
 
@@ -1092,7 +1092,7 @@ namespace Renrafen.ToolBox.Engine
         {
             // Extracts the href text from outerHTML. It finds the first href= case-insensitively,
             // uses double or single quotes when that quoted form appears anywhere in the markup,
-            // and cuts at the closing quote, or at the next space for an unquoted value. Returns
+            // and cuts at the closing quote, or at the next space or '>' for an unquoted value. Returns
             // null when no href= appears; <A href='/x' id=y> gives /x.
             string html = he.outerHTML;
             string attrName = "href=";
@@ -1123,7 +1123,11 @@ namespace Renrafen.ToolBox.Engine
             }
             else
             {
-                value = value.Substring(0, value.IndexOf(' '));
+                int end = value.IndexOfAny(new char[] { ' ', '>' });
+                if (end >= 0)
+                {
+                    value = value.Substring(0, end);
+                }
             }
             return value;
         }

@@ -84,7 +84,7 @@ namespace Renrafen.ToolBox.Engine
 			                        jQuery(obj).attr('target','_self');
 	                        }catch(e){
 	                        }
-	                        if(tagName==null || tagName==undefined)
+	                        if(obj.tagName==null || obj.tagName==undefined)
 		                        SetTargetSelf(obj.parentNode);
 	                        else{
 		                        var tagName = obj.tagName.toUpperCase();
@@ -112,7 +112,7 @@ namespace Renrafen.ToolBox.Engine
 		                            return;
 	                            obj.onclick = null;//取消属性事件
 	                            jQuery(obj).unbind(eventName);//取消jquery注册的事件
-	                            obj.detachEvent('on'+eventName);//取消使用js动态绑定的事件
+	                            try{ obj.detachEvent('on'+eventName); }catch(e){}//取消使用js动态绑定的事件
                                 var curUrl = window.location.href;
                                 if(curUrl!=null && curUrl!=undefined
                                     && curUrl.indexOf('taobao')>=0){
@@ -569,7 +569,7 @@ namespace Renrafen.ToolBox.Engine
                                 //小于0，则一次性采集所有数据
 								for(var j=0; j<objArray.length; j++){
 									tmp = objArray[j];
-									if(rs.length==0)
+									if(rs==null || rs.length==0)
 										rs = GatherValueFromDom(tmp,objArray,gatherFromParent,parentLevels,pos,property,true);
 									else
 										rs = rs + '|' + GatherValueFromDom(tmp,objArray,gatherFromParent,parentLevels,pos,property,true);

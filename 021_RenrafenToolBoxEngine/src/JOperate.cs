@@ -134,9 +134,8 @@ namespace Renrafen.ToolBox.Engine
             }
 
             cssSelector = HtmlUtil.TransCssSelector(cssSelector);
+            cssSelector = JOperate.JsCharOpe(cssSelector);
 
-            // The selector is placed inside a double-quoted JS string without escaping. A selector
-            // containing a double quote breaks the generated call.
             string jsVoid = " SetDisabled(\"" + cssSelector +
                  "\"," + disabled.ToString().ToLower() + ");";
 
@@ -422,8 +421,11 @@ namespace Renrafen.ToolBox.Engine
                         else
                         {
                             index1 = cssTemp.IndexOf("[name^=", StringComparison.OrdinalIgnoreCase);
-                            cssTemp = cssTemp.Substring(index1 + 7);
-                            index1 = cssTemp.IndexOf("]");
+                            if (index1 >= 0)
+                            {
+                                cssTemp = cssTemp.Substring(index1 + 7);
+                                index1 = cssTemp.IndexOf("]");
+                            }
                             if (index1 >= 0)
                             {
                                 idValue = cssTemp.Substring(0, index1);                                
@@ -438,16 +440,16 @@ namespace Renrafen.ToolBox.Engine
 
             // If the parsed lookup found nothing, the selector falls back to comparing it against
             // every file input or object element through the page script. By now cssTemp may have
-            // been shortened by the parsing above, and that shortened form is what gets passed on.
+            // been shortened by the parsing above, so the full selector is what gets passed on.
             if (ele == null)
             {
-                if (cssTemp.LastIndexOf("input[", StringComparison.OrdinalIgnoreCase) >= 0)
+                if (cssSelection.LastIndexOf("input[", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
-                    ele = GetInputFileElementByCss(wb, frameUrl, cssTemp, index);
+                    ele = GetInputFileElementByCss(wb, frameUrl, cssSelection, index);
                 }
-                else if (cssTemp.LastIndexOf("OBJECT[", StringComparison.OrdinalIgnoreCase) >= 0)
+                else if (cssSelection.LastIndexOf("OBJECT[", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
-                    ele = GetObjectElementByCss(wb, frameUrl, cssTemp, index);
+                    ele = GetObjectElementByCss(wb, frameUrl, cssSelection, index);
                 }
             }           
 

@@ -30,6 +30,7 @@ namespace Renrafen.ToolBox.Engine
                     if (listContent.Count <=0)
                     {
                         OperateContent operateContent1 = null;
+                        List<OperateContent> loaded = new List<OperateContent>();
                         for (int i = 0; i < list.Count; i++)
                         {
                             ContentTypeEnum contentType=ContentTypeGetter.GetContentType(list[i].GetInt("contentType"));
@@ -42,8 +43,9 @@ namespace Renrafen.ToolBox.Engine
                                 list[i].GetBoolean("needSpecialOpe"), list[i].GetBoolean("needSpecialGather"),
                                 list[i].GetBoolean("isState"),
                                 list[i].GetBoolean("isDistrict"), list[i].GetInt("districtLevel"), list[i].GetBoolean("needSplit"));
-                            listContent.Add(operateContent1);
+                            loaded.Add(operateContent1);
                         }
+                        listContent = loaded;
                     }
                 }
             }

@@ -11,6 +11,7 @@ namespace Renrafen.ToolBox.Engine
     class ShopGetter
     {
         private static Dictionary<int, Entity> _shopDic = new Dictionary<int, Entity>();
+        private static Random _rand = new Random();
 
         /// <summary>
         /// 根据网店ID获取网店
@@ -66,9 +67,8 @@ namespace Renrafen.ToolBox.Engine
                 }
                 else
                 {
-                    // A fixed seed makes Next return the same number every time, so every
-                    // in-memory shop gets the same ID.
-                    Random r = new Random(100000);
+                    // One shared generator gives each in-memory shop its own random ID.
+                    Random r = _rand;
                     _shopDic[sysId]["id"] = r.Next(200000);
                     _shopDic[sysId]["Username"] = shopAcount;
                     return _shopDic[sysId];
@@ -76,8 +76,8 @@ namespace Renrafen.ToolBox.Engine
             }
 
             
-            // Same fixed seed as above, so new shops always share one ID.
-            Random rand = new Random(100000);
+            // Same shared generator as above, so new shops get differing IDs.
+            Random rand = _rand;
             int id = rand.Next(200000);
 
             shop = new Entity("sys_shop");

@@ -173,7 +173,7 @@ namespace Renrafen.ToolBox.Engine
                     return ShopLoginStateEnum.HasLogin;
                 }
             }
-            else if (_dirLogingShop.ContainsKey(shopId))
+            if (_dirLogingShop.ContainsKey(shopId))
             {
                 shopInfo = _dirLogingShop[shopId];
                 if (shopInfo.ShopId == shopId)
@@ -232,7 +232,7 @@ namespace Renrafen.ToolBox.Engine
                     return ShopLoginStateEnum.HasLogin;
                 }
             }
-            else if (_dirLogingShop.ContainsKey(shopId))
+            if (_dirLogingShop.ContainsKey(shopId))
             {
                 return ShopLoginStateEnum.InLoging;
             }

@@ -14,11 +14,10 @@ namespace Renrafen.ToolBox.Engine
 
         public void Add(UploadStep step)
         {
-            // When step is null, reading step.DataOpeType throws a NullReferenceException before
-            // the intended exception is ever built.
+            // A null step is rejected with an argument exception.
             if (step == null)
             {
-                throw new SysEngineException(step.DataOpeType.OpeType, "参数不能为空");
+                throw new ArgumentNullException("step", "参数不能为空");
             }
             this.stepList.Add(step);
         }
@@ -183,7 +182,7 @@ namespace Renrafen.ToolBox.Engine
                     result = (UploadStep)curStep.ChildSteps[i];
 
                     if (dataType == result.DataType && dataOpeType.Value == result.DataOpeType.Value
-                        && url.ToLower().Trim() == result.Url.ToLower().Trim())
+                        && result.Url != null && url.ToLower().Trim() == result.Url.ToLower().Trim())
                     {
                         // When testStep is given, a step that can no longer operate is still
                         // accepted, but only if it is a parent of testStep. Without testStep, a
@@ -207,10 +206,10 @@ namespace Renrafen.ToolBox.Engine
             {
                 result = stepList[i];
 
-                // An exact match ignores case and surrounding spaces. Result.Url must not be null
-                // here.
+                // An exact match ignores case and surrounding spaces. A step without a URL is
+                // skipped here.
                 if (dataType == result.DataType && dataOpeType.Value == result.DataOpeType.Value
-                    && url.ToLower().Trim() == result.Url.ToLower().Trim())
+                    && result.Url != null && url.ToLower().Trim() == result.Url.ToLower().Trim())
                 {
                     if (testStep != null || result.ListOperate.Count <= 0 || result.CanOperate)
                     {
@@ -245,7 +244,7 @@ namespace Renrafen.ToolBox.Engine
                     result = (UploadStep)curStep.ChildSteps[i];
 
                     if (dataType == result.DataType && dataOpeType.Value == result.DataOpeType.Value
-                        && (!result.UrlFullMatch) && url.ToLower().Trim().IndexOf(result.Url.ToLower().Trim()) >= 0)
+                        && (!result.UrlFullMatch) && result.Url != null && url.ToLower().Trim().IndexOf(result.Url.ToLower().Trim()) >= 0)
                     {
                         if (testStep != null || result.ListOperate.Count <= 0 || result.CanOperate)
                         {
@@ -267,7 +266,7 @@ namespace Renrafen.ToolBox.Engine
                 result = stepList[i];
 
                 if (dataType == result.DataType && dataOpeType.Value == result.DataOpeType.Value
-                    && (!result.UrlFullMatch) && url.ToLower().Trim().IndexOf(result.Url.ToLower().Trim()) >= 0)
+                    && (!result.UrlFullMatch) && result.Url != null && url.ToLower().Trim().IndexOf(result.Url.ToLower().Trim()) >= 0)
                 {
                     if (testStep != null || result.ListOperate.Count <= 0 || result.CanOperate)
                     {

@@ -736,8 +736,9 @@ namespace Renrafen.ToolBox.Engine
                             this.baseOperater.SetUploadEnd(this.CurDataOperate, this.DataOpeType, errInfo, uploadDataKey);
                         }
                     }
-                    catch
+                    catch (Exception saveEx)
                     {
+                        Log.WriteLog("保存上传失败结果记录时出现异常", saveEx);
                     }
                 }
                 this.hasSaveUploadRs = true;

@@ -18,8 +18,8 @@ namespace Renrafen.ToolBox.Engine
         const int MEMORY_CLEAR_TIME = 60;
 
         /// <summary>
-        /// Not synchronised. It is written from the caller's thread and read and changed by the
-        /// timer callback on a thread-pool thread.
+        /// Access is guarded by locking on the dictionary itself. It is written from the caller's
+        /// thread and read and changed by the timer callback on a thread-pool thread.
         /// </summary>
         static Dictionary<MyWebBrowser, DateTime> dirWb = new Dictionary<MyWebBrowser, DateTime>();
         static System.Threading.Timer threadTimer = null;
@@ -91,11 +91,14 @@ namespace Renrafen.ToolBox.Engine
             {
                 wb.DisposeFact();
             }
-            // The removal happens on the UI thread, while DisposeWB on the timer thread is no
-            // longer enumerating the dictionary.
-            if (dirWb.ContainsKey(wb))
+            // The removal happens on the UI thread under the dictionary lock, so it cannot overlap
+            // an enumeration in DisposeWB.
+            lock (dirWb)
             {
-                dirWb.Remove(wb);
+                if (dirWb.ContainsKey(wb))
+                {
+                    dirWb.Remove(wb);
+                }
             }
         }
 
@@ -170,12 +173,15 @@ namespace Renrafen.ToolBox.Engine
                     // enumeration.
                     IList<MyWebBrowser> listWb = new List<MyWebBrowser>();
                     MyWebBrowser wbTmp = null;
-                    foreach (KeyValuePair<MyWebBrowser, DateTime> kp in dirWb)
+                    lock (dirWb)
                     {
-                        wbTmp = kp.Key;
-                        if (NeedDisposeSafe(wbTmp, kp.Value))
+                        foreach (KeyValuePair<MyWebBrowser, DateTime> kp in dirWb)
                         {
-                            listWb.Add(wbTmp);
+                            wbTmp = kp.Key;
+                            if (NeedDisposeSafe(wbTmp, kp.Value))
+                            {
+                                listWb.Add(wbTmp);
+                            }
                         }
                     }
                     DisposeWBFactSafe(listWb);
@@ -240,7 +246,10 @@ namespace Renrafen.ToolBox.Engine
             StopWBFactSafe(wb);
 
             // Re-adding the same browser restarts its 5-second wait.
-            dirWb[wb] = DateTime.Now;
+            lock (dirWb)
+            {
+                dirWb[wb] = DateTime.Now;
+            }
         }
 
         public static Label CommonLabel

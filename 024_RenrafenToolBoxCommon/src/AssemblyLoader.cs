@@ -21,7 +21,7 @@ namespace Renrafen.ToolBox.Common
     public class AssemblyLoader
     {
         /// <summary>
-        /// Maps a file name without its .dll ending to the loaded assembly; it is filled only by
+        /// Maps an assembly's simple name to the loaded assembly; it is filled only by
         /// SetAssemblysToCache and read only by the resolve handler.
         /// </summary>
         private Dictionary<string, Assembly> _assemblyCache;
@@ -40,15 +40,15 @@ namespace Renrafen.ToolBox.Common
         private Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
             string assemblyName = args.Name;
-            if (string.IsNullOrEmpty(assemblyName) || assemblyName.IndexOf(',') <= 0)
+            if (string.IsNullOrEmpty(assemblyName))
             {
                 return null;
             }
             int index = assemblyName.IndexOf(',');
-            assemblyName = assemblyName.Substring(0, index);
+            assemblyName = index > 0 ? assemblyName.Substring(0, index) : assemblyName;
 
             // The default dictionary comparer is case-sensitive, so the requested simple name must
-            // match the cached file name's casing.
+            // match the cached name's casing.
             if (_assemblyCache.ContainsKey(assemblyName))
             {
                 return _assemblyCache[assemblyName];
@@ -69,8 +69,8 @@ namespace Renrafen.ToolBox.Common
         }
 
         /// <summary>
-        /// Null or empty lists are ignored; the key is the manifest module file name with ".dll"
-        /// removed and its casing kept, e.g. "Plugin.Core.dll" becomes "Plugin.Core", and an
+        /// Null or empty lists are ignored; the key is the assembly's simple name with its casing
+        /// kept, e.g. the assembly Plugin.Core is stored as "Plugin.Core", and an
         /// existing key is never replaced, so the first assembly stored under a name wins.
         /// </summary>
         private void SetAssemblysToCache(IList<Assembly> assemblyList)
@@ -82,7 +82,7 @@ namespace Renrafen.ToolBox.Common
             string name = null;
             foreach (Assembly asse in assemblyList)
             {
-                name = asse.ManifestModule.Name.Replace(".dll", "");
+                name = asse.GetName().Name;
                 if (!_assemblyCache.ContainsKey(name))
                 {
                     _assemblyCache[name] = asse;

@@ -35,7 +35,7 @@ namespace Renrafen.ToolBox.Common
                     // check excludes any type whose own name is IRegisterBase.
                     Type temp = types[i].GetInterface(interfaceType.Name, true);
 
-                    if (temp != null && temp == interfaceType && types[i].Name != interfaceType.Name)
+                    if (temp != null && temp == interfaceType && types[i].Name != interfaceType.Name && !types[i].IsAbstract)
                     {
                         registerBase = (IRegisterBase)(Activator.CreateInstance(types[i]));
                         registerBase.AddRegister(builder);

@@ -15,14 +15,18 @@ namespace Renrafen.ToolBox.Common
     {
         public static object Excute(string taskName, ExcuteDelegate excuteDelegate, params object[] parms)
         {
-            ExcuteUseProgessBarForm excuteForm = new ExcuteUseProgessBarForm();
-            return excuteForm.Start(taskName, excuteDelegate, parms);
+            using (ExcuteUseProgessBarForm excuteForm = new ExcuteUseProgessBarForm())
+            {
+                return excuteForm.Start(taskName, excuteDelegate, parms);
+            }
         }
 
         public static object Excute(string taskName, int interval, ExcuteDelegate excuteDelegate, params object[] parms)
         {
-            ExcuteUseProgessBarForm excuteForm = new ExcuteUseProgessBarForm();
-            return excuteForm.Start(taskName, interval, excuteDelegate, parms);
+            using (ExcuteUseProgessBarForm excuteForm = new ExcuteUseProgessBarForm())
+            {
+                return excuteForm.Start(taskName, interval, excuteDelegate, parms);
+            }
         }
     }
 

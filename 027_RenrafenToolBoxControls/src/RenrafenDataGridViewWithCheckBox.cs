@@ -208,6 +208,10 @@ namespace Renrafen.ToolBox.Controls
         public void SelectAll()
         {
             SelectAll_NotInvalidateCell();
+            if (!HasCheckBoxColumn())
+            {
+                return;
+            }
             // The header is set straight to checked rather than computed from counts, then
             // repainted.
             DataGridViewCheckBoxHeaderCell currentHeaderCell = this.checkBoxColumn.HeaderCell as DataGridViewCheckBoxHeaderCell;
@@ -244,6 +248,10 @@ namespace Renrafen.ToolBox.Controls
         public void ReverseSelect()
         {
             ReverseSelect_NotInvalidateCell();
+            if (!HasCheckBoxColumn())
+            {
+                return;
+            }
             // Unlike SelectAll and ClearSelect, the header state is computed from counts, since
             // inverting can leave a partial selection.
             SetCheckBoxState();
@@ -277,7 +285,7 @@ namespace Renrafen.ToolBox.Controls
         /// </summary>
         public void ClearSelectRow(DataGridViewRow row)
         {
-            if (row == null)
+            if (row == null || !HasCheckBoxColumn())
             {
                 return;
             }
@@ -295,6 +303,10 @@ namespace Renrafen.ToolBox.Controls
         public void ClearSelect()
         {
             ClearSelect_NotInvalidateCell();
+            if (!HasCheckBoxColumn())
+            {
+                return;
+            }
             DataGridViewCheckBoxHeaderCell currentHeaderCell = this.checkBoxColumn.HeaderCell as DataGridViewCheckBoxHeaderCell;
             currentHeaderCell.ChkState = System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal;
             this.InvalidateCell(this.checkBoxColumn.HeaderCell);
@@ -642,7 +654,10 @@ namespace Renrafen.ToolBox.Controls
                 // gives x = 20.
                 float lw = ((float)this.RowHeadersWidth - size.Width) / 2;
                 float dy = ((float)this.ColumnHeadersHeight - size.Height) / 2 + 2;
-                e.Graphics.DrawString(totalStr, this.Font, new SolidBrush(this.ForeColor), lw, dy);
+                using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                {
+                    e.Graphics.DrawString(totalStr, this.Font, brush, lw, dy);
+                }
             }
             catch (Exception ex)
             {

@@ -103,7 +103,7 @@ namespace Renrafen.ToolBox.Controls
             }
             else
             {   
-                if (!_displayInfo)
+                if (!_displayInfo || !RenrafenDataGridView.CheckBoxColumnVisible)
                 {
                     lblInfo.Visible = false;
                 }

@@ -240,8 +240,8 @@ namespace Renrafen.ToolBox.Controls
                 else if (mNSelected)
                 {
                     Point p = Parent.PointToClient(Cursor.Position);
-                    Point newLocation = new Point(p.X - mNxOffset, p.Y - mNyOffset);
-                    int newWidth = (p.X + mNxOffset) - Location.X;
+                    Point newLocation = new Point(Location.X, p.Y - mNyOffset);
+                    int newWidth = Width;
                     int newHeight = storedOposite.Y - newLocation.Y;
 
                     if (newWidth > 25 && newHeight > 25)
@@ -276,7 +276,7 @@ namespace Renrafen.ToolBox.Controls
                     Point p = Parent.PointToClient(Cursor.Position);
                     Point newLocation = new Point(p.X - mWxOffset, Location.Y);
                     int newWidth = (storedOposite.X + mWxOffset) - p.X;
-                    int newHeight = (p.Y + mWyOffset) - Location.Y;
+                    int newHeight = Height;
 
                     if (newWidth > 25 && newHeight > 25)
                     {
@@ -289,7 +289,7 @@ namespace Renrafen.ToolBox.Controls
                 else if (mESelected)
                 {
                     Point p = Parent.PointToClient(Cursor.Position);
-                    Point newLocation = new Point(Location.X, p.Y - mEyOffset);
+                    Point newLocation = new Point(Location.X, Location.Y);
                     int newWidth = (p.X + mExOffset) - Location.X;
                     int newHeight = storedOposite.Y - newLocation.Y;
 
@@ -322,8 +322,8 @@ namespace Renrafen.ToolBox.Controls
                 else if (mSSelected)
                 {
                     Point p = Parent.PointToClient(Cursor.Position);
-                    Point newLocation = new Point(p.X - mSxOffset, Location.Y);
-                    int newWidth = (storedOposite.X + mSxOffset) - p.X;
+                    Point newLocation = new Point(Location.X, Location.Y);
+                    int newWidth = Width;
                     int newHeight = (p.Y + mSyOffset) - Location.Y;
 
                     if (newWidth > 25 && newHeight > 25)
@@ -518,7 +518,7 @@ namespace Renrafen.ToolBox.Controls
             else
                 radius = (this.ClientRectangle.Height * 0.9f) / 2;
 
-            switch (this.textOrientation)
+            switch (text == null ? Orientation.Rotate : this.textOrientation)
             {
             // Angle step per character, in radians, is 2·w / radius / length. For text 60 wide,
             // radius 45 and 6 characters, that gives 0.444 rad, about 25° per character.
@@ -580,7 +580,7 @@ namespace Renrafen.ToolBox.Controls
                             2 * Math.PI / text.Length) * ccounter + this.rotationAngle / 180d * Math.PI))));
 
                         //Rotate the current Transform point.
-                        gx.RotateTransform(-90f + (float)this.rotationAngle + (360 / text.Length) * ccounter);
+                        gx.RotateTransform(-90f + (float)this.rotationAngle + (360f / text.Length) * ccounter);
                         gx.DrawString(text[ccounter].ToString(), Font, brush, 0, 0);
                         gx.ResetTransform();
                     }
@@ -594,7 +594,7 @@ namespace Renrafen.ToolBox.Controls
                             2 * Math.PI / text.Length) * ccounter + this.rotationAngle / 180d * Math.PI))));
 
                         //Rotate the current Transform point.
-                        gx.RotateTransform(-90f - (float)this.rotationAngle - (360 / text.Length) * ccounter);
+                        gx.RotateTransform(-90f - (float)this.rotationAngle - (360f / text.Length) * ccounter);
                         gx.DrawString(text[ccounter].ToString(), Font, brush, 0, 0);
                         gx.ResetTransform();
                     }
@@ -619,6 +619,8 @@ namespace Renrafen.ToolBox.Controls
            {
                DrawEditableRectangle(gx, Brushes.Red);
            }
+           sfx.Dispose();
+           brush.Dispose();
         }
         /// <summary>
         /// Computes the eight handle squares from the current Width and Height, and keeps them for

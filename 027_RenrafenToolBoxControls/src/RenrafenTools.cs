@@ -178,8 +178,7 @@ namespace Renrafen.ToolBox.Controls
             // label.
             lblName.Text = toolName;
             this.toolCode = toolCode;
-            // Only a filled slot touches the image; with an empty code the previous background is
-            // left in place.
+            // A filled slot sets the image; with an empty code the previous background is cleared.
             if (!string.IsNullOrEmpty(this.toolCode))
             {
                 if (toolImg != null)
@@ -191,6 +190,10 @@ namespace Renrafen.ToolBox.Controls
                     // A filled slot without its own image falls back to a built-in resource image.
                     splitContainer1.Panel1.BackgroundImage = Properties.Resources.主工具栏_教程;
                 }
+            }
+            else
+            {
+                splitContainer1.Panel1.BackgroundImage = null;
             }
 
             //控件是否初始化
@@ -224,7 +227,7 @@ namespace Renrafen.ToolBox.Controls
         {
             if (toolsEdit!=null)
             {
-                Rectangle editScreen = new Rectangle(toolsEdit.PointToScreen(toolsEdit.Location), toolsEdit.Size);
+                Rectangle editScreen = toolsEdit.RectangleToScreen(toolsEdit.ClientRectangle);
                 Point point = Cursor.Position;
                 // MouseLeave also fires when the pointer moves onto a child control, so the cursor
                 // position is checked before the bar is hidden.
@@ -295,9 +298,9 @@ namespace Renrafen.ToolBox.Controls
         /// </summary>
         private void OnMouseHover()
         {
-            // The rectangle is one pixel narrower and shorter than the control: for a 90 by 90
-            // tile at screen (100, 200), x from 100 to 188 and y from 200 to 288 count as inside.
-            Rectangle toolsScreen = new Rectangle(this.PointToScreen(new Point(0,0)), new Size(this.Size.Width - 1, this.Size.Height - 1));
+            // The rectangle is the tile's client area: for a 90 by 90 tile at screen (100, 200),
+            // x from 100 to 189 and y from 200 to 289 count as inside.
+            Rectangle toolsScreen = this.RectangleToScreen(this.ClientRectangle);
             Point point = Cursor.Position;
             // MouseHover reaches this method from child controls too, so the cursor is tested
             // against the whole tile and the sender is not used.
@@ -313,7 +316,7 @@ namespace Renrafen.ToolBox.Controls
         /// </summary>
         private void OnMouseLeave()
         {
-            Rectangle toolsScreen = new Rectangle(this.PointToScreen(new Point(0, 0)), new Size(this.Size.Width - 1, this.Size.Height - 1));
+            Rectangle toolsScreen = this.RectangleToScreen(this.ClientRectangle);
             Point point = Cursor.Position;
             // MouseLeave also fires when the pointer moves from the tile onto one of its children;
             // the highlight is removed only when the cursor is outside the tile's rectangle.
@@ -331,7 +334,7 @@ namespace Renrafen.ToolBox.Controls
         {
             if (toolsEdit != null)
             {
-                Rectangle editScreen = new Rectangle(toolsEdit.PointToScreen(toolsEdit.Location), new Size(toolsEdit.Size.Width - 1, toolsEdit.Size.Height - 1));
+                Rectangle editScreen = toolsEdit.RectangleToScreen(toolsEdit.ClientRectangle);
                 Point point = Cursor.Position;
                 // Shows the bar only for an editable, filled slot while the cursor is inside the
                 // bar's rectangle; any other position over the tile hides it again.

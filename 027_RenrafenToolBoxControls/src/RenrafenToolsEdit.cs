@@ -240,15 +240,12 @@ namespace Renrafen.ToolBox.Controls
             this.RaiseMouseLeave(e);
         }
         /// <summary>
-        /// Builds a rectangle from base.Location converted with PointToScreen and the control size
-        /// shrunk by one pixel each way, then raises MouseLeave only when Cursor.Position falls
-        /// outside it. At 80 by 19 the rectangle is 79 by 18, and Rectangle.Contains excludes its
-        /// right and bottom edges, so a cursor on the strip's last column or row also counts as
-        /// outside.
+        /// Builds the strip's client rectangle in screen coordinates, then raises MouseLeave only
+        /// when Cursor.Position falls outside it.
         /// </summary>
         private void RaiseMouseLeave(EventArgs e)
         {
-            Rectangle rectangle = new Rectangle(base.PointToScreen(base.Location), new Size(base.Size.Width - 1, base.Size.Height - 1));
+            Rectangle rectangle = base.RectangleToScreen(base.ClientRectangle);
             Point position = Cursor.Position;
             if (!rectangle.Contains(position))
             {

@@ -52,6 +52,10 @@ namespace Renrafen.ToolBox.Controls
                 format.LineAlignment = StringAlignment.Center;
                 format.Alignment = StringAlignment.Near;
                 graphics.DrawString(this.Controls[e.Index].Text, font, brush2, bounds, format);
+                format.Dispose();
+                brush2.Dispose();
+                font.Dispose();
+                brush.Dispose();
             }
             else
             {
@@ -62,6 +66,9 @@ namespace Renrafen.ToolBox.Controls
                 format2.LineAlignment = StringAlignment.Center;
                 format2.Alignment = StringAlignment.Near;
                 graphics.DrawString(this.Controls[e.Index].Text, font2, brush3, bounds, format2);
+                format2.Dispose();
+                brush3.Dispose();
+                font2.Dispose();
             }
         }
         /// <summary>

@@ -116,9 +116,11 @@ namespace Renrafen.ToolBox.Tool.Engine.Operater
                 throw new SysEngineException(OpeTypeEnum.Gather,"未采集到验证码图片，请确保验证码图片元素配置正确");
             }
 
-            InputVerifyForm verifyCode = new InputVerifyForm(base.ShopId, filePath);
-            verifyCode.ShowDialog();
-            ope.OpeResult = verifyCode.GetVerifyCode();
+            using (InputVerifyForm verifyCode = new InputVerifyForm(base.ShopId, filePath))
+            {
+                verifyCode.ShowDialog();
+                ope.OpeResult = verifyCode.GetVerifyCode();
+            }
         }
 
         private void InputVeryCode(BaseOperate ope)

@@ -111,6 +111,7 @@ namespace Renrafen.ToolBox.Tool
                 else
                 {
                     this.Controls.Remove(tmp);
+                    tmp.Dispose();
                     for (int i = 0; i < this.Controls.Count; i++)
                         Controls[i].Hide();
 

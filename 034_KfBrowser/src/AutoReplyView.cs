@@ -50,6 +50,7 @@ namespace KfBrowser
                 this.flowLayoutPanel1.Controls.Add(control);
                 this.IsChange = true;
             }
+            view.Dispose();
         }
 
         private void btExcel_Click(object sender, EventArgs e)

@@ -1,5 +1,6 @@
 using Renrafen.CommonUtil;
 using Renrafen.DataUtil;
+using Renrafen.ToolBox.Common;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.IDao.ToolServer;
 using System;
@@ -29,8 +30,8 @@ namespace Renrafen.ToolBox.Dao.ToolServer
         /// <returns></returns>
         public Dictionary<string,string> GetUserConfigBySection(string sectionGroup,string section)
         {
-            string whereString = "sectionGroup={0} and sectionName={1}";
-            object[] whereValues = new object[]{sectionGroup,section};
+            string whereString = "sectionGroup={0} and sectionName={1} and sszgUsername={2}";
+            object[] whereValues = new object[]{sectionGroup,section,CurrentLoginUser.UserName};
             DataTable dt = Session.GetDataTable<Sys_userConfig>(whereString, whereValues);
             Dictionary<string, string> dic = new Dictionary<string, string>();
             if (dt == null || dt.Rows.Count <= 0)

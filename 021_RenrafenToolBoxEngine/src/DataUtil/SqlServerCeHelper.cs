@@ -359,7 +359,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                 case "decimal":
                     return DbType.Decimal;
                 case "float":
-                    return DbType.Single;
+                    return DbType.Double;
                 case "image":
                     return DbType.Binary;
                 case "int":
@@ -369,7 +369,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                 case "numeric":
                     return DbType.Decimal;
                 case "real":
-                    return DbType.Double;
+                    return DbType.Single;
                 case "smalldatetime":
                     return DbType.DateTime;
                 case "smallint":
@@ -379,7 +379,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                 case "sql_variant":
                     return DbType.Object;
                 case "timestamp":
-                    return DbType.DateTime;
+                    return DbType.Binary;
                 case "tinyint":
                     return DbType.Byte;
                 case "varbinary":
@@ -1092,8 +1092,8 @@ namespace Renrafen.ToolBox.Engine.DataUtil
 
             try
             {
-                // An empty query returns an empty table with no columns. The finally block still
-                // runs, so CloseConnection is called even though nothing was opened.
+                // An empty query returns an empty table with no columns. Nothing was opened, so the
+                // finally block closes no connection.
                 if (null == sql || sql.Trim().Length <= 0)
                 {
                     return result;
@@ -1191,7 +1191,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     oleCmd = null;
                 }
 
-                if (!this.useTrans)
+                if (!this.useTrans && this.oleConn != null)
                 {
                     CloseConnection();
                 }

@@ -157,9 +157,8 @@ namespace Renrafen.ToolBox.Engine
                 step = stepList[i];
                 if (dataType == step.DataType && dataOpeType.Value == step.DataOpeType.Value)
                 {
-                    // step.Url is trimmed and lowered without a null check, so a matching step
-                    // with a null Url throws here.
-                    if (!step.UrlFullMatch && url.ToLower().Trim().IndexOf(step.Url.ToLower().Trim()) >= 0)
+                    // A step without a URL is skipped here.
+                    if (!step.UrlFullMatch && step.Url != null && url.ToLower().Trim().IndexOf(step.Url.ToLower().Trim()) >= 0)
                     {
                         if (step.Parent == null)
                         {
@@ -197,7 +196,7 @@ namespace Renrafen.ToolBox.Engine
                     step = (GatherStep)curStep.ChildSteps[i];
                     if (dataType == step.DataType && dataOpeType.Value == step.DataOpeType.Value)
                     {
-                        if (url.ToLower().Trim() == step.Url.ToLower().Trim())
+                        if (step.Url != null && url.ToLower().Trim() == step.Url.ToLower().Trim())
                         {
                             // With testStep set, a step that is used up may still match, but only
                             // when testStep is its child; without it, the step must have no
@@ -225,7 +224,7 @@ namespace Renrafen.ToolBox.Engine
                 step = stepList[i];
                 if (dataType == step.DataType && dataOpeType.Value == step.DataOpeType.Value)
                 {
-                    if (url.ToLower().Trim() == step.Url.ToLower().Trim())
+                    if (step.Url != null && url.ToLower().Trim() == step.Url.ToLower().Trim())
                     {
                         if (testStep != null || step.ListOperate.Count <= 0 || step.CanOperate)
                         {
@@ -270,7 +269,7 @@ namespace Renrafen.ToolBox.Engine
                     step = (GatherStep)curStep.ChildSteps[i];
                     if (dataType == step.DataType && dataOpeType.Value == step.DataOpeType.Value)
                     {
-                        if (!step.UrlFullMatch && url.ToLower().Trim().IndexOf(step.Url.ToLower().Trim()) >= 0)
+                        if (!step.UrlFullMatch && step.Url != null && url.ToLower().Trim().IndexOf(step.Url.ToLower().Trim()) >= 0)
                         {
                             if (testStep != null || step.ListOperate.Count <= 0 || step.CanOperate)
                             {
@@ -295,7 +294,7 @@ namespace Renrafen.ToolBox.Engine
                 step = stepList[i];
                 if (dataType == step.DataType && dataOpeType.Value == step.DataOpeType.Value)
                 {
-                    if (!step.UrlFullMatch && url.ToLower().Trim().IndexOf(step.Url.ToLower().Trim()) >= 0)
+                    if (!step.UrlFullMatch && step.Url != null && url.ToLower().Trim().IndexOf(step.Url.ToLower().Trim()) >= 0)
                     {
                         if (testStep != null || step.ListOperate.Count <= 0 || step.CanOperate)
                         {

@@ -50,6 +50,7 @@ namespace Renrafen.ToolBox.Engine
                 // line then throws.
                 RegistryKey key = Registry.LocalMachine.OpenSubKey("HARDWARE\\DESCRIPTION\\System\\CentralProcessor\\0");
                 object mhzObjValue = key.GetValue("~MHz");
+                key.Close();
                 // The unboxing cast only works if the registry value was stored as a 32-bit
                 // integer; any other type throws and is silently ignored.
                 cpuZp = (int)mhzObjValue;//cpu主频

@@ -138,7 +138,7 @@ namespace Renrafen.ToolBox.Presenter
                         }
                         if (File.Exists(startupFile))
                         {
-                            System.Diagnostics.Process.Start(startupFile);
+                            using (System.Diagnostics.Process.Start(startupFile)) { }
                         }
                         return;
                     }

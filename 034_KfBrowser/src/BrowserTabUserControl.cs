@@ -173,6 +173,7 @@ namespace KfBrowser
             {
                 this._dao.SaveAutoReplyUse(this.AccountId, view.IsUse);
             }
+            view.Dispose();
         }
 
         private void btnRefresh_Click(object sender, EventArgs e)

@@ -136,6 +136,7 @@ namespace CyvoRix.RankingCategory.Presenter
                             GetKeyWordPosition(item.Ranking, tempSort, item, item.searchType);
                         });
                         Thread childThread = new Thread(childref);
+                        AddThread();
                         childThread.Start();
                         if (tempSort < 3)
                         {
@@ -167,7 +168,6 @@ namespace CyvoRix.RankingCategory.Presenter
             Sp_pddQueryRecord queryrecord = new Sp_pddQueryRecord();
             try
             {
-                AddThread();
                 GetGoodsCategoryRankingRequest request = new GetGoodsCategoryRankingRequest() { };
                 bool flag = true;
                 int i = 1;
@@ -302,9 +302,9 @@ namespace CyvoRix.RankingCategory.Presenter
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Log.WriteLog(ex);
             }
             finally
             {

@@ -185,6 +185,7 @@ namespace CyvoRix.RankingSearch.Presenter
                         };
 
                         System.Threading.Thread sscThread = new System.Threading.Thread(tempThread);
+                        AddThread();
                         sscThread.Start();
                     }
                 }
@@ -205,8 +206,6 @@ namespace CyvoRix.RankingSearch.Presenter
             Sp_pddCategory returnObj = new Sp_pddCategory();
             try
             {
-                AddThread();
-
                 GetGoodsCategoryRequest gcr = new GetGoodsCategoryRequest();
 
                 int isFind = 0;
@@ -307,8 +306,9 @@ namespace CyvoRix.RankingSearch.Presenter
                     _itemListAll.Add(returnObj);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Log.WriteLog(ex);
             }
             finally
             {

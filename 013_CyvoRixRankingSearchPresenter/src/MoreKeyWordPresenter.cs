@@ -190,7 +190,7 @@ namespace CyvoRix.RankingSearch.Presenter
                                 detail.cookie = singelShop.Remark;
                                 detail.goodSn = item.goods_sn;
                                 GetItemOnshopDetailResponse detailResp = detail.GetItemOnshopDetail();
-                                if (DataConvert.ToBoolean(detailResp.success))
+                                if (detailResp != null && DataConvert.ToBoolean(detailResp.success) && detailResp.result != null)
                                 {
                                     temp.creatTime = GetDateTime(detailResp.result.created_at);
                                 }

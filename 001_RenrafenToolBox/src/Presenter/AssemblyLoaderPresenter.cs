@@ -57,7 +57,7 @@ namespace Renrafen.ToolBox.Presenter
                 for (int i = 0; i < types.Length; i++)
                 {
                     Type type = types[i].BaseType;
-                    if (type == typeof(ToolViewBase))
+                    if (type == typeof(ToolViewBase) && !types[i].IsAbstract)
                     {
                         toolView = Activator.CreateInstance(types[i]) as ToolViewBase;
                         break;

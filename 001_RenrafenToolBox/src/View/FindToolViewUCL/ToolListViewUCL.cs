@@ -32,7 +32,13 @@ namespace Renrafen.ToolBox.View.FindToolViewUCL
         /// </summary>
         public void DisplayTools(IList<ToolViewEntity> toolList)
         {
+            Control[] oldControls = new Control[this.Controls.Count];
+            this.Controls.CopyTo(oldControls, 0);
             this.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
             int top = 5;
             foreach (ToolViewEntity tool in toolList)
             {

@@ -55,7 +55,13 @@ namespace Renrafen.ToolBox.View
             }
             picTool.Image = tool.Img;
             lblName.Text = tool.Name;
+            Control[] oldControls = new Control[sysImgs.Controls.Count];
+            sysImgs.Controls.CopyTo(oldControls, 0);
             sysImgs.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
             sysImgs.AddImages(tool.SysImgs);
             lblInfo.Text = "适用分组：" + sorts + "\r\n版本：" + tool.ToolInfo.Newver + "    使用次数：" + tool.ToolInfo.Usecount
                 + "\r\n\r\n" + tool.ToolInfo.Summary + "\r\n" + tool.ToolInfo.Description;

@@ -37,7 +37,13 @@ namespace Renrafen.ToolBox.View
                 this.Invoke(new MethodInvoker(delegate { ShowMsg(msgList); }));
                 return;
             }
+            Control[] oldControls = new Control[_panel.Controls.Count];
+            _panel.Controls.CopyTo(oldControls, 0);
             _panel.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
             foreach (Sys_msg msg in msgList)
             {
                 LinkLabel lnk = new LinkLabel();

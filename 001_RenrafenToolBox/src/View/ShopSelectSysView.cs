@@ -27,7 +27,13 @@ namespace Renrafen.ToolBox.View
         public int ShowViewUseDialog(IList<BeanWithImg> sysList)
         {
             _sysId = 0;
+            Control[] oldControls = new Control[this.Controls.Count];
+            this.Controls.CopyTo(oldControls, 0);
             this.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
             for (int i = 0; i < sysList.Count; i++)
             {
                 SimpleButton btnSys = new SimpleButton();

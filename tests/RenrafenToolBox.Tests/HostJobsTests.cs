@@ -424,6 +424,26 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void AnotherUserOfThisComputerKeepsASkinOfTheirOwn()
+        {
+            ISkinPresenter skin = ObjectGetter.GetPresenter<ISkinPresenter>();
+            skin.OnChangeSkin("Coffee");
+            CurrentLoginUser.UserName = "second";
+            try
+            {
+                Assert.Equal("iMaginary", Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "Basic", "Skin", "iMaginary"));
+                skin.OnChangeSkin("Caramel");
+                Assert.Equal("Caramel", Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "Basic", "Skin", "iMaginary"));
+            }
+            finally
+            {
+                CurrentLoginUser.UserName = "demo";
+            }
+            Assert.Equal("Coffee", Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("AppConfig", "Basic", "Skin", "iMaginary"));
+            skin.OnChangeSkin("iMaginary");
+        }
+
+        [Fact]
         public void ThePasswordChangesOnlyWithTheOldOne()
         {
             Renrafen.ToolBox.Business.IPresenter.IPwdPresenter pwd = ObjectGetter.GetPresenter<Renrafen.ToolBox.Business.IPresenter.IPwdPresenter>();

@@ -183,7 +183,7 @@ namespace RenrafenToolBox.Tests
         }
 
         // the built program with its own settings (stand-in on 17080, DB\renrafen.sdf)
-        private static readonly string ProgramDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_RenrafenToolBox/bin/Debug/net48/"));
+        private static readonly string ProgramDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../RenrafenToolBox/bin/Debug/net48/"));
 
         [Fact]
         public void TheProgramStartsWithTheUserOfItsCommandLineAndSynchronisesTheCatalogue()

@@ -163,18 +163,18 @@ namespace Renrafen.ToolBox.Engine
                     }
                     else if (WebBrowserDisposer.CommonLabel.InvokeRequired && ope.IsSimpleOperate)
                     {
-                        OperateFactDelegate onsaftm = new OperateFactDelegate(VtExcOperateFact);
-                        object oFalg = WebBrowserDisposer.CommonLabel.Invoke(onsaftm);
-                        if (oFalg != null)
-                            executeExc = (Exception)oFalg;
+                        OperateFactDelegate ofd = new OperateFactDelegate(VtExcOperateFact);
+                        object result = WebBrowserDisposer.CommonLabel.Invoke(ofd);
+                        if (result != null)
+                            executeExc = (Exception)result;
                     }
                     else if (!WebBrowserDisposer.CommonLabel.InvokeRequired && !ope.IsSimpleOperate)
                     {
                         // A non-simple operation started on the UI thread goes to a background
                         // thread so the UI keeps pumping; the timer keeps ticking meanwhile.
                         isAsync = true;
-                        OperateFactDelegate onsaftm = new OperateFactDelegate(VtExcOperateFact);
-                        onsaftm.BeginInvoke(new AsyncCallback(OperateCallBack), onsaftm);
+                        OperateFactDelegate ofd = new OperateFactDelegate(VtExcOperateFact);
+                        ofd.BeginInvoke(new AsyncCallback(OperateCallBack), ofd);
                     }
                     else if (WebBrowserDisposer.CommonLabel.InvokeRequired && !ope.IsSimpleOperate)
                     {

@@ -23,7 +23,7 @@ namespace Renrafen.ToolBox.View
     {
         #region 成员变理
 
-        private IMainPresenter ev;
+        private IMainPresenter _presenter;
         //处理意外情况循环调用问题的标识
         private bool _beforeAppExit = false;
         
@@ -138,8 +138,8 @@ namespace Renrafen.ToolBox.View
         #region 实现接口
         public IMainPresenter Presenter
         {
-            set { ev = value; }
-            get { return ev; }
+            set { _presenter = value; }
+            get { return _presenter; }
         }
 
         public void ShowUseDialog()

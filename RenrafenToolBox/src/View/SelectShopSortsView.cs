@@ -42,7 +42,7 @@ namespace Renrafen.ToolBox.View
         /// Backing field of Presenter. The help and refresh handlers dereference it, so it must be
         /// set before the user can click them.
         /// </summary>
-        ISelectShopSortsPresenter fe;
+        ISelectShopSortsPresenter _presenter;
 
         /// <summary>
         /// Result of the dialog, assigned only when OK is confirmed. An empty list stands for
@@ -492,11 +492,11 @@ namespace Renrafen.ToolBox.View
         {
             get
             {
-                return fe;
+                return _presenter;
             }
             set
             {
-                fe = value;
+                _presenter = value;
             }
         }
         /// <summary>

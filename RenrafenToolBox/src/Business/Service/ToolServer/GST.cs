@@ -153,9 +153,9 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
 
                 foreach (Stats stat in _matchs)
                 {
-                    int posS = ((Stats)stat).GetPosFirst();//取源字符串的位置
-                    int posT = ((Stats)stat).GetPosSecond();//取目标字符的位置
-                    int max = ((Stats)stat).GetLength();//取匹配的长度
+                    int posS = stat.GetPosFirst();//取源字符串的位置
+                    int posT = stat.GetPosSecond();//取目标字符的位置
+                    int max = stat.GetLength();//取匹配的长度
                     if (Enumerable.Range(0, max).Any(x => sourceMatch[posS + x] == 1 || targetMatch[posT + x] == 1))
                         continue;//与本轮已记录的匹配重叠，跳过
 
@@ -180,8 +180,8 @@ namespace Renrafen.ToolBox.Business.Service.ToolServer
 
             foreach (Stats stat in _titles)
             {
-                int pos = ((Stats)stat).GetPosFirst();//取源字符串的offest
-                int max = ((Stats)stat).GetLength();//取匹配的长度
+                int pos = stat.GetPosFirst();//取源字符串的offest
+                int max = stat.GetLength();//取匹配的长度
 
                 for (int i = 0; i < max; i++)
                 {

@@ -78,8 +78,8 @@ namespace CyvoRix.RankingSearch.Presenter
                 SellTimespan = "1";
             }
             bool needSales = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "SellNum", ""));
-            bool needVCR = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "CreateTime", ""));
-            bool needTime = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "DownloadDetail", ""));
+            bool needCreateTime = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "CreateTime", ""));
+            bool needDetail = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "DownloadDetail", ""));
             bool isALl = false;
             for (int i = 0; i < 3; i++)
             {
@@ -159,7 +159,7 @@ namespace CyvoRix.RankingSearch.Presenter
                                     temp.Sales = "未获取到销量";
                                 }
                             }
-                            if (needTime || isALl)
+                            if (needDetail || isALl)
                             {
                                 if (temp.Is_onsale == 1 || offSale)
                                 {
@@ -184,7 +184,7 @@ namespace CyvoRix.RankingSearch.Presenter
                                     }
                                 }
                             }
-                            if (needVCR || isALl)
+                            if (needCreateTime || isALl)
                             {
                                 GetItemOnshopDetailRequest detail = new GetItemOnshopDetailRequest();
                                 detail.cookie = singelShop.Remark;

@@ -11,7 +11,7 @@ namespace CyvoRix.RankingCategory.IDao
         /// <summary>
         /// 更新或者插入分类类目
         /// </summary>
-        void GetCategory(IList<Sp_pddCategory> pddItemList);
+        void SaveCategory(IList<Sp_pddCategory> pddItemList);
 
         int getCategoryCountByParentKey(int parentKey);
 

@@ -32,7 +32,7 @@ namespace CyvoRix.RankingCategory.IPresenter
 
         int getCategoryCountByParentKey(int level);
 
-        void GetCategory(IList<Sp_pddCategory> pddItemList);
+        void SaveCategory(IList<Sp_pddCategory> pddItemList);
 
         void UpdateQueryRecord(IList<Sp_pddQueryRecord> pddItemList);
 

@@ -32,7 +32,7 @@ namespace CyvoRix.RankingCategory.Dao
         }
 
 
-        public void GetCategory(IList<Sp_pddCategory> pddItemList)
+        public void SaveCategory(IList<Sp_pddCategory> pddItemList)
         {
             if (pddItemList != null && pddItemList.Count > 0)
             {

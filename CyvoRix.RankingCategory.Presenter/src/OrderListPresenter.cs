@@ -393,7 +393,7 @@ namespace CyvoRix.RankingCategory.Presenter
                         }
                     }
                 }
-                _service.GetCategory(categoryList);
+                _service.SaveCategory(categoryList);
             }
         }
         /// <summary>
@@ -448,7 +448,7 @@ namespace CyvoRix.RankingCategory.Presenter
             }
             if (categoryList != null)
             {
-                _service.GetCategory(categoryList);  //同步更新类目
+                _service.SaveCategory(categoryList);  //同步更新类目
             }
             return categoryList;
         }
@@ -487,9 +487,9 @@ namespace CyvoRix.RankingCategory.Presenter
         /// 更新或者插入分类类目
         /// </summary>
         /// <param name="pddItemList"></param>
-        public void GetCategory(IList<Sp_pddCategory> pddItemList)
+        public void SaveCategory(IList<Sp_pddCategory> pddItemList)
         {
-            _service.GetCategory(pddItemList);
+            _service.SaveCategory(pddItemList);
         }
 
         public void UpdateQueryRecord(IList<Sp_pddQueryRecord> pddItemList)

@@ -15,9 +15,9 @@ namespace CyvoRix.RankingCategory.Service
             this._dao = dao;
         }
 
-        public void GetCategory(IList<Sp_pddCategory> pddItemList)
+        public void SaveCategory(IList<Sp_pddCategory> pddItemList)
         {
-            _dao.GetCategory(pddItemList);
+            _dao.SaveCategory(pddItemList);
         }
 
         public IList<Sp_pddItem> GetItemsByInfo(int shopid, int status, string goodsName)

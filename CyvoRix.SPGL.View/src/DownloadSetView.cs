@@ -43,26 +43,25 @@ namespace CyvoRix.SPGL.View
 		}
 		public void InitView()
 		{
-			bool flag = Renrafen.CommonUtil.DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "OffSaleInfo", ""));
-			this.ckbDownloadOffSale.Checked = flag;
-			bool flag2 = Renrafen.CommonUtil.DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "SellNum", ""));
-			this.ckbDownloadSellNum.Checked = flag2;
-			bool flag3 = Renrafen.CommonUtil.DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "CreateTime", ""));
-			this.ckbItemCreatTime.Checked = flag3;
+			bool isDownloadOffSaleInfo = Renrafen.CommonUtil.DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "OffSaleInfo", ""));
+			this.ckbDownloadOffSale.Checked = isDownloadOffSaleInfo;
+			bool isDownloadSellNumInfo = Renrafen.CommonUtil.DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "SellNum", ""));
+			this.ckbDownloadSellNum.Checked = isDownloadSellNumInfo;
+			bool isDownloadCreateTimeInfo = Renrafen.CommonUtil.DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "CreateTime", ""));
+			this.ckbItemCreatTime.Checked = isDownloadCreateTimeInfo;
 			// Setting this box raises ckbDownloadDetail_CheckedChanged when the new value differs
 			// from the current one, which enables or disables the detail options.
-			bool flag4 = Renrafen.CommonUtil.DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "DownloadDetail", ""));
-			this.ckbDownloadDetail.Checked = flag4;
+			bool isDownloadDetailInfo = Renrafen.CommonUtil.DataConvert.ToBoolean(Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "DownloadDetail", ""));
+			this.ckbDownloadDetail.Checked = isDownloadDetailInfo;
 			this.ckbDownloadDetail_CheckedChanged(this.ckbDownloadDetail, EventArgs.Empty);
-			string userConfig = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfoTime", "GoodsInfoTime", "");
+			string time = Renrafen.ToolBox.Tool.ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfoTime", "GoodsInfoTime", "");
 			// A missing period falls back to "1". Any other unknown value also selects yesterday
 			// through the default branch, e.g. a stored "14" checks rdb1.
-			if (string.IsNullOrEmpty(userConfig))
+			if (string.IsNullOrEmpty(time))
 			{
-				userConfig = "1";
+				time = "1";
 			}
-			string text;
-			switch (text = userConfig)
+			switch (time)
 			{
 			case "1":
 				this.rdb1.Checked = true;

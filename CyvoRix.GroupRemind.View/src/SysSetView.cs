@@ -75,47 +75,44 @@ namespace CyvoRix.GroupRemind.View
         public void InitView()
         {
             // An empty or missing SoundTime makes the box show 24.
-            string userConfig = ToolServer.ConfigData.GetUserConfig("DDGJ", "DDGJInfo", "SoundTime", "");
-            if (string.IsNullOrEmpty(userConfig))
+            string soundTime = ToolServer.ConfigData.GetUserConfig("DDGJ", "DDGJInfo", "SoundTime", "");
+            if (string.IsNullOrEmpty(soundTime))
             {
                 this.txbTime.Text = "24";
             }
             else
             {
-                this.txbTime.Text = DataConvert.ToString(DataConvert.ToDouble(userConfig));
+                this.txbTime.Text = DataConvert.ToString(DataConvert.ToDouble(soundTime));
             }
-            string str2 = ToolServer.ConfigData.GetUserConfig("DDGJ", "DDGJInfo", "IsSound", "");
+            string isSound = ToolServer.ConfigData.GetUserConfig("DDGJ", "DDGJInfo", "IsSound", "");
             // A missing IsSound turns sound on by default.
-            if (string.IsNullOrEmpty(str2))
+            if (string.IsNullOrEmpty(isSound))
             {
                 this.ckbSound.Checked = true;
             }
             else
             {
-                this.ckbSound.Checked = DataConvert.ToBoolean(str2);
+                this.ckbSound.Checked = DataConvert.ToBoolean(isSound);
             }
             // Each Bean has the same display text and value, so the stored SoundValue is exactly
             // the text shown in the list.
             List<Bean> list = new List<Bean>();
-            Bean item = new Bean("提示音1", "提示音1");
-            list.Add(item);
-            Bean bean2 = new Bean("提示音2", "提示音2");
-            list.Add(bean2);
-            Bean bean3 = new Bean("提示音3", "提示音3");
-            list.Add(bean3);
+            list.Add(new Bean("提示音1", "提示音1"));
+            list.Add(new Bean("提示音2", "提示音2"));
+            list.Add(new Bean("提示音3", "提示音3"));
             // The list must be bound before the selection is set below, because SelectedItem can
             // only take an item from the bound list.
             this.cmbSoundsList.DataSource = list;
-            string str3 = ToolServer.ConfigData.GetUserConfig("DDGJ", "DDGJInfo", "SoundValue", "");
+            string soundValue = ToolServer.ConfigData.GetUserConfig("DDGJ", "DDGJInfo", "SoundValue", "");
             // If nothing is stored or no item matches, the selection made by the binding stays in
             // place.
-            if (!string.IsNullOrEmpty(str3))
+            if (!string.IsNullOrEmpty(soundValue))
             {
-                foreach (Bean bean4 in list)
+                foreach (Bean bean in list)
                 {
-                    if (bean4.Value == str3)
+                    if (bean.Value == soundValue)
                     {
-                        this.cmbSoundsList.SelectedItem = bean4;
+                        this.cmbSoundsList.SelectedItem = bean;
                         break;
                     }
                 }

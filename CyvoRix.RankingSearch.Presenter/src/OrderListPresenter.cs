@@ -145,7 +145,7 @@ namespace CyvoRix.RankingSearch.Presenter
 
             GetGoodsCategoryRequest rankingRequest = new GetGoodsCategoryRequest();
 
-            int pagesize = 5;
+            int maxThreads = 5;
             IntialThread();
             foreach (KeyValuePair<string, string> item in obkey)
             {
@@ -165,7 +165,7 @@ namespace CyvoRix.RankingSearch.Presenter
                     if (!string.IsNullOrEmpty(keyWord))
                     {
                         string keyWordTemp = keyWord;
-                        while (ThreadCount >= pagesize)
+                        while (ThreadCount >= maxThreads)
                         {
                             System.Windows.Forms.Application.DoEvents();
                             Thread.Sleep(1000);

@@ -121,7 +121,7 @@ namespace CyvoRix.DDSSJ.Presenter
             GetShopItemRequest request = new GetShopItemRequest();
             bool hasNext = true;
             int page = 1;
-            bool goodInfoInfo = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "OffSaleInfo", ""));
+            bool offSaleInfo = DataConvert.ToBoolean(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "OffSaleInfo", ""));
              string goodInfoTime = ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfoTime", "GoodsInfoTime", "");
              if (String.IsNullOrEmpty(goodInfoTime))
              {
@@ -225,7 +225,7 @@ namespace CyvoRix.DDSSJ.Presenter
                                 }
                                 if (itemDetailInfo || allInfo)
                                 {
-                                    if ((itemComm.Is_onsale == 1 || goodInfoInfo))
+                                    if ((itemComm.Is_onsale == 1 || offSaleInfo))
                                     {
                                         TELBEVEL.GetGoodsSellInfoRequest getGoodsSellInfoRequest = new TELBEVEL.GetGoodsSellInfoRequest();
                                         getGoodsSellInfoRequest.cookie = sysShop.Remark;

@@ -290,9 +290,9 @@ namespace CyvoRix.SPGL.Presenter
             return goodIdAndInfoDic;
         }
 
-        public IList<Sp_pddItem> GetItemsByInfo(int shopid, int status, string goodsName, bool ckbNameLenght, int editStatus)
+        public IList<Sp_pddItem> GetItemsByInfo(int shopid, int status, string goodsName, bool checkSameName, int editStatus)
         {
-            return _orderListService.GetItemsByInfo(shopid, status, goodsName, ckbNameLenght, editStatus);
+            return _orderListService.GetItemsByInfo(shopid, status, goodsName, checkSameName, editStatus);
         }
 
         public object OffSale(params object[] parms)

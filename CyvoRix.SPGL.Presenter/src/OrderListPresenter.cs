@@ -110,15 +110,15 @@ namespace CyvoRix.SPGL.Presenter
             GetShopItemRequest getShopItemRequest = new GetShopItemRequest();
             bool getNextPageInfo = true;
             int currentPage = 1;
-            bool isSaleSoldOut = bool.Parse(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "OffSaleInfo", "").ToBoolean().ToString());
+            bool isSaleSoldOut = ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "OffSaleInfo", "").ToBoolean();
             var DownloadInfoTimeValue = ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfoTime", "GoodsInfoTime", "");
             if(string.IsNullOrEmpty(DownloadInfoTimeValue))
             {
                 DownloadInfoTimeValue = "1";
             }
-            bool SellNum = bool.Parse(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "SellNum", "").ToBoolean().ToString());
-            bool CreateTime = bool.Parse(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "CreateTime", "").ToBoolean().ToString());
-            bool DownloadDetail = bool.Parse(ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "DownloadDetail", "").ToBoolean().ToString());
+            bool SellNum = ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "SellNum", "").ToBoolean();
+            bool CreateTime = ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "CreateTime", "").ToBoolean();
+            bool DownloadDetail = ToolServer.ConfigData.GetUserConfig("DownloadSet", "DownloadInfo", "DownloadDetail", "").ToBoolean();
             #region 0在售1售罄2下架
 
             for (int i = 0; i < 3; i++)

@@ -26,7 +26,7 @@ namespace KfBrowser
         public AutoReplyView()
         {
             this.InitializeComponent();
-            base.Icon = (Icon) ToolServer.ToolBoxIcon;
+            base.Icon = ToolServer.ToolBoxIcon;
         }
 
         private void AutoReplyView_Load(object sender, EventArgs e)
@@ -200,7 +200,6 @@ namespace KfBrowser
         private void mc_DeleteMC(int id, UserControl control)
         {
             this._dao.DeleteAutoReply(id);
-            control = (messageControl) control;
             this.flowLayoutPanel1.Controls.Remove(control);
             this.IsChange = true;
         }

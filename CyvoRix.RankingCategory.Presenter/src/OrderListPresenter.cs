@@ -252,12 +252,12 @@ namespace CyvoRix.RankingCategory.Presenter
                                     Sp_pddQueryRecord shopQueryItem = this._service.GetQueryRecordItemByWhere(queryrecord);
                                     if (shopQueryItem != null)
                                     {
-                                        int categorySortTrend1 = shopQueryItem.categorySort1 - queryrecord.categorySort1;
-                                        queryrecord.categorySortTrend1 = (categorySortTrend1 == 0 ? " →" : (categorySortTrend1 < 0 ? " ↓" : " ↑"));
-                                        categorySortTrend1 = shopQueryItem.categorySort2 - queryrecord.categorySort2;
-                                        queryrecord.categorySortTrend2 = (categorySortTrend1 == 0 ? " →" : (categorySortTrend1 < 0 ? " ↓" : " ↑"));
-                                        categorySortTrend1 = shopQueryItem.categorySort3 - queryrecord.categorySort3;
-                                        queryrecord.categorySortTrend3 = (categorySortTrend1 == 0 ? " →" : (categorySortTrend1 < 0 ? " ↓" : " ↑"));
+                                        int sortChange = shopQueryItem.categorySort1 - queryrecord.categorySort1;
+                                        queryrecord.categorySortTrend1 = (sortChange == 0 ? " →" : (sortChange < 0 ? " ↓" : " ↑"));
+                                        sortChange = shopQueryItem.categorySort2 - queryrecord.categorySort2;
+                                        queryrecord.categorySortTrend2 = (sortChange == 0 ? " →" : (sortChange < 0 ? " ↓" : " ↑"));
+                                        sortChange = shopQueryItem.categorySort3 - queryrecord.categorySort3;
+                                        queryrecord.categorySortTrend3 = (sortChange == 0 ? " →" : (sortChange < 0 ? " ↓" : " ↑"));
                                     }
                                     //获取销量
                                     ItemGetRequest itemRequest = new ItemGetRequest() { };
@@ -295,9 +295,9 @@ namespace CyvoRix.RankingCategory.Presenter
                         queryrecord.categoryName = ps.categoryName;
                         queryrecord.modifyTime = DateTime.Now;
                         queryrecord.searchType = searchType;
-                        queryrecord.categoryId1 = Convert.ToInt32(ps.categoryId1);
-                        queryrecord.categoryId2 = Convert.ToInt32(ps.categoryId2);
-                        queryrecord.categoryId3 = Convert.ToInt32(ps.categoryId3);
+                        queryrecord.categoryId1 = ps.categoryId1;
+                        queryrecord.categoryId2 = ps.categoryId2;
+                        queryrecord.categoryId3 = ps.categoryId3;
                         _itemListAll.Add(queryrecord);
                     }
                 }

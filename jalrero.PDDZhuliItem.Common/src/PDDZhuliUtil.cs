@@ -61,7 +61,7 @@ namespace jalrero.PDDZhuliItem.Common
         {
             return AddItem(shopId, 0);
         }
-        public static AddItemResponse AddItem(int shopId, int temp)
+        public static AddItemResponse AddItem(int shopId, int retryCount)
         {
 
             var shop = Tool.ToolServer.ShopData.GetShopById(shopId);
@@ -79,11 +79,11 @@ namespace jalrero.PDDZhuliItem.Common
             var result = request.AddItem();
             if ((result == null) || string.IsNullOrEmpty(result.error_msg) && result.GoodInfo != null && string.IsNullOrEmpty(result.GoodInfo.goods_commit_id))
             {
-                if (temp < 3)
+                if (retryCount < 3)
                 {
                     Thread.Sleep(2000);
-                    temp++;
-                    result = AddItem(shopId, temp);
+                    retryCount++;
+                    result = AddItem(shopId, retryCount);
                 }
             }
             return result;
@@ -135,7 +135,7 @@ namespace jalrero.PDDZhuliItem.Common
         {
             return uploadItem(shopId, itemEntity, 0);
         }
-        public static UploadItemResponse uploadItem(int shopId, UploadItemEntity itemEntity, int temp)
+        public static UploadItemResponse uploadItem(int shopId, UploadItemEntity itemEntity, int retryCount)
         {
             var shop = Tool.ToolServer.ShopData.GetShopById(shopId);
             if (shop == null)
@@ -165,7 +165,7 @@ namespace jalrero.PDDZhuliItem.Common
             }
             if ((result == null) || (!string.IsNullOrEmpty(result.error_msg)))
             {
-                if (temp > 3)
+                if (retryCount > 3)
                 {
                     Renrafen.CommonUtil.Log.WriteLog("(UploadItemResponse)失败" + result);
                     return result;
@@ -173,7 +173,7 @@ namespace jalrero.PDDZhuliItem.Common
                 else
                 {
                     System.Threading.Thread.Sleep(1000);
-                    return uploadItem(shopId, itemEntity, temp + 1);
+                    return uploadItem(shopId, itemEntity, retryCount + 1);
                 }
             }
             return result;
@@ -212,11 +212,11 @@ namespace jalrero.PDDZhuliItem.Common
             var result = newUploadPic(shopId, path, 0);
             return result;
         }
-        public static NewUploadPicResponse newUploadPic(int shopId, string path, int temp)
+        public static NewUploadPicResponse newUploadPic(int shopId, string path, int retryCount)
         {
             try
             {
-                if (temp > 2)
+                if (retryCount > 2)
                 {
                     return new NewUploadPicResponse
                     {
@@ -247,9 +247,9 @@ namespace jalrero.PDDZhuliItem.Common
                 }
                 if (signResult == null || signResult.uploadSignResult == null)
                 {
-                    if (temp < 2)
+                    if (retryCount < 2)
                     {
-                        return newUploadPic(shopId, path, temp + 1);
+                        return newUploadPic(shopId, path, retryCount + 1);
                     }
                     else
                     {
@@ -257,7 +257,7 @@ namespace jalrero.PDDZhuliItem.Common
                         {
                             Body = signResult.error_msg,
                             error_msg = signResult.error_msg
-                        } : newUploadPic(shopId, path, temp + 1);
+                        } : newUploadPic(shopId, path, retryCount + 1);
                     }
                 }
                 NewUploadPicRequest request = new NewUploadPicRequest
@@ -292,7 +292,7 @@ namespace jalrero.PDDZhuliItem.Common
                     {
                         Log.WriteLog(result.Body);
                     }
-                    return newUploadPic(shopId, path, temp + 1);
+                    return newUploadPic(shopId, path, retryCount + 1);
                 }
             }
             catch (Exception ex)
@@ -341,7 +341,7 @@ namespace jalrero.PDDZhuliItem.Common
         {
             return uploadSpec(shopId, parentId, name, 0);
         }
-        public static UploadSpecResponse uploadSpec(int shopId, string parentId, string name, int temp)
+        public static UploadSpecResponse uploadSpec(int shopId, string parentId, string name, int retryCount)
         {
             var shop = Tool.ToolServer.ShopData.GetShopById(shopId);
             if (shop == null)
@@ -360,7 +360,7 @@ namespace jalrero.PDDZhuliItem.Common
             var result = request.uploadSpec();
             if (result == null || string.IsNullOrEmpty(result.spec_id))
             {
-                if (temp > 3)
+                if (retryCount > 3)
                 {
                     Log.WriteLog((result != null ? result.error_msg : "") + "(UploadSpecResponse)");
                     return result;
@@ -368,7 +368,7 @@ namespace jalrero.PDDZhuliItem.Common
                 else
                 {
                     System.Threading.Thread.Sleep(1000);
-                    return uploadSpec(shopId, parentId, name, temp + 1);
+                    return uploadSpec(shopId, parentId, name, retryCount + 1);
                 }
             }
             return result;
@@ -395,7 +395,7 @@ namespace jalrero.PDDZhuliItem.Common
         {
             return GetMyGoods(shopId, goodscommitId, 0);
         }
-        public static GetMyGoodsResponse GetMyGoods(int shopId, string goodscommitId, int temp)
+        public static GetMyGoodsResponse GetMyGoods(int shopId, string goodscommitId, int retryCount)
         {
             var shop = Tool.ToolServer.ShopData.GetShopById(shopId);
             if (shop == null)
@@ -423,7 +423,7 @@ namespace jalrero.PDDZhuliItem.Common
 
             if (result == null || result.MyGoodsResult == null || string.IsNullOrEmpty(result.MyGoodsResult.goods_name))
             {
-                if (temp > 3)
+                if (retryCount > 3)
                 {
                     Log.WriteLog((result != null ? result.error_msg : "") + "(GetMyGoodsRequest)");
                     return result;
@@ -431,7 +431,7 @@ namespace jalrero.PDDZhuliItem.Common
                 else
                 {
                     System.Threading.Thread.Sleep(1000);
-                    return GetMyGoods(shopId, goodscommitId, temp + 1);
+                    return GetMyGoods(shopId, goodscommitId, retryCount + 1);
                 }
             }
             return result;
@@ -440,7 +440,7 @@ namespace jalrero.PDDZhuliItem.Common
         {
             return isCommitAvailable(shopId, goodscommitId, 0);
         }
-        public static isCommitAvailableResponse isCommitAvailable(int shopId, string goodscommitId, int temp)
+        public static isCommitAvailableResponse isCommitAvailable(int shopId, string goodscommitId, int retryCount)
         {
             var shop = Tool.ToolServer.ShopData.GetShopById(shopId);
             if (shop == null)
@@ -467,7 +467,7 @@ namespace jalrero.PDDZhuliItem.Common
             }
             if (result == null || !string.IsNullOrEmpty(result.error_msg))
             {
-                if (temp > 3)
+                if (retryCount > 3)
                 {
                     Log.WriteLog((result != null ? result.error_msg : "") + "(isCommitAvailableRequest)");
                     return result;
@@ -475,7 +475,7 @@ namespace jalrero.PDDZhuliItem.Common
                 else
                 {
                     System.Threading.Thread.Sleep(1000);
-                    return isCommitAvailable(shopId, goodscommitId, temp + 1);
+                    return isCommitAvailable(shopId, goodscommitId, retryCount + 1);
                 }
             }
             return result;
@@ -484,7 +484,7 @@ namespace jalrero.PDDZhuliItem.Common
         {
             return submitItem(shopId, itemEntity, 0);
         }
-        public static SubmitItemResponse submitItem(int shopId, UploadItemEntity itemEntity, int temp)
+        public static SubmitItemResponse submitItem(int shopId, UploadItemEntity itemEntity, int retryCount)
         {
 
             var shop = Tool.ToolServer.ShopData.GetShopById(shopId);
@@ -515,7 +515,7 @@ namespace jalrero.PDDZhuliItem.Common
             }
             if (result == null || !string.IsNullOrEmpty(result.error_msg))
             {
-                if (temp > 3)
+                if (retryCount > 3)
                 {
                     Log.WriteLog((result != null ? result.error_msg : "") + "(submitItem)");
                     return result;
@@ -523,7 +523,7 @@ namespace jalrero.PDDZhuliItem.Common
                 else
                 {
                     System.Threading.Thread.Sleep(1000);
-                    return submitItem(shopId, itemEntity, temp + 1);
+                    return submitItem(shopId, itemEntity, retryCount + 1);
                 }
             }
             return result;

@@ -15,8 +15,7 @@ namespace CyvoRix.GroupRemind.Dao
         {
             get
             {
-                var tooltoken = CommonData.ToolCode;
-                if (string.IsNullOrEmpty(tooltoken))
+                if (string.IsNullOrEmpty(CommonData.ToolCode))
                 {
                     throw new Exception("ToolCode不可以为空");
                 }

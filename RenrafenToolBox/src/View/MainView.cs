@@ -34,6 +34,8 @@ namespace Renrafen.ToolBox.View
         private DevExpress.XtraTab.XtraTabPage _tabPageHeaderClicked = null;
         //右键点击工具页头部后是否允许弹出右键菜单
         private bool _showContextMenuAfterHeaderClicked = false;
+        //隐藏到系统托盘栏前的窗口状态，回到界面时恢复
+        private FormWindowState _windowStateBeforeHide = FormWindowState.Maximized;
         #endregion
 
         public MainView()
@@ -427,8 +429,6 @@ namespace Renrafen.ToolBox.View
         {
             ShowOrHide(true);
         }
-
-        private FormWindowState _windowStateBeforeHide = FormWindowState.Maximized;
 
         private void ShowOrHide(bool visible)
         {

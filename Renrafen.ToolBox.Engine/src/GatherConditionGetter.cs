@@ -13,11 +13,9 @@ namespace Renrafen.ToolBox.Engine
 		/// </summary>
 		private static IList<GatherCondition> listGatherCondition = new List<GatherCondition>();
 
-		private static volatile bool loaded = false;
-
 		private static void LoadGatherCondition()
 		{
-			if (loaded)
+			if (listGatherCondition.Count>0)
 			{
 				return ;
 			}
@@ -28,7 +26,7 @@ namespace Renrafen.ToolBox.Engine
 			// one fills the list.
 			IList<Entity> listGatherConditionEntity = entity.FindByWhere("del=0 order by contentType asc");
 
-			if (!loaded)
+			if (listGatherCondition.Count <= 0)
 			{
 				lock (listGatherCondition)
 				{
@@ -37,6 +35,7 @@ namespace Renrafen.ToolBox.Engine
 					if (listGatherCondition.Count <= 0)
 					{
 						GatherCondition item = null;
+						IList<GatherCondition> loaded = new List<GatherCondition>();
 						for (int i = 0; i < listGatherConditionEntity.Count; i++)
 						{
 							item = new GatherCondition(
@@ -47,9 +46,9 @@ namespace Renrafen.ToolBox.Engine
                                 , listGatherConditionEntity[i].GetInt("dataType")
                                 , listGatherConditionEntity[i].GetStringNull("enumcode"));
 
-							listGatherCondition.Add(item);
+							loaded.Add(item);
 						}
-						loaded = listGatherCondition.Count > 0;
+						listGatherCondition = loaded;
 					}
 				}
 			}

@@ -543,12 +543,7 @@ namespace CyvoRix.GroupRemind.View
             view.RefreshShopDGV(RemindShopIdList);
             if (view.ShowDialog() == DialogResult.OK)
             {
-                foreach (string itemid in DicItemidAndColDic.Keys)
-                {
-                    flpInfo.Controls.Remove(DicItemidAndColDic[itemid]);
-                    DicItemidAndColDic[itemid].Dispose();
-                }
-                DicItemidAndColDic.Clear();
+                ClearFlp();
                 RemindShopIdList = view._ShopIdList;
             }
             view.Dispose();

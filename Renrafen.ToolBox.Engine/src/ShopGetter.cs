@@ -68,8 +68,7 @@ namespace Renrafen.ToolBox.Engine
                 else
                 {
                     // One shared generator gives each in-memory shop its own random ID.
-                    Random r = _rand;
-                    _shopDic[sysId]["id"] = r.Next(200000);
+                    _shopDic[sysId]["id"] = _rand.Next(200000);
                     _shopDic[sysId]["Username"] = shopAcount;
                     return _shopDic[sysId];
                 }
@@ -77,8 +76,7 @@ namespace Renrafen.ToolBox.Engine
 
             
             // Same shared generator as above, so new shops get differing IDs.
-            Random rand = _rand;
-            int id = rand.Next(200000);
+            int id = _rand.Next(200000);
 
             shop = new Entity("sys_shop");
             shop["id"] = id;

@@ -60,7 +60,9 @@ namespace Renrafen.ToolBox.Dao
                         INNER JOIN tool_productSort AS ps ON p.code = ps.productCode 
                         INNER JOIN tool_sort AS s ON ps.sortCode = s.code AND s.del = 0 AND s.parentCode = {0}
                         WHERE     (p.del = 0) AND (p.isPub = 1)";
-            int totalCount = FindAllTool(-1, 0).Count;
+            DataTable dt = Session.GetDataTable(sql, new string[] { mainSort }, 1, 1000000);
+            IList<Tool_productsInfo> iList = Tool_productsInfo.TransDataTableToEntityList(dt);
+            int totalCount = iList.Count <= 0 ? 0 : GetToolByIds(Tool_productsInfo.ConnectValuesWithChar(iList, "id"), 0, -1).Count;
             totalPage = GetTotalPage(totalCount);
             return totalCount;
         }

@@ -190,7 +190,7 @@ namespace System.Data.SqlServerCe
 
     public enum DbSeekOptions
     {
-        LastEqual
+        FirstEqual
     }
 
     public enum ResultSetOptions

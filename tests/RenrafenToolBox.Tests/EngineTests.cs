@@ -90,6 +90,23 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void AStatementThatStaysLockedOutFailsInsteadOfReportingNoRows()
+        {
+            // another connection holds the database's write lock through every retry
+            Session other = new Session(DbTypeEnum.SqlServerCe, AppConfig.SqlServerCe_Conn);
+            other.BeginTransaction();
+            other.ExecuteNonQuery("delete from sys_cmd where 1=0");
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => new Entity("sys_cmd").DbHelper.ExecuteNonQuery("delete from sys_cmd where 1=0"));
+            }
+            finally
+            {
+                other.Rollback();
+            }
+        }
+
+        [Fact]
         public void GatherEngineReadsTheStepTreeStoredThroughEntity()
         {
             Entity sys = new Entity("sys_sysInfo");

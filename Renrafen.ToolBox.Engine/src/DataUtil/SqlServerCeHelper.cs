@@ -788,8 +788,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
         /// <summary>
         /// Retries on a lock timeout by calling itself after the finally block has closed the
         /// connection. With tryCount starting at 0, the command runs at most four times (tries 0,
-        /// 1, 2 and 3). After the fourth timeout the exception is logged and 0 is returned without
-        /// an error.
+        /// 1, 2 and 3). After the fourth timeout the exception is logged and an error is raised.
         /// </summary>
         private int ExecuteNonQuery(String sql, CommandType cmdType, IList<DbParameter> listParameter, ref int tryCount)
         {
@@ -832,6 +831,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     bRedo = false;
 
                     Log.WriteLog(lte);
+                    throw new Exception("操作数据库超时，请重试");
                 }
             }
             catch (Exception ex)
@@ -911,7 +911,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
 
         /// <summary>
         /// Same retry rule as ExecuteNonQuery. After four lock timeouts the timeout is logged and
-        /// null is returned.
+        /// an error is raised.
         /// </summary>
         private object ExecuteScalar(String sql, CommandType cmdType, IList<DbParameter> listParameter, ref int tryCount)
         {
@@ -948,6 +948,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     bRedo = false;
 
                     Log.WriteLog(lte);
+                    throw new Exception("操作数据库超时，请重试");
                 }
             }
             catch (Exception ex)
@@ -1075,7 +1076,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
         /// Reads one page of a query by skipping rows on the client. OperateQuerySql caps the query
         /// with TOP. For example, pageIndex 3 and pageSize 10 give startRowIndex 20 and endRowIndex
         /// 29, so rows 21 to 30 are kept, and TOP is 30. pageIndex is 1-based. After four lock
-        /// timeouts it logs and returns an empty table.
+        /// timeouts it logs and raises an error.
         /// </summary>
         private DataTable GetDataTable(String sql, CommandType cmdType, IList<DbParameter> listParameter, Int64 pageIndex, Int64 pageSize, ref int tryCount)
         {
@@ -1178,6 +1179,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     bRedo = false;
 
                     Log.WriteLog(lte);
+                    throw new Exception("操作数据库超时，请重试");
                 }
             }
             catch (Exception ex)
@@ -1557,6 +1559,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     bRedo = false;
 
                     Log.WriteLog(lte);
+                    throw new Exception("操作数据库超时，请重试");
                 }
             }
             catch (Exception ex)
@@ -1615,6 +1618,11 @@ namespace Renrafen.ToolBox.Engine.DataUtil
 
             bool bRedo = false;
 
+            // Key columns are looked up so they are left out of the update. The key value that
+            // located the row cannot be changed through this method. The lookup may run its own
+            // query, which closes the connection, so it comes before the connection is opened.
+            IList<string> listPrimaryKeys = this.GetPrimaryKeys(tableName);
+
             SqlCeCommand oleCmd = null;
             try
             {
@@ -1636,10 +1644,6 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                 }
                 oleCmd.IndexName = indexName;
                 oleCmd.SetRange(DbRangeOptions.Match, startData, null);
-
-                // Key columns are looked up so they are left out of the update. The key value that
-                // located the row cannot be changed through this method.
-                IList<string> listPrimaryKeys = this.GetPrimaryKeys(tableName);
 
                 using (SqlCeResultSet rs = oleCmd.ExecuteResultSet(ResultSetOptions.Updatable))
                 {
@@ -1683,6 +1687,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     bRedo = false;
 
                     Log.WriteLog(lte);
+                    throw new Exception("操作数据库超时，请重试");
                 }
             }
             catch (Exception ex)
@@ -1739,6 +1744,9 @@ namespace Renrafen.ToolBox.Engine.DataUtil
 
             bool bRedo = false;
 
+            // Read before the connection is opened: the lookup may run its own query, which closes it.
+            IList<string> listPrimaryKeys = this.GetPrimaryKeys(tableName);
+
             SqlCeCommand oleCmd = null;
 
             try
@@ -1761,8 +1769,6 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                 }
                 oleCmd.IndexName = indexName;
                 oleCmd.SetRange(DbRangeOptions.Match, startData, null);
-
-                IList<string> listPrimaryKeys = this.GetPrimaryKeys(tableName);
 
                 using (SqlCeResultSet rs = oleCmd.ExecuteResultSet(ResultSetOptions.Updatable))
                 {
@@ -1812,6 +1818,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     bRedo = false;
 
                     Log.WriteLog(lte);
+                    throw new Exception("操作数据库超时，请重试");
                 }
             }
             catch (Exception ex)
@@ -1901,6 +1908,7 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                     bRedo = false;
 
                     Log.WriteLog(lte);
+                    throw new Exception("操作数据库超时，请重试");
                 }
             }
             catch (Exception ex)
@@ -2077,10 +2085,10 @@ namespace Renrafen.ToolBox.Engine.DataUtil
                         result.Columns.Add(oleDr.GetName(i), oleDr.GetFieldType(i));
                     }
 
-                    // Rows are read only if the seek succeeds. Reading starts from the position
-                    // the seek lands on, and if the seek fails the table comes back with columns
-                    // and no rows.
-                    if (oleDr.Seek(DbSeekOptions.LastEqual))
+                    // With an index, rows are read only if the seek succeeds. Reading starts from
+                    // the first row of the range, and if the seek fails the table comes back with
+                    // columns and no rows.
+                    if (string.IsNullOrEmpty(indexName) || oleDr.Seek(DbSeekOptions.FirstEqual))
                     {
                         while (oleDr.Read())
                         {

@@ -106,12 +106,12 @@ namespace Renrafen.ToolBox.Engine
             /// </summary>
             public uint dwLength;                 //   Current   structure   size  
             public uint dwMemoryLoad;             //   Current   memory   utilization  
-            public uint dwTotalPhys;              //   Total   physical   memory   size  
-            public uint dwAvailPhys;              //   Available   physical   memory   size  
-            public uint dwTotalPageFile;          //   Total   paging   file   size  
-            public uint dwAvailPageFile;          //   Available   paging   file   size  
-            public uint dwTotalVirtual;           //   Total   virtual   memory   size  
-            public uint dwAvailVirtual;           //   Available   virtual   memory   size   
+            public UIntPtr dwTotalPhys;              //   Total   physical   memory   size  
+            public UIntPtr dwAvailPhys;              //   Available   physical   memory   size  
+            public UIntPtr dwTotalPageFile;          //   Total   paging   file   size  
+            public UIntPtr dwAvailPageFile;          //   Available   paging   file   size  
+            public UIntPtr dwTotalVirtual;           //   Total   virtual   memory   size  
+            public UIntPtr dwAvailVirtual;           //   Available   virtual   memory   size   
         }
 
         //内存申请函数声明  
@@ -127,7 +127,8 @@ namespace Renrafen.ToolBox.Engine
                 // dwLength is passed as 0 and is never set here, so the native call receives no
                 // structure size.
                 GlobalMemoryStatus(ref   meminfo);
-                // Values are 32-bit, so sizes above 4 GB cannot be represented in these fields.
+                // The sizes are pointer-sized, as in the native structure, so a 64-bit process
+                // reads sizes above 4 GB.
                 totalPhys = ChangeData(meminfo.dwTotalPhys.ToString());
                 dwAvailPhys = ChangeData(meminfo.dwAvailPhys.ToString());
                 totalVirtual = ChangeData(meminfo.dwTotalVirtual.ToString());
@@ -160,14 +161,9 @@ namespace Renrafen.ToolBox.Engine
             /// </summary>
             public int dwOemID;
             public int dwPageSize;
-            /// <summary>
-            /// The address fields are int, which matches only a 32-bit process. In a 64-bit process
-            /// the native structure is larger, and the processor count would be read from the wrong
-            /// offset.
-            /// </summary>
-            public int lpMinimunApplicationAddress;
-            public int lpMaximumApplicationAddress;
-            public int dwActiveProcessorMask;
+            public IntPtr lpMinimunApplicationAddress;
+            public IntPtr lpMaximumApplicationAddress;
+            public IntPtr dwActiveProcessorMask;
             public int dwNumberOrfProcessors;
             public int dwProcessorType;
             public int dwAllocationGranularity;

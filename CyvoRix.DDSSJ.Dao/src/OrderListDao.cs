@@ -6,13 +6,22 @@ using CyvoRix.DDSSJ.DbEntity;
 using Renrafen.ToolBox.Tool;
 using Renrafen.ToolBox.DbEntity;
 using Renrafen.ToolBox.Common;
+using Renrafen.DataUtil;
 
 namespace CyvoRix.DDSSJ.Dao {
     public class OrderListDao : CommonBaseDao, IOrderListDao, IDaoBase {
         public void SaveItem(IList<Sp_pddItem> pddItemList, int shopId) {
             if (pddItemList != null && pddItemList.Count > 0) {
-                Session.DeleteByWhere<Sp_pddItem>("shopid={0}", new object[] { shopId });
-                Session.InsertList<Sp_pddItem>(pddItemList);
+                Session session = Session;
+                try {
+                    session.BeginTransaction();
+                    session.DeleteByWhere<Sp_pddItem>("shopid={0}", new object[] { shopId });
+                    session.InsertList<Sp_pddItem>(pddItemList);
+                    session.Commit();
+                } catch {
+                    session.Rollback();
+                    throw;
+                }
             }
         }
 

@@ -7,6 +7,7 @@ using CyvoRix.GroupRemind.DbEntity;
 using System.Collections;
 using CyvoRix.GroupRemind.Common;
 using Renrafen.ToolBox.Tool;
+using Renrafen.DataUtil;
 
 namespace CyvoRix.GroupRemind.Dao
 {
@@ -21,9 +22,20 @@ namespace CyvoRix.GroupRemind.Dao
             if (pddItemList != null && pddItemList.Count > 0)
             {
                 // Deleting before inserting keeps the same items from piling up across saves; if
-                // the insert fails, the shop's old rows are already gone.
-                Session.DeleteByWhere<Sp_pddItem>("shopid={0}", shopId);
-                Session.InsertList<Sp_pddItem>(pddItemList);
+                // the insert fails, the delete is rolled back and the shop's old rows stay.
+                Session session = Session;
+                try
+                {
+                    session.BeginTransaction();
+                    session.DeleteByWhere<Sp_pddItem>("shopid={0}", shopId);
+                    session.InsertList<Sp_pddItem>(pddItemList);
+                    session.Commit();
+                }
+                catch
+                {
+                    session.Rollback();
+                    throw;
+                }
             }
         }
 

@@ -149,9 +149,20 @@ namespace CyvoRix.RankingSearch.Dao
         {
             if (pddItemList != null && pddItemList.Count > 0)
             {
-                Session.DeleteByWhere<Sp_pddItem>("shopid={0}", shopId);
+                Session session = Session;
+                try
+                {
+                    session.BeginTransaction();
+                    session.DeleteByWhere<Sp_pddItem>("shopid={0}", shopId);
 
-                Session.InsertList<Sp_pddItem>(pddItemList);
+                    session.InsertList<Sp_pddItem>(pddItemList);
+                    session.Commit();
+                }
+                catch
+                {
+                    session.Rollback();
+                    throw;
+                }
             }
         }
 

@@ -7,6 +7,7 @@ namespace CyvoRix.SPGL.Dao
     using System;
     using System.Collections.Generic;
 using Renrafen.ToolBox.DbEntity;
+    using Renrafen.DataUtil;
 
     public class OrderListDao : CommonBaseDao, IOrderListDao, IDaoBase
     {
@@ -18,8 +19,19 @@ using Renrafen.ToolBox.DbEntity;
             
             if (pddItemList != null && pddItemList.Count > 0)
             {
-                this.Session.DeleteByWhere<Sp_pddItem>("shopid={0}", new object[] { shopId });
-                this.Session.InsertList(pddItemList);
+                Session session = this.Session;
+                try
+                {
+                    session.BeginTransaction();
+                    session.DeleteByWhere<Sp_pddItem>("shopid={0}", new object[] { shopId });
+                    session.InsertList(pddItemList);
+                    session.Commit();
+                }
+                catch
+                {
+                    session.Rollback();
+                    throw;
+                }
             }
         }
 

@@ -87,6 +87,23 @@ namespace RenrafenToolBox.Tests
         }
 
         [Fact]
+        public void ASaveThatFailsKeepsTheShopsGoods()
+        {
+            IList<Sp_pddItem> items = Presenter.GetItemsByShopId(Lanshan.Id);
+            // the same goods twice: inserting its id a second time fails
+            Assert.ThrowsAny<Exception>(() => Presenter.SaveItem(items.Concat(items.Take(1)).ToList(), Lanshan.Id));
+            Assert.Equal(12, Presenter.GetItemsByShopId(Lanshan.Id).Count);
+        }
+
+        [Fact]
+        public void AnOrderAwaitingPaymentOrShipmentGetsTheStateOfItsStatus()
+        {
+            Assert.Equal((int)OrderStateEnum.等待付款, OrderStateGetter.GetOrderStateByState("WAIT_BUYER_PAY"));
+            Assert.Equal((int)OrderStateEnum.等待发货, OrderStateGetter.GetOrderStateByState("WAIT_SELLER_SEND_GOODS"));
+            Assert.Equal((int)OrderStateEnum.等待确认收货, OrderStateGetter.GetOrderStateByState("WAIT_BUYER_CONFIRM_GOODS"));
+        }
+
+        [Fact]
         public void TheListIsFilteredByStatusAndName()
         {
             Field<ComboBox>("cmbStatus").SelectedIndex = 1;

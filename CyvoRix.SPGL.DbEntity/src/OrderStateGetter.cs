@@ -70,21 +70,21 @@ namespace CyvoRix.SPGL.DbEntity
             {
                 //订单刚创建，没有付款
                 case "TRADE_NO_CREATE_PAY":
-                    return 0;
+                    return 6;
 
                 case "WAIT_BUYER_PAY":
-                    return 0;
+                    return 6;
 
                 case "WAIT_PAY_RETURN":
-                    return 0;
+                    return 6;
 
                 //买家已付款，等待卖家发货
                 case "WAIT_SELLER_SEND_GOODS":
-                    return 1;
+                    return 0;
 
                 //卖家已发货，等待买家确认
                 case "WAIT_BUYER_CONFIRM_GOODS":
-                    return 2;
+                    return 1;
 
                 case "TRADE_BUYER_SIGNED":
                     return 3;

@@ -78,8 +78,8 @@ namespace CyvoRix.RankingCategory.Presenter {
             _service.StartUpdateBaseData();
 
             CommonData.Initial(toolView, connection);// 初始化电商公共数据
-            int lastVersion = DataConvert.ToInt(LastVersion.Replace(".",""));
-            int curVersion = DataConvert.ToInt(CurVersion.Replace(".",""));
+            int lastVersion = DataConvert.ToInt((LastVersion ?? "0.0").Replace(".",""));
+            int curVersion = DataConvert.ToInt((CurVersion ?? "0.0").Replace(".",""));
         }
 
         private string LastVersion {

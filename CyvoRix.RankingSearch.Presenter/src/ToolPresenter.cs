@@ -78,8 +78,8 @@ namespace CyvoRix.RankingSearch.Presenter
             _service.StartUpdateBaseData();
             CommonData.Initial(toolView, connectString);
 
-            int lastVersion = DataConvert.ToInt(LastVersion.Replace(".", ""));
-            int currentVersion = DataConvert.ToInt(CurVersion.Replace(".", ""));
+            int lastVersion = DataConvert.ToInt((LastVersion ?? "0.0").Replace(".", ""));
+            int currentVersion = DataConvert.ToInt((CurVersion ?? "0.0").Replace(".", ""));
 
         }
 

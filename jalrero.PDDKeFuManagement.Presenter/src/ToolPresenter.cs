@@ -147,8 +147,8 @@ namespace jalrero.PDDKeFuManagement.Presenter
             needUpdateBaseDataTypeList.Add(ToolBaseDataTypeEnum.Kuaidi);
             _service.StartUpdateBaseData();
             CommonData.Initial(toolView, connectString);
-            int lastVer = DataConvert.ToInt(LastVersion.Replace(".", ""));
-            int currentVer = DataConvert.ToInt(CurVersion.Replace(".", ""));
+            int lastVer = DataConvert.ToInt((LastVersion ?? "0.0").Replace(".", ""));
+            int currentVer = DataConvert.ToInt((CurVersion ?? "0.0").Replace(".", ""));
         }
 
         public void OnOpenTool()

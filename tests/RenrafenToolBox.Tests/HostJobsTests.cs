@@ -452,6 +452,18 @@ namespace RenrafenToolBox.Tests
             Assert.Equal("旧密码不正确", msg);
             Assert.True(pwd.OnSave("demo123", "new123", "new123", out msg));
             Assert.True(pwd.OnSave("new123", "demo123", "demo123", out msg));
+
+            // another user of this computer, who logged in last, changes their own password
+            Renrafen.DataUtil.Session session = new Renrafen.DataUtil.Session(AppConfig.DbType, AppConfig.SqlServerCe_Conn);
+            session.Insert(new Sys_user { Username = "second", Password = RijndaelCrypt.EncryptTo(Base64.ToBase64(Base16.ToBase16("second123"))), Latestlogintime = DateTime.Now.AddMinutes(1) });
+            try
+            {
+                Assert.True(pwd.OnSave("second123", "new123", "new123", out msg));
+            }
+            finally
+            {
+                session.DeleteByWhere<Sys_user>("userName={0}", "second");
+            }
         }
 
         [Fact]

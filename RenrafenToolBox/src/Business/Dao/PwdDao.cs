@@ -28,7 +28,7 @@ namespace Renrafen.ToolBox.Business.Dao
         /// <returns></returns>
         public Sys_user GetLastLoginUser()
         {
-            return Session.GetFristEntityByWhere<Sys_user>("1=1");
+            return Session.GetFristEntityByWhere<Sys_user>("1=1 order by latestLoginTime desc");
         }
     }
 }

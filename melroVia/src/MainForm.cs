@@ -166,7 +166,7 @@ namespace melroVia
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(1000);
             }
-            this.addHome(tabpage);
+            this.Invoke(this.addHome, tabpage);
             Thread.CurrentThread.Abort();
         }
 

@@ -264,8 +264,8 @@ namespace CyvoRix.RankingCategory.Presenter
                                     itemRequest.goodsId = queryrecord.goods_id.ToString();
                                     ItemGetResponse itemResponse = itemRequest.GetGood();
                                     int index = itemResponse.Body.IndexOf("\"sales\"") + 8;
-                                    string result = itemResponse.Body.Substring(index, 12);
-                                    queryrecord.sales = Convert.ToInt32(System.Text.RegularExpressions.Regex.Replace(result, @"[^\d]*", ""));//截取数字
+                                    string result = index < 8 ? "" : System.Text.RegularExpressions.Regex.Match(itemResponse.Body.Substring(index), @"^\s*""?\d+").Value;
+                                    queryrecord.sales = DataConvert.ToInt(System.Text.RegularExpressions.Regex.Replace(result, @"[^\d]*", ""));//截取数字
                                     if (_itemListAll.Count < 10)
                                     {
                                         _itemListAll.Add(queryrecord);
@@ -352,7 +352,7 @@ namespace CyvoRix.RankingCategory.Presenter
                 int startIndex = html.IndexOf("{\"operations\"");
                 int endIndex = html.IndexOf(",\"common\"");
                 int varIndex = endIndex - startIndex;
-                html = html.Substring(startIndex, varIndex);
+                html = startIndex < 0 || varIndex < 0 ? "{}" : html.Substring(startIndex, varIndex);
                 IList<Sp_pddCategory> categoryList = new List<Sp_pddCategory>();
 
                 Root resPonse1 = (Root)TELBEVEL.JsonClassDic.JsonStringToEntity(html, typeof(Root));
@@ -425,7 +425,7 @@ namespace CyvoRix.RankingCategory.Presenter
                 int startIndex = html.IndexOf("\"opt_infos\"");
                 int endIndex = html.IndexOf(",\"debugInfo\"");
                 int varIndex = endIndex - startIndex;
-                html = "{" + html.Substring(startIndex, varIndex) + "}";
+                html = "{" + (startIndex < 0 || varIndex < 0 ? "" : html.Substring(startIndex, varIndex)) + "}";
                 RootChild resPonseChild = (RootChild)TELBEVEL.JsonClassDic.JsonStringToEntity(html, typeof(RootChild));
                 if (resPonseChild.opt_infos != null && resPonseChild.opt_infos.Count > 0)
                 {

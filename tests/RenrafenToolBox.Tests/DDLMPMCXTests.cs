@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using CyvoRix.RankingCategory.DbEntity;
 using CyvoRix.RankingCategory.IPresenter;
@@ -78,6 +80,43 @@ namespace RenrafenToolBox.Tests
             Assert.Equal(new[] { "水果", "零食" }, Items("cmbCategory2"));
             Assert.Equal(new[] { "苹果", "柑橘" }, Items("cmbCategory3"));
             Assert.Equal(2, _view.OrderListPresenter.getCategoryCountByParentKey(1501));
+        }
+
+        [Fact]
+        public void APlatformPageWithoutItsCategoryDataKeepsTheCategoriesAndAddsNone()
+        {
+            // 平台页面改版，没有 operations、opt_infos 的数据
+            HttpListener page = new HttpListener { Prefixes = { "http://*:17084/" } };
+            page.Start();
+            System.Threading.ThreadPool.QueueUserWorkItem(s =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = page.GetContext();
+                        byte[] body = Encoding.UTF8.GetBytes("<html><body>拼多多</body></html>");
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            });
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 17084);
+            try
+            {
+                _view.OrderListPresenter.AddCategoryTop(0);
+                Assert.Empty(_view.OrderListPresenter.AddCategoryByParentKey("cmbCategory3", 1502));
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+                page.Close();
+            }
+            Assert.Equal(new[] { "女装", "食品" }, _view.OrderListPresenter.getCategoryItemByParentKey(0).Select(c => c.name));
         }
 
         [Fact]
